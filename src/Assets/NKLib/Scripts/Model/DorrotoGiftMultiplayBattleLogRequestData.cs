@@ -1,0 +1,38 @@
+using System;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Model;
+using JsonFx.Json;
+
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+	public class DorrotoGiftMultiplayBattleLogRequest : RequestParam
+	{
+		// プロシージャー名
+		public static readonly string PROCEDURE = "dorroto.gift.multiplay.battleLog";
+
+		/// <summary>全てのリクエストはこのメソッドをオーバーライド定義すること！</summary>
+		/// <returns>プロシージャー名</returns>
+		public override string GetProcedure ()
+		{
+			return PROCEDURE;
+		}
+
+		/// <summary>全てのリクエストはこのメソッドをオーバーライド定義すること！</summary>
+		/// <returns>レスポンスの型</returns>
+		public override Type GetResponseType ()
+		{
+			return typeof(DorrotoGiftMultiplayBattleLogResponse);
+		}
+
+		//遭遇ID
+		public int? encounter_id {
+			get;
+			set;
+		}
+
+		//コンストラクタ
+		public DorrotoGiftMultiplayBattleLogRequest ()
+		{
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using Dorroto.PriveFenClient.Sdk.Net;
+using JsonFx.Json;
+
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    /// <summary>
+    /// 'dorroto.gift.product.LoginLimitedShop'のリクエスト
+    /// </summary>
+    public class DorrotoGiftProductLoginLimitedShopRequest : RequestParam
+    {
+
+        // クラス共通処理
+        public static readonly string PROCEDURE = "dorroto.gift.product.LoginLimitedShop";
+
+        public override string GetProcedure()
+        {
+            return PROCEDURE;
+        }
+
+        public override System.Type GetResponseType()
+        {
+            return typeof(DorrotoGiftProductLoginLimitedShopResponse);
+        }
+
+        /// <summary>
+        /// ユーザID
+        /// </summary>
+        public int? user_id { get; set; }
+
+        // 表示場所ID
+        public string display_type { get; set; }
+    }
+}

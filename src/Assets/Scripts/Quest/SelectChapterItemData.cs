@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SelectChapterItemData : ItemDataBase
+{
+    public int no;
+    public string name;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SelectEventItemData : ItemDataBase
+{
+    public int no;
+    public string bannerUrl;
+}

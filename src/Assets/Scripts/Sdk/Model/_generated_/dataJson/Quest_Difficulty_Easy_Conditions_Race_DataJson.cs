@@ -1,0 +1,10 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Quest_Difficulty_Easy_Conditions_Race_DataJson
+    {
+		public bool? spirit { get; set; }
+		public bool? divine_beast { get; set; }
+		public bool? magical_beast { get; set; }
+		public bool? dragon { get; set; }
+	}
+}

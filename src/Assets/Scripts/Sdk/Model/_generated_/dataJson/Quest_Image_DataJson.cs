@@ -1,0 +1,7 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Quest_Image_DataJson
+    {
+		public string battle { get; set; }
+	}
+}

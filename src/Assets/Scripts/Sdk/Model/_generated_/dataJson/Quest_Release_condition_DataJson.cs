@@ -1,0 +1,7 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Quest_Release_condition_DataJson
+    {
+		public int? no { get; set; }
+	}
+}

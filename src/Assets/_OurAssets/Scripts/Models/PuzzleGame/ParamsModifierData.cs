@@ -1,0 +1,8 @@
+namespace Dorroto.PriveFenClient.PuzzleGame
+{
+    [System.Serializable]
+    public class ParamsModifierData
+    {
+        public ParamsModifierData() { }
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+using Dorroto.PriveFenClient.Sdk.Model;
+
+public class DorrotoGiftFriendSendBPAll_DataTransfer : ProceduresDataTransfer
+{
+    public override RequestParam NewRequest(params object[] arg)
+    {
+        return new DorrotoGiftFriendSendBPAllRequest()
+        {
+            user_id = DataManager.user_id, //發送者id
+        };
+    }
+
+    static DoneRequest _responseDelegate = delegate (Message m)
+    {
+        DataManager.FriendSendBPAllResponse = (m.Response as DorrotoGiftFriendSendBPAllResponse);
+        return;
+    };
+
+    public override DoneRequest NewResponseDelegate()
+    {
+        return _responseDelegate;
+    }
+
+    static ShowMessageHandler _showMessageDialogDelegate = delegate (Message m, int id)
+    {
+        if (m.IsRPCError)
+        {
+            int errorCode = m.ErrorResponse.error.code.Value;
+        }
+        else
+        {
+        }
+        return;
+    };
+
+    public override ShowMessageHandler ShowMessageDialogDelegate()
+    {
+        return _showMessageDialogDelegate;
+    }
+}

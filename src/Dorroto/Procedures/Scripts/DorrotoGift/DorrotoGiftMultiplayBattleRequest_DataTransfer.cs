@@ -1,0 +1,44 @@
+using UnityEngine;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+using Dorroto.PriveFenClient.Sdk.Model;
+
+public class DorrotoGiftMultiplayBattleRequest_DataTransfer : ProceduresDataTransfer
+{
+    public override RequestParam NewRequest(params object[] arg)
+    {
+        return new DorrotoGiftMultiplayBattleRequestRequest()
+        {
+            user_id = DataManager.user_id,
+            raid_event_id = DataManager.RaidEvent.id,
+        };
+    }
+
+    static DoneRequest _responseDelegate = delegate (Message m)
+    {
+        DataManager.MultiplayBattleRequestResponse = (m.Response as DorrotoGiftMultiplayBattleRequestResponse);
+        return;
+    };
+
+    public override DoneRequest NewResponseDelegate()
+    {
+        return _responseDelegate;
+    }
+
+    static ShowMessageHandler _showMessageDialogDelegate = delegate (Message m, int id)
+    {
+        if (m.IsRPCError)
+        {
+            int errorCode = m.ErrorResponse.error.code.Value;
+        }
+        else
+        {
+        }
+        return;
+    };
+
+    public override ShowMessageHandler ShowMessageDialogDelegate()
+    {
+        return _showMessageDialogDelegate;
+    }
+}

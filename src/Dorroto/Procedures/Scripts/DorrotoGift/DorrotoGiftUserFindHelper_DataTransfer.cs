@@ -1,0 +1,45 @@
+using UnityEngine;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+using Dorroto.PriveFenClient.Sdk.Model;
+
+public class DorrotoGiftUserFindHelper_DataTransfer : ProceduresDataTransfer
+{
+    public override RequestParam NewRequest(params object[] arg)
+    {
+        return new DorrotoGiftUserFindHelperRequest()
+        {
+            id = DataManager.user_id,
+            length = 30,
+            with_signed_at = true,
+        };
+    }
+
+    static DoneRequest _responseDelegate = delegate (Message m)
+    {
+        DataManager.UserFindHelperResponse = (m.Response as DorrotoGiftUserFindHelperResponse);
+        return;
+    };
+
+    public override DoneRequest NewResponseDelegate()
+    {
+        return _responseDelegate;
+    }
+
+    static ShowMessageHandler _showMessageDialogDelegate = delegate (Message m, int id)
+    {
+        if (m.IsRPCError)
+        {
+            int errorCode = m.ErrorResponse.error.code.Value;
+        }
+        else
+        {
+        }
+        return;
+    };
+
+    public override ShowMessageHandler ShowMessageDialogDelegate()
+    {
+        return _showMessageDialogDelegate;
+    }
+}

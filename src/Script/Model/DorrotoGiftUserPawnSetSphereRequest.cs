@@ -1,0 +1,63 @@
+using System;
+using Dorroto.PriveFenClient.Sdk.Net;
+
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    /// <summary>
+    /// ユーザーの所持するユーザーペットにモルを付与
+    /// </summary>
+    public class DorrotoGiftUserPawnSetSphereRequest : RequestParam
+    {
+        public DorrotoGiftUserPawnSetSphereRequest()
+        {
+        }
+
+        //手続き名
+        public static readonly string PROCEDURE = "dorroto.gift.userPawn.setSphere";
+
+        // 手続き名を取得 
+        public override string GetProcedure()
+        {
+            return PROCEDURE;
+        }
+
+        //登録レスポンスObjを返します。
+        public override Type GetResponseType()
+        {
+            return typeof(DorrotoGiftUserPawnSetSphereResponse);
+        }
+
+        /// <value>
+        /// ユーザー・ペットID
+        /// </value>
+        /// <remarks>
+        /// ユーザーペットのアプリ上ユニークなID(必須)
+        /// </remarks>
+        public int? id { set; get; }
+
+        /// <value>
+        /// ユーザーID
+        /// </value>
+        /// <remarks>
+        /// ユーザーのアプリ上ユニークなID(必須)
+        /// </remarks>
+        public int? user_id { set; get; }
+
+        /// <value>
+        /// モルID
+        /// </value>
+        /// <remarks>
+        /// 装備を変更するモルID.空の場合はモルを外す（必須）.
+        /// </remarks>
+        public int? sphere1_id { set; get; }
+
+        /// <value>
+        /// モルID
+        /// </value>
+        /// <remarks>
+        /// 装備を変更するモルID.空の場合はモルを外す（必須）.
+        /// </remarks>
+        public int? sphere2_id { set; get; }
+
+    }
+}

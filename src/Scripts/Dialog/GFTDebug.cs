@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GFTDebug
+{
+	public static bool IsDebug = true;
+	public static bool EnableGFTLogWindow = false;
+}

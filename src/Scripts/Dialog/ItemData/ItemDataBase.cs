@@ -1,0 +1,9 @@
+using UnityEngine;
+#pragma warning disable 414
+
+public class ItemDataBase
+{
+    public ItemDataBase()
+    {
+    }
+}

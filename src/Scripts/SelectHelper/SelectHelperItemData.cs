@@ -1,0 +1,10 @@
+using Dorroto.PriveFenClient.Sdk.Json;
+
+public class SelectHelperItemData : ItemDataBase
+{
+	public CharaInfo pawn;
+    public string helperName;
+    public int helperRank;
+    public string helperReward;
+    public bool isFriend;
+}

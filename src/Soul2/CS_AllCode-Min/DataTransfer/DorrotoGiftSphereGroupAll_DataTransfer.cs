@@ -1,0 +1,49 @@
+using Dorroto.PriveFenClient.Sdk.Model;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+
+public class DorrotoGiftSphereGroupAll_DataTransfer : ProceduresDataTransfer
+{
+
+	static private DoneRequest doneRequest = (Dorroto.PriveFenClient.Sdk.Net.Message m) =>
+	{
+		DataManager.SphereGroupAllResponse	= m.Response as DorrotoGiftSphereGroupAllResponse;
+	};
+	
+	static private ShowMessageHandler showMessageDialogDelegate = (Dorroto.PriveFenClient.Sdk.Net.Message m,int id) =>
+	{
+		if ( m.IsRPCError )
+		{
+			int errorCode = (int)m.ErrorResponse.error.code;
+			switch ( errorCode )
+			{
+				default:
+					break;
+			}
+		}
+		else
+		{
+		}
+	};
+
+
+	public DorrotoGiftSphereGroupAll_DataTransfer()
+	{
+	}
+	
+	public override RequestParam NewRequest(params object[] arg)
+	{
+		var request	= new DorrotoGiftSphereGroupAllRequest();
+		return request;
+	}
+
+	public override DoneRequest NewResponseDelegate()
+	{
+		return doneRequest;
+	}
+
+	public override ShowMessageHandler ShowMessageDialogDelegate()
+	{
+		return showMessageDialogDelegate;
+	}
+}

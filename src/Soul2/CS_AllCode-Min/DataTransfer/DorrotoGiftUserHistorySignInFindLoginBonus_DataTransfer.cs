@@ -1,0 +1,52 @@
+using Dorroto.PriveFenClient.Sdk.Model;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+
+public class DorrotoGiftUserHistorySignInFindLoginBonus_DataTransfer : ProceduresDataTransfer
+{
+
+	static private DoneRequest doneRequest = (Dorroto.PriveFenClient.Sdk.Net.Message m) =>
+	{
+		DataManager.UserHistorySignInFindLoginBonusResponse = m.Response as DorrotoGiftUserHistorySignInFindLoginBonusResponse;
+	};
+	
+	static private ShowMessageHandler showMessageDialogDelegate = (Dorroto.PriveFenClient.Sdk.Net.Message m,int id) =>
+	{
+		if ( m.IsRPCError )
+		{
+			int errorCode = (int)m.ErrorResponse.error.code;
+			switch ( errorCode )
+			{
+				default:
+					break;
+			}
+		}
+		else
+		{
+		}
+	};
+
+
+	public DorrotoGiftUserHistorySignInFindLoginBonus_DataTransfer()
+	{
+	}
+	
+	public override RequestParam NewRequest(params object[] arg)
+	{
+		var request	= new DorrotoGiftUserHistorySignInFindLoginBonusRequest()
+		{
+			user_id		= DataManager.user_id
+		};
+		return request;
+	}
+
+	public override DoneRequest NewResponseDelegate()
+	{
+		return doneRequest;
+	}
+
+	public override ShowMessageHandler ShowMessageDialogDelegate()
+	{
+		return showMessageDialogDelegate;
+	}
+}

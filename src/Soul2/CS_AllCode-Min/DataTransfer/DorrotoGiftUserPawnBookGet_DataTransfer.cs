@@ -1,0 +1,52 @@
+using Dorroto.PriveFenClient.Sdk.Model;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+
+public class DorrotoGiftUserPawnBookGet_DataTransfer : ProceduresDataTransfer
+{
+
+	static private DoneRequest doneRequest = (Dorroto.PriveFenClient.Sdk.Net.Message m) =>
+	{
+		DataManager.UserPawnBookGetResponse	= m.Response as DorrotoGiftUserPawnBookGetResponse;
+	};
+	
+	static private ShowMessageHandler showMessageDialogDelegate = (Dorroto.PriveFenClient.Sdk.Net.Message m,int id) =>
+	{
+		if ( m.IsRPCError )
+		{
+			int errorCode = (int)m.ErrorResponse.error.code;
+			switch ( errorCode )
+			{
+				default:
+					break;
+			}
+		}
+		else
+		{
+		}
+	};
+
+
+	public DorrotoGiftUserPawnBookGet_DataTransfer()
+	{
+	}
+	
+	public override RequestParam NewRequest(params object[] arg)
+	{
+		var request	= new DorrotoGiftUserPawnBookGetRequest()
+		{
+			user_id		= DataManager.user_id
+		};
+		return request;
+	}
+
+	public override DoneRequest NewResponseDelegate()
+	{
+		return doneRequest;
+	}
+
+	public override ShowMessageHandler ShowMessageDialogDelegate()
+	{
+		return showMessageDialogDelegate;
+	}
+}

@@ -1,0 +1,51 @@
+using Dorroto.PriveFenClient.Sdk.Model;
+using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Net.Message;
+
+public class DorrotoGiftUserPawnSyncIsValidCampaign_DataTransfer : ProceduresDataTransfer
+{
+
+	static private DoneRequest doneRequest = (Dorroto.PriveFenClient.Sdk.Net.Message m) =>
+	{
+		DataManager.UserPawnSyncIsValidCampaignResponse	= m.Response as DorrotoGiftUserPawnSyncIsValidCampaignResponse;
+	};
+	
+	static private ShowMessageHandler showMessageDialogDelegate = (Dorroto.PriveFenClient.Sdk.Net.Message m,int id) =>
+	{
+		if ( m.IsRPCError )
+		{
+			int errorCode = (int)m.ErrorResponse.error.code;
+			switch ( errorCode )
+			{
+				default:
+					break;
+			}
+		}
+		else
+		{
+		}
+	};
+
+
+	public DorrotoGiftUserPawnSyncIsValidCampaign_DataTransfer()
+	{
+	}
+	
+	public override RequestParam NewRequest(params object[] arg)
+	{
+		var request	= new DorrotoGiftUserPawnSyncIsValidCampaignRequest()
+		{
+		};
+		return request;
+	}
+
+	public override DoneRequest NewResponseDelegate()
+	{
+		return doneRequest;
+	}
+
+	public override ShowMessageHandler ShowMessageDialogDelegate()
+	{
+		return showMessageDialogDelegate;
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Dorroto.PriveFenClient.Sdk.Net;
+using JsonFx.Json;
+
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+	public class DorrotoGiftGachaFindActiveResponse : ResponseBody
+	{
+		// [JsonName("result")] は、レスポンス(JSON)の"result" を、このオブジェクトにマッピングするために必要です。
+		// 自動生成するために通信テーブルにも JSON ノードの定義が必要ですので、必ず　result　で指定してください。
+		// ※ Unity版では、result は JSON でも { } で返却されていますが、互換性を持たせたいので、それに対応させています。
+
+		[JsonName("result")]
+		public DorrotoGiftGachaFindActiveResultData result;
+		
+		public List<Gacha_Gacha_TableJson> GachaList //ガチャリスト
+		{
+			get{ return result.list; }
+		}
+		
+		/// <summary>
+		/// typeからガチャ情報取得
+		/// </summary>
+		public Gacha_Gacha_TableJson GachaData (string type)
+		{
+			if(result.list == null) return null;
+			return result.list.Find(c => c.type == type);
+		}
+	}
+
+	public class DorrotoGiftGachaFindActiveResultData
+	{
+		//ガチャリスト
+		public List<Gacha_Gacha_TableJson> list { get; set; }
+	}
+}
