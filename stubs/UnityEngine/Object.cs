@@ -1,0 +1,4 @@
+// Stand-in for UnityEngine (Unity engine): placeholder, filled in below.
+namespace UnityEngine
+{
+}
