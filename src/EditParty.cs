@@ -4,8 +4,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;
-using Dorroto.PriveFenClient.Sdk.Api;
-using Dorroto.PriveFenClient.Sdk.Client;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 public class EditParty : CanvasBase

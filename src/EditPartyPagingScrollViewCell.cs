@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Sdk.Api;
-using Dorroto.PriveFenClient.Sdk.Client;
 
 public class EditPartyItemData
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Dorroto.PriveFenClient.Sdk.Api;
-using Dorroto.PriveFenClient.Sdk.Client;
 
 public class EditPartyPagingScrollViewController : PagingScrollViewController<EditPartyItemData>
 {

@@ -9,8 +9,6 @@ using UniRx;
 using StansAssets.Animation;
 using Dorroto.PriveFenClient.Sdk;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Util;
-using Dorroto.PriveFenClient.Sdk.Api;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.PuzzleGame;
 

@@ -2,10 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using Dorroto;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using System.Collections.Generic;
 using Dorroto.PriveFenClient.PuzzleGame;
-using Belvitra.Assets.Scripts;
 
 public class NewCharaDetail : CanvasResultBase
 {

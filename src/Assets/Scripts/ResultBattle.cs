@@ -3,9 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using StansAssets.Animation;
-using Belvitra.Assets.Scripts;
 using Dorroto.PriveFenClient.Sdk.Model;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 
 public class ResultBattle : CanvasResultBase {
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Sdk.Json;
 
 public class Ranking : CanvasBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.Json;
 
 public class SelectHelper : CanvasBase
 {

@@ -4,10 +4,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Wallet;
-using Dorroto.PriveFenClient.Token;
-using Dorroto.PriveFenClient.Common;
-using Dorroto.PriveFenClient.Music;
 using StansAssets.Animation;
 
 namespace Dorroto.PriveFenClient.PuzzleGame

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Dorroto.PriveFenClient.Sdk.Json; 
 
 [RequireComponent(typeof(ScrollRect))]
 public class RankingTableViewController : TableViewController<RankingItemData>

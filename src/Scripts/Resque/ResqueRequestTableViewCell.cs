@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Sdk.Json;
 
 public class ResqueRequestTableViewCell : TableViewCell<ResqueRequestItemData>
 {

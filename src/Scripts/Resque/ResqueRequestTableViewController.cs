@@ -2,7 +2,6 @@ using Dorroto.PriveFenClient.Sdk.Model;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Sdk.Json;
 
 [RequireComponent(typeof(ScrollRect))]
 public class ResqueRequestTableViewController : TableViewController<ResqueRequestItemData>

@@ -1,4 +1,3 @@
-using Dorroto.PriveFenClient.Sdk.Json;
 
 public class SelectHelperItemData : ItemDataBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Dorroto.PriveFenClient.Sdk.Json;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 [RequireComponent(typeof(ScrollRect))]

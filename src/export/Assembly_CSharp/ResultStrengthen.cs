@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using UniRx;
-using Network;
 
 /// <summary>
 /// 育成結果キャンバス

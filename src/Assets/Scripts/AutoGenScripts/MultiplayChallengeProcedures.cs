@@ -1,4 +1,3 @@
-using Dorroto.PriveFenClient.Sdk.AppMessage;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 public class MultiplayChallengeProcedures : BatchProcedures

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dorroto.PriveFenClient.Sdk.AppMessage;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 public class SellSphereProcedures : BatchProcedures

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
-using Constants;
+using static Constants;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.PuzzleGame;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using FastScrollerDemo;
-using Dorroto.PriveFenClient.Sdk.Client;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
 

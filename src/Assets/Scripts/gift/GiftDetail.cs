@@ -1,9 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
-using Dorroto.PriveFenClient.Sdk.Net.Internal;
-using Dorroto.PriveFenClient.Sdk.Enumer;
-using Dorroto.PriveFenClient.Sdk.Exception;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using UniRx;
 using UniRx.Diagnostics;
 using UnityEngine.UI;

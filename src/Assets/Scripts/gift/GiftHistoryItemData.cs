@@ -1,6 +1,5 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
-using Dorroto.PriveFenClient.Sdk.Enumer;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 
 public class GiftHistoryItemData : ItemDataBase {
 	public GiftHistory.HistoryTabNum historyType;

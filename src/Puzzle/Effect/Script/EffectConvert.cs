@@ -2,7 +2,6 @@ using UnityEngine;
 using StansAssets.Animation;
 using System.Collections.Generic;
 using System;
-using Dorroto.PriveFenClient.UI;
 
 namespace Dorroto.PriveFenClient.PuzzleGame
 {

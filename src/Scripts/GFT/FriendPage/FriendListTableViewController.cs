@@ -3,10 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Dorroto.PriveFenClient.Sdk;
-using Dorroto.PriveFenClient.Sdk.Api;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Mapping;
 
 [RequireComponent(typeof(ScrollRect))]
 public class FriendListTableViewController : TableViewController<FriendListItemData>

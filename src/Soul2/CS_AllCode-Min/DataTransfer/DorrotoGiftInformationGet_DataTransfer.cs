@@ -1,6 +1,6 @@
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 
 public class DorrotoGiftInformationGet_DataTransfer : ProceduresDataTransfer
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 
 public class DorrotoGiftUserPawnSyncStrengthen_DataTransfer : ProceduresDataTransfer
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Dorroto;
-using UBlockchain;
 using Dorroto.PriveFenClient;
 using Dorroto.PriveFenClient.Sdk.Model;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;
 using Dorroto;
-using UBlockchain;
 using Dorroto.PriveFenClient;
 using Dorroto.PriveFenClient.Sdk.Model;
 

@@ -1,4 +1,3 @@
-using Coros;
 
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;

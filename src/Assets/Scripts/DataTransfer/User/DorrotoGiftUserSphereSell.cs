@@ -1,4 +1,3 @@
-using Coros;
 using System.Collections.Generic;
 
 using Dorroto.PriveFenClient.Sdk.Model;

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using FensaBex;
 
 public class ModalCommon : ModalBase {
 

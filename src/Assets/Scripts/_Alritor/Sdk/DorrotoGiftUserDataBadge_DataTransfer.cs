@@ -1,8 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Base;
-using Dorroto.PriveFenClient.Sdk.Net.Base.Exception;
 
 public class DorrotoGiftUserDataBadge_DataTransfer : ProceduresDataTransfer {
 	public DorrotoGiftUserDataBadge_DataTransfer() {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Base;
-using Dorroto.PriveFenClient.Sdk.Net.Base.Exception;
 
 public class DorrotoGiftUserGiftCouponListUpAdd_DataTransfer : ProceduresDataTransfer {
 	public DorrotoGiftUserGiftCouponListUpAdd_DataTransfer() {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Base;
-using Dorroto.PriveFenClient.Sdk.Net.Base.Exception;
 
 public class DorrotoGiftUserHistorySignInFireLoginBonus_DataTransfer : ProceduresDataTransfer {
 	public DorrotoGiftUserHistorySignInFireLoginBonus_DataTransfer() {

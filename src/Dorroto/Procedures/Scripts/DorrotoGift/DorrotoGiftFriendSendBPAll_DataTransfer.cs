@@ -1,6 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 public class DorrotoGiftFriendSendBPAll_DataTransfer : ProceduresDataTransfer

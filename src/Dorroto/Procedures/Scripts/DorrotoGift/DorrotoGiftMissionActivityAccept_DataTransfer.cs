@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using Dorroto.PriveFenClient.Sdk.Model;
 
 public class DorrotoGiftMissionActivityAccept_DataTransfer : ProceduresDataTransfer

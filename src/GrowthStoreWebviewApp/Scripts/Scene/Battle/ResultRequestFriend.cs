@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Dorroto.PriveFenClient.Sdk;
 using Dorroto.PriveFenClient.Sdk.Model;
-using Dorroto.PriveFenClient.Sdk.Request;
-using Dorroto.PriveFenClient.Sdk.Response;
 
 /**
  *

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using StansAssets.Animation;
 using Dorroto.PriveFenClient.Sdk;
 using Dorroto.PriveFenClient.Sdk.Model;
-using Dorroto.PriveFenClient.Sdk.Request;
-using Dorroto.PriveFenClient.Sdk.Response;
 
 public class ResultItemData : ItemDataBase
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// クーポン履歴読み込み時の処理.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// BP送信処理.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// ホーム画面更新時の処理.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// キャラページ読み込み時の処理.

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// キャラ強化時の処理.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dorroto.PriveFenClient.Sdk.RequestControllers;
-using Dorroto.GWF;
 
 /// <summary>
 /// クエストページ読み込み時の処理.

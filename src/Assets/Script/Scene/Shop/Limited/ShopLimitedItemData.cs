@@ -1,4 +1,3 @@
-using Dorroto.PriveFenClient.Sdk.Constant;
 
 /// <summary>
 /// ショップ_季節アイテムのテーブルビューで使用するデータ

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using Dorroto.PriveFenClient.Sdk.Model;
 using UnityEngine;
 

@@ -4,8 +4,7 @@ using System;
 using System.Collections.Generic;
 using Dorroto.PriveFenClient.Sdk.Model;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
-using Dorroto.PriveFenClient.Calulc;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using JsonFx.Json;
 
 namespace Dorroto.PriveFenClient.PuzzleGame

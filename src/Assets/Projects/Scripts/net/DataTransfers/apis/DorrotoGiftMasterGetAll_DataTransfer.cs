@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using Dorroto.PriveFenClient.Sdk.Model;
-using Dorroto.PriveFenClient.Sdk.Service;
 using Dorroto.PriveFenClient.Sdk.Net;
 
 namespace Dorroto.PriveFenClient.Sdk.Model{

@@ -1,4 +1,4 @@
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using UnityEngine;
 
 namespace Dorroto.PriveFenClient.PuzzleGame

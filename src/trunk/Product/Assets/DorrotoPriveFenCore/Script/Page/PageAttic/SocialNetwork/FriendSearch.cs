@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
-using Dorroto.PriveFenClient.Sdk.Net.Message;
+using static Dorroto.PriveFenClient.Sdk.Net.Message;
 
 public class FriendSearch : CanvasBase
 {
@@ -132,7 +132,7 @@ public class FriendSearch : CanvasBase
 	}
 
 
-	void ViewConfirmFriend(Dorroto.PriveFenClient.Sdk.Net.Message.Message m)
+	void ViewConfirmFriend(Dorroto.PriveFenClient.Sdk.Net.Message m)
 	{
 		var info = DataManager.FriendRequestFindCodeSearchResponse;
 		long signedAt;
