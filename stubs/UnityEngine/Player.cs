@@ -259,7 +259,12 @@ namespace UnityEngine.StandIn
 			if (t == null) Debug.LogWarning("Placeholders: no class " + name);
 			return types[name] = t;
 		}
-		static IEnumerable<Type> Classes(string key) => Table.TryGetValue(key, out var names) ? names.Select(FindType).Where(t => t != null) : Enumerable.Empty<Type>();
+		/// <summary>Sets a table entry (as a line of Placeholders.tsv would): a scene "scene:Name" or a Resources path.</summary>
+		public static void SetPlaceholder(string key, params string[] classes) => Table[key] = classes;
+		/// <summary>The listed classes of an entry; "Name=Class" names the object made for it.</summary>
+		static IEnumerable<(string name, Type type)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
+			.Select(n => n.Split('=', 2)).Select(p => (p[0], FindType(p[p.Length - 1]))).Where(e => e.Item2 != null);
+		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type);
 
 		/// <summary>Destroys every object not kept across loads and builds the scene's placeholder: one root per listed component.</summary>
 		internal static void LoadScene(string name)
@@ -268,9 +273,9 @@ namespace UnityEngine.StandIn
 			doomed.RemoveAll(d => d.obj.destroyed);
 			sceneName = name;
 			var roots = new List<GameObject>();
-			foreach (var t in Classes("scene:" + name))
+			foreach (var (n, t) in Entries("scene:" + name))
 			{
-				var g = new GameObject(t.Name) { active = false };
+				var g = new GameObject(n) { active = false };
 				g.AddComponent(t);
 				roots.Add(g);
 			}
