@@ -29,7 +29,7 @@ namespace UnityEngine.StandIn
 		/// <summary>Exceptions thrown by game code that the loop called (Unity logs them and goes on).</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 		/// <summary>Depth to which the fields of placeholder components are filled.</summary>
-		public static int FillDepth = 2;
+		public static int FillDepth = 3;
 		/// <summary>The live GameObjects, in creation order.</summary>
 		public static IReadOnlyList<GameObject> Objects => live.ToArray();
 		public static string SceneName => sceneName;
@@ -62,6 +62,21 @@ namespace UnityEngine.StandIn
 			var end = Time.time + maxSeconds;
 			while (!condition()) { if (Time.time >= end) return false; Step(); }
 			return true;
+		}
+		/// <summary>A tap on an object as the UI would deliver it: an interactable Button clicks, a Toggle switches,
+		/// pointer-click handlers are called. False when the object is inactive or nothing takes the tap.</summary>
+		public static bool Tap(GameObject g)
+		{
+			if (g == null || !g.activeInHierarchy) return false;
+			bool done = false;
+			foreach (var c in g.components.ToArray())
+			{
+				if (c is UI.Selectable s && (!s.interactable || !s.enabled)) continue;
+				if (c is UI.Button b) { b.onClick.Invoke(); done = true; }
+				else if (c is UI.Toggle t) { t.isOn = t.group == null || t.group.allowSwitchOff ? !t.isOn : true; done = true; }
+				else if (c is EventSystems.IPointerClickHandler h) { h.OnPointerClick(new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = Input.pointer }); done = true; }
+			}
+			return done;
 		}
 		public static void Quit() { foreach (var b in behaviours.ToArray()) Message(b, "OnApplicationQuit"); PlayerPrefs.Save(); }
 		public static void Pause(bool paused) { foreach (var b in behaviours.ToArray()) Message(b, "OnApplicationPause", paused); }
@@ -126,7 +141,7 @@ namespace UnityEngine.StandIn
 		static object Message(MonoBehaviour b, string name, params object[] args)
 		{
 			var m = FindMethod(b.GetType(), name, null);
-			return m == null ? null : Call(b, m, m.GetParameters().Length == 0 ? null : args);
+			return m == null || m.GetParameters().Length != args.Length ? null : Call(b, m, args.Length == 0 ? null : args);
 		}
 		internal static void Added(Component c) { if (c.go.activeInHierarchy) Wake(c); }
 		internal static void Activated(GameObject g)
@@ -201,7 +216,12 @@ namespace UnityEngine.StandIn
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 
 		// ---- destroy ----
-		internal static void Destroy(Object obj, float t) { if (obj is not null && !obj.destroyed) doomed.Add((obj, Time.time + t)); }
+		internal static void Destroy(Object obj, float t)
+		{
+			if (obj is null || obj.destroyed) return;
+			if ((obj as GameObject ?? (obj as Component)?.go)?.asset == true) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
+			doomed.Add((obj, Time.time + t));
+		}
 		internal static void DestroyNow(Object obj)
 		{
 			if (obj is null || obj.destroyed) return;

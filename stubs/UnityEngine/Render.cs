@@ -38,6 +38,7 @@ namespace UnityEngine
 	}
 
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	[RequireComponent(typeof(UI.CanvasScaler))]
 	public sealed class Canvas : Behaviour
 	{
 		public Camera worldCamera { get; set; }
@@ -120,6 +121,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A particle system plays for <see cref="duration"/> seconds of frame time (forever when looping).</summary>
+	[RequireComponent(typeof(ParticleSystemRenderer))]
 	public sealed class ParticleSystem : Component
 	{
 		double startedAt = double.NaN;

@@ -18,7 +18,6 @@ namespace UnityEngine.Events
 		internal readonly List<Delegate> calls = new List<Delegate>();
 		public void RemoveAllListeners() => calls.Clear();
 		public int GetPersistentEventCount() => 0;
-		protected void Fire(params object[] args) { foreach (var d in calls.ToArray()) d.DynamicInvoke(args); }
 	}
 	[Serializable]
 	public class UnityEvent : UnityEventBase
