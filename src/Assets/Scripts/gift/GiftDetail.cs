@@ -42,7 +42,7 @@ public class GiftDetail : CanvasBase {
 
 	private void InitDisplay() {
 
-		UserBox_UserGift_TableJson giftData = DataManager.Select_Gift;
+		Dorroto.PriveFenClient.Sdk.Model.UserBox_UserGift_TableJson giftData = DataManager.Select_Gift;
 
 		// コードを利用
 		if (DataManager.GiftType == GiftList.ListTabNum.COUPON) {

@@ -297,7 +297,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			// レベルが上がったかどうか
 			if( DataManager.QuestCompleteResponse != null && DataManager.QuestCompleteResponse.result.experience.player != null )
 			{
-				GiftQuestComplete_Player playerData = DataManager.QuestCompleteResponse.result.experience.player;
+				Dorroto.PriveFenClient.Sdk.Model.GiftQuestComplete_Player playerData = DataManager.QuestCompleteResponse.result.experience.player;
 
 				if( playerData.before != null && playerData.before.rank.HasValue && playerData.after != null && playerData.after.rank.HasValue )
 				{

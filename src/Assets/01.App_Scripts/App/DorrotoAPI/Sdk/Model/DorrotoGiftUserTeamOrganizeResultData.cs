@@ -1,0 +1,6 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+	public class DorrotoGiftUserTeamOrganizeResultData
+	{
+	}
+} // namespace Dorroto.PriveFenClient.Sdk.Model

@@ -1,0 +1,6 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Battle_DataJson
+    {
+	}
+}

@@ -1,0 +1,6 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Gacha_deck_DataJson
+    {
+	}
+}

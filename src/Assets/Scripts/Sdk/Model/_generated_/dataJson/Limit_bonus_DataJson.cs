@@ -1,0 +1,6 @@
+namespace Dorroto.PriveFenClient.Sdk.Model
+{
+    public class Limit_bonus_DataJson
+    {
+	}
+}
