@@ -1,0 +1,127 @@
+// Stand-in for the game's server: gacha (draws from the gacha's deck), shop products and purchases, box extensions.
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using static PriveFen.Server.Store;
+
+namespace PriveFen.Server
+{
+	public partial class Handlers
+	{
+		JObject GachaView(JObject g)
+		{
+			var v = (JObject)g.DeepClone();
+			var deck = s.Rows("gacha_deck", "gacha_id", g["id"]).ToList();
+			v["pickup_pawn"] = new JArray((g["data"]?["pickup"] as JArray ?? new JArray()).Select(id => s.PawnMaster((int?)id)));
+			v["info"] = new JObject { ["rate"] = new JArray(deck.GroupBy(d => I(s.Find("pawn", I(d["pawn_id"]))?["data"]?["rarity"])).OrderByDescending(x => x.Key).Select(x => new JObject
+			{
+				["rarity"] = x.Key, ["percentage"] = deck.Sum(d => I(d["rate"])) == 0 ? 0 : x.Sum(d => I(d["rate"])) * 100 / deck.Sum(d => I(d["rate"])),
+				["pawns"] = new JArray(x.Select(d => new JObject { ["id"] = d["pawn_id"] })),
+			})) };
+			v["can_normal"] = true;
+			v["bonus"] ??= new JObject { ["term"] = false, ["count"] = 0, ["count10"] = 0 };
+			return v;
+		}
+
+		System.Collections.Generic.IEnumerable<JObject> ActiveGachas() => s.Rows("gacha").Where(g => (bool?)g["is_active"] != false && (I(g["start_at"]) == 0 || I(g["start_at"]) <= Now) && (I(g["end_at"]) == 0 || I(g["end_at"]) >= Now));
+
+		JObject PlayGacha(JObject p, int times)
+		{
+			var u = Me(p);
+			var g = ActiveGachas().FirstOrDefault(x => I(x["id"]) == I(p["id"])) ?? throw new RpcError(-32404, "gacha not found: " + p["id"]);
+			string currency = (string)g["category"] == "crystal" ? "crystal" : "gold";
+			s.Pay(u, currency, times == 10 ? I(g["amount10"], I(g["amount"]) * 10) : I(g["amount"]));
+			var deck = s.Rows("gacha_deck", "gacha_id", g["id"]).ToList();
+			int total = deck.Sum(d => I(d["rate"], 1));
+			if (total == 0) throw new RpcError(-32400, "gacha has no deck");
+			var list = new JArray();
+			for (int i = 0; i < times; i++)
+			{
+				int r = s.Rng.Next(total);
+				var d = deck.First(x => (r -= I(x["rate"], 1)) < 0);
+				int pawnId = I(d["pawn_id"]);
+				bool isNew = !((u["book"] as JArray)?.Any(b => (int)b == pawnId) ?? false);
+				var up = s.AddPawn(u, pawnId);
+				list.Add(new JObject { ["pawn_data"] = s.PawnMaster(pawnId), ["level_skill"] = up["level_skill"], ["is_new"] = isNew });
+			}
+			Count(u, "gacha", times);
+			return new JObject { ["list"] = list, ["coupon_remain"] = 0 };
+		}
+
+		/// <summary>Gives a bought product's goods to the user.</summary>
+		JObject Deliver(JObject u, JObject product, bool paidWithMoney)
+		{
+			foreach (var goods in product["data"]?["goods"] ?? new JArray())
+			{
+				string type = (string)goods["item_type"] ?? (string)goods["gift_type"];
+				if (type == "crystal") type = paidWithMoney ? "crystal_purchased" : "crystal_free";
+				if (type == "stamina") { s.Data(u)["stamina"] = I(s.Data(u)["stamina"]) + I(goods["amount"]); continue; }
+				s.Grant(u, type, (int?)goods["item_id"], I(goods["amount"], 1));
+			}
+			s.Add("shop_activity", new JObject { ["user_id"] = u["id"], ["product_id"] = product["id"], ["amount"] = 1, ["last_buy_at"] = Now });
+			return new JObject { ["status"] = true, ["message"] = "" };
+		}
+
+		JObject Product(string iapCode) => s.Rows("product").FirstOrDefault(r => (string)r["iap_code"] == iapCode) ?? throw new RpcError(-32404, "product not found: " + iapCode);
+
+		void AddShopHandlers()
+		{
+			On("gacha.findActive", p =>
+			{
+				Me(p);
+				var list = ActiveGachas().Where(g => p["type"] == null || (string)g["type"] == (string)p["type"]).ToList();
+				return new JObject { ["list"] = new JArray(list.Select(GachaView)) };
+			});
+			On("gacha.findActiveByGachaId", p => new JObject { ["list"] = new JArray(ActiveGachas().Where(g => I(g["id"]) == I(p["id"])).ToList().Select(GachaView)) });
+			On("gacha.play1", p => PlayGacha(p, 1));
+			On("gacha.play10", p => PlayGacha(p, 10));
+			On("product.get", p =>
+			{
+				var u = Me(p);
+				string type = (string)p["shop_type"] ?? "crystal";
+				return new JObject
+				{
+					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false).Select(r =>
+					{
+						var v = (JObject)r.DeepClone();
+						v["shop_activity"] = s.Rows("shop_activity").LastOrDefault(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(r["id"]));
+						v["limited_end_at"] ??= -1;
+						return v;
+					})),
+					["list_time_at"] = Now, ["shop_type"] = type,
+				};
+			});
+			On("product.purchaseAtGold", p =>
+			{
+				var u = Me(p);
+				var pr = Product((string)p["iap_code"]);
+				s.Pay(u, "gold", I(pr["price"]));
+				return Deliver(u, pr, false);
+			});
+			// store purchases: the receipt must name a product and carry the store's signature; the stand-in billing never makes one
+			On("product.purchaseAtGoogleStore", p =>
+			{
+				var u = Me(p);
+				if (string.IsNullOrEmpty((string)p["purchase_signature"]) || string.IsNullOrEmpty((string)p["purchase_data"])) throw new RpcError(-32400, "purchase not verified");
+				var data = JObject.Parse((string)p["purchase_data"]);
+				return Deliver(u, Product((string)data["productId"]), true);
+			});
+			On("product.purchaseAtAppStore", p =>
+			{
+				Me(p);
+				throw new RpcError(-32400, "purchase not verified");
+			});
+			On("userExtension.get", p => { Me(p); return new JObject { ["list"] = s.T("extension").DeepClone() }; });
+			On("userExtension.run", p =>
+			{
+				var u = Me(p);
+				var ex = s.Get("extension", (int?)p["id"], "extension");
+				string key = (string)ex["capacity_type"] == "sphere" ? "adjust_sphere" : "adjust_pawn";
+				string limit = (string)ex["capacity_type"] == "sphere" ? "sphere_extension_limit" : "pawn_extension_limit";
+				if (s.Data(u)[limit] != null && I(s.Data(u)[key]) + I(ex["capacity_adjust"]) > I(s.Data(u)[limit])) throw new RpcError(-32400, "extension limit");
+				s.Pay(u, "crystal", I(ex["crystal"]));
+				s.AddTo(u, key, I(ex["capacity_adjust"]));
+				return Ok;
+			});
+		}
+	}
+}
