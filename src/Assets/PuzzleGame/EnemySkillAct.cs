@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameMaster;
-using GameMaster.Partner;
-using GameMaster.Collection;
 using System;
 
 namespace Dorroto.PriveFenClient.PuzzleGame

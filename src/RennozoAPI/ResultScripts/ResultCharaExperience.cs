@@ -79,7 +79,7 @@ public class ResultCharaExperience : CanvasResultBase
 				{
 					ShowLimitMaxBonus();
 				}
-				else if (DataManager.IsTutorial && DataManager.TutorialNum == (uint)TutorialManager.TutorialType.BATTLE_1)
+				else if (DataManager.IsTutorial && DataManager.TutorialNum == Constants.TutorialNum.STAGE_1)
 				{
 					ModalTutorial.ShowBattle1_14();
 				};

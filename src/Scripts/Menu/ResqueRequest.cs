@@ -17,7 +17,7 @@ public class ResqueRequest : CanvasBase
         tableView = transform.FindChild("Mask/RootObject/TableView").gameObject.GetComponent<ResqueRequestTableViewController>();
         tableView.LockScroll(1f);
         tableView.SetButtonCallBack((index) => {
-            navigationScript.OnTappedButtonBattleBPConfirm(index);
+            navigationScript.OnTappedButtonBattleBPConfirm(index, false);
         });
 	}
 

@@ -48,7 +48,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         [SerializeField]
         private SkillDetailWindow skillDetailWindow;
         [SerializeField]
-        private SkillStartAnim skillStartAnim;
+        private SkillStartEffect skillStartAnim;
         [SerializeField]
         protected Canvas questCanvas;
         [SerializeField]
@@ -1800,7 +1800,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             ChangeState(State.SKILL);
             //スキル演出開始
             actSkillCharacter = character;
-            skillStartAnim.Play(GetPawnData(character));
+            skillStartAnim.StartSkill(GetPawnData(character));
         }
 
         public void OnCompleteStartSkillAnimation()

@@ -113,7 +113,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			if (skill.ExistSkill(EnemySkillType.RECOVERY))
 			{
                 List<PawnStatusData> targetEmemyStatusList = new List<PawnStatusData>(enemyStatusList);
-                if (skill.RangeOfSkillType(EnemySkillType.RECOVERY) == EnemySkillRange.FULLRANGE)
+                if (skill.RangeOfSkillType(EnemySkillType.RECOVERY) == Range.SINGLE)
                 {
                     targetEmemyStatusList.Clear();
                     targetEmemyStatusList.Add(enemyStatus);
@@ -138,7 +138,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			    && !isAttackWithDebuff)
 			{
                 List<PawnStatusData> targetAllyStatusList = new List<PawnStatusData>(allyStatusList);
-                if (skill.RangeOfSkillType(EnemySkillType.DEBUFF_GRANTING) == EnemySkillRange.FULLRANGE)
+                if (skill.RangeOfSkillType(EnemySkillType.DEBUFF_GRANTING) == Range.SINGLE)
                 {
                     targetAllyStatusList.Clear();
                     int targetDebuffGrantingCount = 0;
@@ -239,7 +239,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             // 攻撃番数の数分ダメージ処理開始
 			for (var i = 0; i < skill.attackCount; i++)
 			{
-				if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == EnemySkillRange.FULLRANGE)
+				if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == Range.SINGLE)
 				{
 					targetAllyStatusList.Clear();
                     int targetAttackCount = 0;
@@ -391,7 +391,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			var enemyDebuffGrantingResultList = new List<List<List<DeBuffState>>>();
 
 			// 攻撃範囲に応じてターゲット味方の決定
-            if(skill.RangeOfSkillType(EnemySkillType.ATTACK) == EnemySkillRange.FULLRANGE)
+            if(skill.RangeOfSkillType(EnemySkillType.ATTACK) == Range.SINGLE)
             {
                 targetAllyStatusList.Clear();
                 int targetAttackCount = 0;
@@ -558,7 +558,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             // 攻撃番数の数分探索かつダメージ処理開始
 			for (var i = 0; i < skill.attackCount; i++)
             {
-				if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == EnemySkillRange.FULLRANGE)
+				if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == Range.SINGLE)
 				{
 					targetAllyStatusList.Clear();
                     int targetAttackCount = 0;
@@ -618,7 +618,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			var targetAllyStatusList = new List<PawnStatusData>(allyStatusList);
 
 			// 攻撃範囲に応じてターゲット味方の決定
-			if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == EnemySkillRange.FULLRANGE)
+			if (skill.RangeOfSkillType(EnemySkillType.ATTACK) == Range.SINGLE)
 			{
 				targetAllyStatusList.Clear();
                 int targetAttackCount = 0;

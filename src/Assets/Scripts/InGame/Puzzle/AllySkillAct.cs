@@ -30,7 +30,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 		public void DoSkill (List<Enemy> enemyList, List<Character> charaList) {
 			if (skill.ExistSkill(AllySkillType.ATTACK)) {
 				List<Enemy> targetEnemyList = new List<Enemy>(enemyList);
-				if (skill.RangeOfSkillType(AllySkillType.ATTACK) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.ATTACK) == Range.SINGLE) {
 					targetEnemyList.Clear();
 					targetEnemyList.Add(targetEnemy);
 				}
@@ -47,7 +47,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			if (skill.ExistSkill(AllySkillType.STATUS_ALLY_ATTACK)) {
 				GFTLog.D ("ActSkill ExistSkill (AllySkillType.STATUS_ALLY_ATTACK)");
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.STATUS_ALLY_ATTACK) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.STATUS_ALLY_ATTACK) == Range.SINGLE) {
 					targetCharaList.Clear();
 					targetCharaList.Add(character);
 				}
@@ -56,7 +56,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			if (skill.ExistSkill(AllySkillType.STATUS_ALLY_RECOVERY)) {
 				GFTLog.D ("ActSkill ExistSkill (AllySkillType.STATUS_ALLY_RECOVERY)");
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.STATUS_ALLY_RECOVERY) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.STATUS_ALLY_RECOVERY) == Range.SINGLE) {
 					targetCharaList.Clear();
 					targetCharaList.Add(character);
 				}
@@ -65,7 +65,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			if (skill.ExistSkill(AllySkillType.STATUS_ENEMY_ATTACK)) {
 				GFTLog.D ("ActSkill ExistSkill (AllySkillType.STATUS_ENEMY_ATTACK)");
 				List<Enemy> targetEnemyList = new List<Enemy>(enemyList);
-				if (skill.RangeOfSkillType(AllySkillType.STATUS_ENEMY_ATTACK) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.STATUS_ENEMY_ATTACK) == Range.SINGLE) {
 					targetEnemyList.Clear();
 					targetEnemyList.Add(targetEnemy);
 				}
@@ -74,7 +74,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			if (skill.ExistSkill(AllySkillType.STATUS_ENEMY_DEFENCE)) {
 				GFTLog.D ("ActSkill ExistSkill (AllySkillType.STATUS_ENEMY_DEFENCE)");
 				List<Enemy> targetEnemyList = new List<Enemy>(enemyList);
-				if (skill.RangeOfSkillType(AllySkillType.STATUS_ENEMY_DEFENCE) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.STATUS_ENEMY_DEFENCE) == Range.SINGLE) {
 					targetEnemyList.Clear();
 					targetEnemyList.Add(targetEnemy);
 				}
@@ -82,7 +82,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			}
 			if (skill.ExistSkill(AllySkillType.REDUCTION)) {
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.REDUCTION) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.REDUCTION) == Range.SINGLE) {
 					targetCharaList.Clear();
 					targetCharaList.Add(character);
 				}
@@ -90,7 +90,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			}
 			if (skill.ExistSkill(AllySkillType.RECOVERY)) {
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.RECOVERY) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.RECOVERY) == Range.SINGLE) {
 					targetCharaList.Clear();
 					Character minHpChara = character;
 					for (int i = 0; i < charaList.Count; i++) {
@@ -112,7 +112,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			}
 			if (skill.ExistSkill(AllySkillType.DEBUFF_RELEASE)) {
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_RELEASE) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_RELEASE) == Range.SINGLE) {
 					targetCharaList.Clear();
 					targetCharaList.Add(character);
 				}
@@ -120,7 +120,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			}
 			if (skill.ExistSkill(AllySkillType.DEBUFF_DEFENCE)) {
 				List<Character> targetCharaList = new List<Character>(charaList);
-				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_DEFENCE) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_DEFENCE) == Range.SINGLE) {
 					targetCharaList.Clear();
 					targetCharaList.Add(character);
 				}
@@ -128,7 +128,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			}
 			if (skill.ExistSkill(AllySkillType.DEBUFF_GRANTING)) {
 				List<Enemy> targetEnemyList = new List<Enemy>(enemyList);
-				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_GRANTING) == RangeOfSkillType.SINGLE) {
+				if (skill.RangeOfSkillType(AllySkillType.DEBUFF_GRANTING) == Range.SINGLE) {
 					targetEnemyList.Clear();
 					targetEnemyList.Add(targetEnemy);
 				}

@@ -47,7 +47,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		/// <param name="difPosY">移動先Y</param>
 		/// <param name="index">インデックス</param>
 		/// <param name="affinty">ダメージのアフィニティ</param>
-		public void ShowDamageText(BasePuzzleController ctrl, int damage, float difPosX, float difPosY, int index = 0, AttrbuteAffinity affinty = AttrbuteAffinity.INEFFECTIVE)
+		public void ShowDamageText(BasePuzzleController ctrl, int damage, float difPosX, float difPosY, int index = 0, AttrbuteAffinity affinty = AttrbuteAffinity.NORMAL)
 		{
 			this.ctrl = ctrl;
 

@@ -17,6 +17,11 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		MIRACLE,		// 奇跡(白)
 		JAMMING,		// 麻痺(桃)
 		BOMB,			// 爆弾(虹)
-		FREEZE			// 封印(水)
+		FREEZE,			// 封印(水)
+
+		// 盤面の出現率の並び (red, blue, green, yellow, purple, heal)
+		ELEMENT_RED = 0, ELEMENT_BLUE, ELEMENT_GREEN, ELEMENT_YELLOW, ELEMENT_PURPLE, ELEMENT_HEAL,
+		WALL = JAMMING,	// お邪魔
+		JAMMER = JAMMING
 	}
 }

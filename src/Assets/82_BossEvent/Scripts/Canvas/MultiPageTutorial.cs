@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// ギガギフトバトル画面のチュートリアル. 初回だけページ送りで表示する
+/// </summary>
+public class MultiPageTutorial : MonoBehaviour
+{
+	private const string TUTORIAL_KEY = "multi_page_tutorial";
+
+	[SerializeField]
+	private GameObject[] pages;
+
+	private int pageIndex;
+
+	/// <summary>
+	/// スライドイン終了時に呼ばれる
+	/// </summary>
+	public void Play()
+	{
+		if (PlayerPrefs.GetInt(TUTORIAL_KEY, 0) > 0) {
+			return;
+		}
+		pageIndex = 0;
+		gameObject.SetActive(true);
+		pages[pageIndex].SetActive(true);
+	}
+
+	/// <summary>
+	/// 次のページへ. 最後のページなら閉じる
+	/// </summary>
+	public void OnClickNext()
+	{
+		pages[pageIndex].SetActive(false);
+		pageIndex++;
+		if (pageIndex < pages.Length) {
+			pages[pageIndex].SetActive(true);
+			return;
+		}
+		gameObject.SetActive(false);
+		PlayerPrefs.SetInt(TUTORIAL_KEY, 1);
+		PlayerPrefs.Save();
+	}
+}
