@@ -1,4 +1,5 @@
 using static Dorroto.PriveFenClient.Sdk.Net.Message;
+using Dorroto.PriveFenClient.Sdk.Model;
 using UnityEngine;
 
 namespace Dorroto.PriveFenClient.PuzzleGame
@@ -297,7 +298,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			// レベルが上がったかどうか
 			if( DataManager.QuestCompleteResponse != null && DataManager.QuestCompleteResponse.result.experience.player != null )
 			{
-				Dorroto.PriveFenClient.Sdk.Model.GiftQuestComplete_Player playerData = DataManager.QuestCompleteResponse.result.experience.player;
+				GiftQuestComplete_Player playerData = DataManager.QuestCompleteResponse.result.experience.player;
 
 				if( playerData.before != null && playerData.before.rank.HasValue && playerData.after != null && playerData.after.rank.HasValue )
 				{
