@@ -140,7 +140,7 @@ public class Multi : CanvasBase
 			beforeBattleGroup.SetActive (true);
 			nowBattleGroup.SetActive (false);
 		} else {
-			Encounter_TableJson encounter = DataManager.Encounter;
+			Dorroto.PriveFenClient.Sdk.Model.Encounter_TableJson encounter = DataManager.Encounter;
 
 			if (encounter.user_id == DataManager.user_id && encounter.data.status.subduing == "now") {
 				beforeBattleGroup.SetActive (false);
@@ -211,7 +211,7 @@ public class Multi : CanvasBase
 
 		// 戦闘中
 		if (DataManager.Encounter != null) {
-			Encounter_TableJson encounter = DataManager.Encounter;
+			Dorroto.PriveFenClient.Sdk.Model.Encounter_TableJson encounter = DataManager.Encounter;
 			if (encounter.user_id == DataManager.user_id && encounter.data.status.subduing == "now") {
 				var boss = new CharaInfo(DataManager.MultiplayLookupResponse.BossPawnId);
 				bossCharaIcon.SetBookInfo (
