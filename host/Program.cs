@@ -1,0 +1,113 @@
+// The host example: does Unity's part and no more. It starts the stand-in game server on 127.0.0.1 (unless
+// PRIVEFEN_SERVER_URL names one), loads the Title scene in the stand-in engine, then reads one command a line:
+//   tap NAME              click the active Button whose object (or label) is NAME
+//   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the active component CLASS
+//   set NAME TEXT         type TEXT into the active InputField (or Text) named NAME
+//   press X Y | drag X Y | release X Y    the pointer at a screen point
+//   wait SECONDS          let the frame loop run
+//   show                  print the screen again;  quit
+// After each command the loop runs one second and the screen is printed: scene, open modals, active texts, buttons.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		PriveFen.Server.GameServer server = null;
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PRIVEFEN_SERVER_URL")))
+		{
+			server = new PriveFen.Server.GameServer();
+			server.Start();
+			Environment.SetEnvironmentVariable("PRIVEFEN_SERVER_URL", server.Url);
+		}
+		Console.WriteLine("server: " + Environment.GetEnvironmentVariable("PRIVEFEN_SERVER_URL"));
+		Player.LoadFirstScene("Title");
+		Player.Run(1f);
+		Show();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			if (line == "quit") break;
+			try { Execute(line); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+			Show();
+		}
+		Player.Quit();
+		server?.Stop();
+		return 0;
+	}
+
+	static void Execute(string line)
+	{
+		var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		string arg = parts.Length > 1 ? parts[1] : "", rest = parts.Length > 2 ? parts[2] : "";
+		switch (parts[0])
+		{
+			case "tap":
+				var name = line.Substring(4).Trim();
+				var button = Active<Button>().FirstOrDefault(b => b.gameObject.name == name)
+					?? Active<Button>().FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == name));
+				if (button == null) throw new Exception("no active button " + name);
+				button.onClick.Invoke();
+				break;
+			case "call":
+				var dot = arg.LastIndexOf('.');
+				var type = Player.FindType(arg.Substring(0, dot)) ?? throw new Exception("no class " + arg.Substring(0, dot));
+				var target = Active<MonoBehaviour>().FirstOrDefault(type.IsInstanceOfType) ?? throw new Exception("no active " + type.Name);
+				var values = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				var method = type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+					.FirstOrDefault(m => m.Name == arg.Substring(dot + 1) && m.GetParameters().Length == values.Length) ?? throw new Exception("no method " + arg);
+				method.Invoke(target, method.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray());
+				break;
+			case "set":
+				var field = Active<InputField>().FirstOrDefault(f => f.gameObject.name == arg);
+				if (field != null) field.text = rest;
+				else (Active<Text>().FirstOrDefault(t => t.gameObject.name == arg) ?? throw new Exception("no field " + arg)).text = rest;
+				break;
+			case "press": case "drag": case "release":
+				var xy = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Player.SetPointer(new Vector3(float.Parse(xy[1], CultureInfo.InvariantCulture), float.Parse(xy[2], CultureInfo.InvariantCulture), 0), parts[0] != "release");
+				break;
+			case "wait":
+				Player.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+				return;
+			case "show":
+				return;
+			default:
+				throw new Exception("unknown command " + parts[0]);
+		}
+		Player.Run(1f);
+	}
+
+	static object Convert(string value, Type type)
+	{
+		if (type.IsEnum) return Enum.Parse(type, value);
+		if (type == typeof(string)) return value;
+		return System.Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
+	}
+
+	static IEnumerable<T> Active<T>() where T : Component =>
+		Player.Objects.Where(g => g != null && g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => c != null);
+
+	static void Show()
+	{
+		Console.WriteLine("--- scene " + Player.SceneName);
+		foreach (var m in Active<MonoBehaviour>().Where(c => c.GetType().Name.StartsWith("Modal")))
+			Console.WriteLine("modal " + m.GetType().Name);
+		foreach (var t in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
+			Console.WriteLine("text " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
+		var buttons = Active<Button>().Select(b => b.gameObject.name).Distinct().ToArray();
+		if (buttons.Length > 0) Console.WriteLine("buttons: " + string.Join(", ", buttons));
+		foreach (var e in Player.Errors) Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+		Player.Errors.Clear();
+	}
+}
