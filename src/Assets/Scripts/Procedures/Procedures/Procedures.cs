@@ -148,6 +148,26 @@ public class Procedures : ProceduresBase
 		Send(typeof(DorrotoGiftUserLookupByCode_DataTransfer), doneRequest, arg);
 	}
 
+	public void DorrotoGiftUserMigrationUseCodeByUnsignedUserRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserMigrationUseCodeByUnsignedUser_DataTransfer), doneRequest, arg);
+	}
+
+	public void DorrotoGiftUserSignInRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserSignIn_DataTransfer), doneRequest, arg);
+	}
+
+	public void DorrotoGiftUserSignUpRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserSignUp_DataTransfer), doneRequest, arg);
+	}
+
+	public void DorrotoGiftUserSwearWordCheckRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserSwearWordCheck_DataTransfer), doneRequest, arg);
+	}
+
 	public void DorrotoGiftUserLookupRequest(Message.DoneRequest doneRequest, params object[] arg)
 	{
 		Send(typeof(DorrotoGiftUserLookup_DataTransfer), doneRequest, arg);
