@@ -123,10 +123,9 @@ namespace PriveFen.Server
 				string d = (string)p["difficulty"] ?? "easy";
 				var dd = q["data"]?["difficulty"]?[d] ?? throw new RpcError(-32404, "difficulty not found: " + d);
 				int cost = I(dd["cost"]);
-				var ud = s.Data(u);
-				if (I(ud["recovered_at"]) <= Now) { ud["stamina"] = Math.Max(I(ud["stamina"]), I(ud["stamina_max"])); ud["recovered_at"] = Now; }
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300);
 				s.Pay(u, "stamina", cost);
-				ud["recovered_at"] = I(ud["recovered_at"]) + cost * 300;
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300, true);
 				var played = (JArray)((JObject)(u["played"] ??= new JObject()))[q["id"].ToString()] ?? new JArray();
 				if (!played.Any(x => (string)x == d)) played.Add(d);
 				u["played"][q["id"].ToString()] = played;
@@ -256,7 +255,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				s.Pay(u, "crystal", I(s.Setting("prices")["stamina"], 1));
 				s.Data(u)["stamina"] = Math.Max(I(s.Data(u)["stamina"]), I(s.Data(u)["stamina_max"]));
-				s.Data(u)["recovered_at"] = Now;
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300, true);
 				return Ok;
 			});
 			On("userData.recoverBp", p =>
@@ -264,7 +263,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				s.Pay(u, "crystal", I(s.Setting("prices")["bp"], 1));
 				s.Data(u)["bp"] = s.Data(u)["bp_max"];
-				s.Data(u)["bp_recovered_at"] = Now;
+				s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600, true);
 				return Ok;
 			});
 		}

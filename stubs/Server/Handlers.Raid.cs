@@ -37,16 +37,16 @@ namespace PriveFen.Server
 			["data"] = new JObject { ["log_type"] = type, ["damage"] = damage, ["name"] = u?["name"], ["user_id"] = u?["id"] },
 		});
 
-		/// <summary>Takes battle points (1-3): stock first kept for the last, bp from the gauge.</summary>
+		/// <summary>Takes battle points (1-3): from the gauge first, then from the stock friends sent.</summary>
 		void PayBp(JObject u, int n)
 		{
 			var d = s.Data(u);
-			if (I(d["bp_recovered_at"]) <= Now) d["bp"] = Math.Max(I(d["bp"]), I(d["bp_max"]));
+			s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600);
 			int fromBp = Math.Min(I(d["bp"]), n);
 			if (fromBp + I(d["bp_stock"]) < n) throw new RpcError(-32400, "not enough bp");
 			d["bp"] = I(d["bp"]) - fromBp;
 			d["bp_stock"] = I(d["bp_stock"]) - (n - fromBp);
-			d["bp_recovered_at"] = Math.Max(I(d["bp_recovered_at"]), Now) + fromBp * 3600;
+			s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600, true);
 		}
 
 		JObject BattleStart(JObject e, JObject ev) => new JObject { ["encounter"] = e, ["pool"] = Pool((int?)ev["data"]["enemy"]["pool_id"]), ["battlelog"] = new JArray(Logs(e)) };

@@ -192,6 +192,7 @@ namespace PriveFen.Server
 				["data"] = tpl["data"].DeepClone(),
 			});
 			int uid = Uid(u);
+			s.Data(u)["id"] = uid;
 			s.Data(u)["recovered_at"] = Now;
 			s.Data(u)["bp_recovered_at"] = Now;
 			var starters = ((JArray)tpl["pawns"]).Select(x => (int)x).ToList();

@@ -99,6 +99,17 @@ namespace PriveFen.Server
 		public JObject Data(JObject u) => (JObject)u["data"];
 		public void AddTo(JObject u, string key, int amount) { Data(u)[key] = I(Data(u)[key]) + amount; Data(u)["updated_at"] = Now; }
 
+		/// <summary>Stamina and BP come back one point per period until the maximum: brings the stored value up to now, or sets the time of full recovery after a change.</summary>
+		public void Recover(JObject u, string key, string maxKey, string atKey, int period, bool afterChange = false)
+		{
+			var d = Data(u);
+			int max = I(d[maxKey]), value = I(d[key]);
+			if (afterChange) { d[atKey] = value >= max ? Now : Now + (long)(max - value) * period; return; }
+			long left = I(d[atKey]) - Now;
+			int now = left <= 0 ? max : max - (int)((left + period - 1) / period);
+			if (now > value) d[key] = now;
+		}
+
 		/// <summary>Takes crystals (free ones first); false when the user has too few.</summary>
 		public bool PayCrystal(JObject u, int n)
 		{
