@@ -47,13 +47,17 @@ namespace PriveFen.Server
 			return new JObject { ["list"] = list, ["coupon_remain"] = 0 };
 		}
 
-		/// <summary>Gives a bought product's goods to the user.</summary>
+		int Bought(JObject u, JObject product) => s.Rows("shop_activity").Where(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(product["id"])).Sum(a => I(a["amount"]));
+
+		/// <summary>Gives a bought product's goods to the user (no more than its purchase limit, 0 = none).</summary>
 		JObject Deliver(JObject u, JObject product, bool paidWithMoney)
 		{
+			int limit = I(product["data"]?["conditions"]?["amount"]);
+			if (limit > 0 && Bought(u, product) >= limit) throw new RpcError(-32400, "purchase limit reached");
 			foreach (var goods in product["data"]?["goods"] ?? new JArray())
 			{
 				string type = (string)goods["item_type"] ?? (string)goods["gift_type"];
-				if (type == "crystal") type = paidWithMoney ? "crystal_purchased" : "crystal_free";
+				if (type == "crystal" || (type == "crystal_purchased" && !paidWithMoney)) type = paidWithMoney ? "crystal_purchased" : "crystal_free";
 				if (type == "stamina") { s.Data(u)["stamina"] = I(s.Data(u)["stamina"]) + I(goods["amount"]); continue; }
 				s.Grant(u, type, (int?)goods["item_id"], I(goods["amount"], 1));
 			}
@@ -80,10 +84,12 @@ namespace PriveFen.Server
 				string type = (string)p["shop_type"] ?? "crystal";
 				return new JObject
 				{
-					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false).Select(r =>
+					// store products of the caller's platform, and gold-priced ones
+					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false && ((string)r["account_type"] == "Gold" || p["os_type"] == null || (string)r["account_type"] == (string)p["os_type"])).Select(r =>
 					{
 						var v = (JObject)r.DeepClone();
 						v["shop_activity"] = s.Rows("shop_activity").LastOrDefault(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(r["id"]));
+						v["shop_activity_amount"] = Bought(u, r);
 						v["limited_end_at"] ??= -1;
 						return v;
 					})),
@@ -102,8 +108,8 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				if (string.IsNullOrEmpty((string)p["purchase_signature"]) || string.IsNullOrEmpty((string)p["purchase_data"])) throw new RpcError(-32400, "purchase not verified");
-				var data = JObject.Parse((string)p["purchase_data"]);
-				return Deliver(u, Product((string)data["productId"]), true);
+				string data = (string)p["purchase_data"];
+				return Deliver(u, Product(data.TrimStart().StartsWith("{") ? (string)JObject.Parse(data)["productId"] : data), true);
 			});
 			On("product.purchaseAtAppStore", p =>
 			{
