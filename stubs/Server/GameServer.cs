@@ -90,7 +90,7 @@ namespace PriveFen.Server
 		public string Handle(string body)
 		{
 			JToken req;
-			try { req = JToken.Parse(body); }
+			try { req = Store.Parse(body); }
 			catch (JsonException) { return Error(null, -32700, "Parse error").ToString(Formatting.None); }
 			if (req is JArray batch)
 			{

@@ -109,7 +109,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				if (string.IsNullOrEmpty((string)p["purchase_signature"]) || string.IsNullOrEmpty((string)p["purchase_data"])) throw new RpcError(-32400, "purchase not verified");
 				string data = (string)p["purchase_data"];
-				return Deliver(u, Product(data.TrimStart().StartsWith("{") ? (string)JObject.Parse(data)["productId"] : data), true);
+				return Deliver(u, Product(data.TrimStart().StartsWith("{") ? (string)Parse(data)["productId"] : data), true);
 			});
 			On("product.purchaseAtAppStore", p =>
 			{

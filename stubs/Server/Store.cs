@@ -17,7 +17,16 @@ namespace PriveFen.Server
 		public Store(string dataDir)
 		{
 			foreach (var f in Directory.GetFiles(dataDir, "*.json").OrderBy(f => f))
-				foreach (var p in JObject.Parse(File.ReadAllText(f)).Properties()) Db[p.Name] = p.Value;
+				foreach (var p in ((JObject)Parse(File.ReadAllText(f))).Properties()) Db[p.Name] = p.Value;
+		}
+
+		/// <summary>Parses JSON keeping date-like strings as strings.</summary>
+		public static JToken Parse(string json)
+		{
+			using var r = new Newtonsoft.Json.JsonTextReader(new StringReader(json)) { DateParseHandling = Newtonsoft.Json.DateParseHandling.None };
+			var t = JToken.ReadFrom(r);
+			if (r.Read()) throw new Newtonsoft.Json.JsonReaderException("Additional text after JSON");
+			return t;
 		}
 
 		public JArray T(string table) => (JArray)(Db[table] ??= new JArray());
@@ -53,7 +62,7 @@ namespace PriveFen.Server
 
 		// ---- users ----
 
-		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day" };
+		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day", "played" };
 
 		public JObject User(int? id) => Get("user", id, "user");
 		public JObject UserByCode(string code) => Rows("user").FirstOrDefault(u => (string)u["code"] == code);
