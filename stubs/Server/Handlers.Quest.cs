@@ -193,7 +193,9 @@ namespace PriveFen.Server
 						["level"] = new JObject { ["before"] = b["level_normal"], ["after"] = up["level_normal"] },
 						["limit_rate"] = new JObject { ["before"] = up["limit_rate"], ["after"] = up["limit_rate"] },
 						["after"] = new JObject { ["experience"] = up["experience"], ["level"] = up["level_normal"] },
-						["matrix"] = new JArray(((JObject)b["pawn"]["matrix_of_level"]).Properties().Select(x => new JObject { ["level"] = int.Parse(x.Name), ["experience"] = x.Value["experience"] })),
+						// the level ladder from the level before to the one after the new level, as the result gauge walks it
+						["matrix"] = new JArray(Enumerable.Range(I(b["level_normal"]), I(up["level_normal"]) - I(b["level_normal"]) + 2).Where(l => Level((JObject)b["pawn"], l) != null)
+							.Select(l => new JObject { ["level"] = l, ["experience"] = LevelExperience((JObject)b["pawn"], l) })),
 					});
 				}
 				var item = new JObject { ["pawn"] = new JArray(), ["sphere"] = new JArray(), ["coupon"] = new JArray() };
@@ -229,7 +231,7 @@ namespace PriveFen.Server
 							["before"] = before, ["after"] = after, ["data"] = after, ["rank_up"] = rankUp,
 							["experience"] = new JObject { ["before"] = before["experience"], ["after"] = after["experience"] },
 							["rank"] = new JObject { ["before"] = before["rank"], ["after"] = after["rank"] },
-							["matrix"] = new JArray(s.Rows("rank").Select(r => new JObject { ["rank"] = r["rank"], ["experience"] = r["experience"] })),
+							["matrix"] = new JArray(s.Rows("rank").Where(r => I(r["rank"]) >= I(before["rank"]) && I(r["rank"]) <= I(after["rank"]) + 1).Select(r => new JObject { ["rank"] = r["rank"], ["experience"] = r["experience"] })),
 						},
 					},
 					["item"] = item, ["clear_bonus"] = clear, ["limit_bonus"] = new JArray(), ["drop_bonus"] = drop,

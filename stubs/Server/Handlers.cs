@@ -12,7 +12,7 @@ namespace PriveFen.Server
 		const string P = "dorroto.gift.";
 		readonly Store s;
 		public readonly Dictionary<string, Func<JObject, JToken>> Table = new Dictionary<string, Func<JObject, JToken>>();
-		static readonly JArray Ok = new JArray();
+		static JArray Ok => new JArray();
 
 		public Handlers(Store store)
 		{
