@@ -73,11 +73,31 @@ namespace PriveFen.Server
 
 		JArray Pool(int? poolId) => new JArray(s.Rows("pool", "pool_id", poolId).Select(PoolEntry));
 
-		JObject LimitedShop(JObject p) => new JObject
+		/// <summary>A trigger (display_type) offers each limited product that answers to it once, for its display time; answers the products offered now.</summary>
+		JObject LimitedShop(JObject p)
 		{
-			["shop_type"] = "limited", ["display_type"] = p["display_type"],
-			["list"] = new JArray(s.Rows("product", "shop_type", "limited").Where(r => (r["data"]?["limited_display"] as JArray ?? new JArray()).Any(d => (string)d["display_type"] == (string)p["display_type"] && (bool?)d["enabled"] != false))),
-		};
+			var u = Me(p);
+			var offers = (JObject)(u["limited_offers"] ??= new JObject());
+			var list = new JArray();
+			foreach (var r in s.Rows("product", "shop_type", "limited").Where(r => offers[r["id"].ToString()] == null).ToList())
+			{
+				var d = (r["data"]?["limited_display"] as JArray ?? new JArray()).FirstOrDefault(x => (string)x["display_type"] == (string)p["display_type"] && (bool?)x["enabled"] != false);
+				if (d == null) continue;
+				offers[r["id"].ToString()] = Now + I(d["display_limit_time"], 3600);
+				list.Add(LimitedView(u, r));
+			}
+			return new JObject { ["shop_type"] = "limited", ["display_type"] = p["display_type"], ["list"] = list };
+		}
+
+		JObject LimitedView(JObject u, JObject r)
+		{
+			var v = (JObject)r.DeepClone();
+			v["limited_end_at"] = u["limited_offers"]?[r["id"].ToString()] ?? -1;
+			return v;
+		}
+
+		/// <summary>The latest end of the user's running limited offers, or -1.</summary>
+		long LimitedEnd(JObject u) => (u["limited_offers"] as JObject)?.Properties().Select(x => (long)x.Value).Where(e => e > Now).DefaultIfEmpty(-1).Max() ?? -1;
 
 		void AddQuestHandlers()
 		{
@@ -250,8 +270,8 @@ namespace PriveFen.Server
 				s.Remove("quest_play", r => (string)r["quest_key"] == (string)p["quest_key"]);
 				return Ok;
 			});
-			On("product.QuestLimitedShop", p => { Me(p); return LimitedShop(p); });
-			On("product.LoginLimitedShop", p => { Me(p); return LimitedShop(p); });
+			On("product.QuestLimitedShop", LimitedShop);
+			On("product.LoginLimitedShop", LimitedShop);
 			On("userData.recoverStamina", p =>
 			{
 				var u = Me(p);

@@ -84,10 +84,11 @@ namespace PriveFen.Server
 				string type = (string)p["shop_type"] ?? "crystal";
 				return new JObject
 				{
-					// store products of the caller's platform, and gold-priced ones
-					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false && ((string)r["account_type"] == "Gold" || p["os_type"] == null || (string)r["account_type"] == (string)p["os_type"])).Select(r =>
+					// store products of the caller's platform and gold-priced ones; limited products while their offer runs
+					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false && ((string)r["account_type"] == "Gold" || p["os_type"] == null || (string)r["account_type"] == (string)p["os_type"]))
+						.Where(r => type != "limited" || I(u["limited_offers"]?[r["id"].ToString()]) > Now).Select(r =>
 					{
-						var v = (JObject)r.DeepClone();
+						var v = type == "limited" ? LimitedView(u, r) : (JObject)r.DeepClone();
 						v["shop_activity"] = s.Rows("shop_activity").LastOrDefault(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(r["id"]));
 						v["shop_activity_amount"] = Bought(u, r);
 						v["limited_end_at"] ??= -1;
@@ -100,6 +101,7 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				var pr = Product((string)p["iap_code"]);
+				if ((string)pr["shop_type"] == "limited" && I(u["limited_offers"]?[pr["id"].ToString()]) <= Now) throw new RpcError(-32400, "offer is over");
 				s.Pay(u, "gold", I(pr["price"]));
 				return Deliver(u, pr, false);
 			});

@@ -165,7 +165,7 @@ namespace PriveFen.Server
 					["mission_all"] = missions.Count(m => (bool)m["is_complete"] && !(bool)m["is_accept"] && (string)m["mission"]["type"] != "day"),
 					["isValidCampaign"] = false,
 					["is_crystal_sale"] = s.Rows("product", "shop_type", "crystal").Any(r => (bool?)r["data"]?["display"]?["is_sale"] == true),
-					["last_limited_end_at"] = -1,
+					["last_limited_end_at"] = LimitedEnd(u),
 					["user_data"] = s.UserData(u),
 				};
 			});
