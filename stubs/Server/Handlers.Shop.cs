@@ -72,7 +72,7 @@ namespace PriveFen.Server
 			On("gacha.findActive", p =>
 			{
 				Me(p);
-				var list = ActiveGachas().Where(g => p["type"] == null || (string)g["type"] == (string)p["type"]).ToList();
+				var list = ActiveGachas().Where(g => p["type"] == null || (string)p["type"] == "all" || (string)g["type"] == (string)p["type"]).ToList();
 				return new JObject { ["list"] = new JArray(list.Select(GachaView)) };
 			});
 			On("gacha.findActiveByGachaId", p => new JObject { ["list"] = new JArray(ActiveGachas().Where(g => I(g["id"]) == I(p["id"])).ToList().Select(GachaView)) });
@@ -123,9 +123,11 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				var ex = s.Get("extension", (int?)p["id"], "extension");
-				string key = (string)ex["capacity_type"] == "sphere" ? "adjust_sphere" : "adjust_pawn";
-				string limit = (string)ex["capacity_type"] == "sphere" ? "sphere_extension_limit" : "pawn_extension_limit";
-				if (s.Data(u)[limit] != null && I(s.Data(u)[key]) + I(ex["capacity_adjust"]) > I(s.Data(u)[limit])) throw new RpcError(-32400, "extension limit");
+				bool sphere = (string)ex["capacity_type"] == "sphere";
+				string key = sphere ? "adjust_sphere" : "adjust_pawn";
+				var d = s.Data(u);
+				// the box may grow while its capacity is under the extension limit
+				if (d[sphere ? "sphere_extension_limit" : "pawn_extension_limit"] is JToken lim && I(d[sphere ? "sphere_max" : "capacity_pawn"]) + I(d[key]) >= I(lim)) throw new RpcError(-32400, "extension limit");
 				s.Pay(u, "crystal", I(ex["crystal"]));
 				s.AddTo(u, key, I(ex["capacity_adjust"]));
 				return Ok;

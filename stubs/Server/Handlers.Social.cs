@@ -98,6 +98,9 @@ namespace PriveFen.Server
 				if (Uid(from) == Uid(to) || s.IsFriend(Uid(from), Uid(to))) throw new RpcError(-32409, "cannot request this user");
 				if (s.Friends(Uid(from)).Count() >= FriendMax(from)) throw new RpcError(-32411, "own friend list full");
 				if (s.Friends(Uid(to)).Count() >= FriendMax(to)) throw new RpcError(-32402, "their friend list full");
+				int max = I(s.Setting("prices")["friend_request_max"], 20);
+				if (s.Rows("friend_request").Count(x => I(x["user_id_from"]) == Uid(from) && (bool)x["is_active"]) >= max) throw new RpcError(-32403, "too many requests sent");
+				if (s.Rows("friend_request").Count(x => I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"]) >= max) throw new RpcError(-32407, "their requests are full");
 				var r = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == Uid(from) && I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"])
 					?? s.Add("friend_request", new JObject { ["user_id_from"] = from["id"], ["user_id_to"] = to["id"], ["is_active"] = true, ["is_denied"] = false, ["is_canceled"] = false });
 				return new JObject { ["id"] = r["id"], ["status"] = 1 };
