@@ -100,7 +100,7 @@ namespace PriveFen.Server
 					["data"] = new JObject
 					{
 						["enemy"] = new JObject { ["level"] = level, ["vitality"] = vit, ["attack"] = I(boss["attack"]) * (10 + level - 1) / 10, ["defence"] = boss["defence"] },
-						["status"] = new JObject { ["remaining_vitality"] = vit, ["subduing"] = "battle", ["vitality_update_count"] = 0 },
+						["status"] = new JObject { ["remaining_vitality"] = vit, ["subduing"] = "now", ["vitality_update_count"] = 0 },
 					},
 				});
 				if (p["set_user_team_no"] != null) s.Data(u)["set_user_team_no"] = p["set_user_team_no"];
@@ -114,7 +114,11 @@ namespace PriveFen.Server
 				if (!(bool)e["is_active"]) throw new RpcError(-32400, "encounter is over");
 				PayBp(u, Math.Clamp(int.TryParse((string)p["battle_point"], out var bp) ? bp : 1, 1, 3));
 				if (p["set_user_team_no"] != null) s.Data(u)["set_user_team_no"] = p["set_user_team_no"];
-				s.Rows("rescue").Where(r => I(r["encounter_id"]) == I(e["id"]) && I(r["user_id"]) == Uid(u)).ToList().ForEach(r => r["is_battle"] = true);
+				foreach (var r in s.Rows("rescue").Where(r => I(r["encounter_id"]) == I(e["id"]) && I(r["user_id"]) == Uid(u) && !(bool)r["is_battle"]).ToList())
+				{
+					r["is_battle"] = true;
+					Log(e, u, "join", 0);
+				}
 				return BattleStart(e, s.Get("raid_event", (int?)e["raid_event_id"]));
 			});
 			On("multiplay.Attack", p =>
@@ -123,13 +127,13 @@ namespace PriveFen.Server
 				var e = Encounter(p);
 				var st = (JObject)e["data"]["status"];
 				int damage = Math.Max(0, I(p["damage"]));
-				if ((string)st["subduing"] == "battle")
+				if ((string)st["subduing"] == "now")
 				{
 					st["remaining_vitality"] = Math.Max(0, I(st["remaining_vitality"]) - damage);
 					st["vitality_update_count"] = I(st["vitality_update_count"]) + 1;
 				}
 				var logs = new JArray { Log(e, u, "attack", damage) };
-				if ((string)st["subduing"] == "battle" && I(st["remaining_vitality"]) == 0)
+				if ((string)st["subduing"] == "now" && I(st["remaining_vitality"]) == 0)
 				{
 					st["subduing"] = "win";
 					e["is_active"] = false;
@@ -143,7 +147,7 @@ namespace PriveFen.Server
 			On("multiplay.receiveLog", p =>
 			{
 				var e = Encounter(p);
-				if ((string)e["data"]["status"]["subduing"] == "battle" && I(e["end_at"]) < Now)
+				if ((string)e["data"]["status"]["subduing"] == "now" && I(e["end_at"]) < Now)
 				{
 					e["data"]["status"]["subduing"] = "escape";
 					e["is_active"] = false;
@@ -157,7 +161,7 @@ namespace PriveFen.Server
 				int owner = I(e["user_id"]);
 				foreach (var f in s.Friends(owner).ToList())
 					if (!s.Rows("rescue").Any(r => I(r["encounter_id"]) == I(e["id"]) && I(r["user_id"]) == Uid(f)))
-						s.Add("rescue", new JObject { ["raid_event_id"] = e["raid_event_id"], ["encounter_id"] = e["id"], ["user_id"] = f["id"], ["is_battle"] = false, ["subduing"] = "battle" });
+						s.Add("rescue", new JObject { ["raid_event_id"] = e["raid_event_id"], ["encounter_id"] = e["id"], ["user_id"] = f["id"], ["is_battle"] = false, ["subduing"] = "now" });
 				var list = s.Rows("rescue", "encounter_id", e["id"]).ToList();
 				e["rescue_all"] = list.Count;
 				e["rescue_active"] = list.Count(r => !(bool)r["is_battle"]);
@@ -172,7 +176,7 @@ namespace PriveFen.Server
 				int attack = Math.Max(0, I(p["attack_damage"]));
 				int contribution = attack / Math.Max(1, I(ev["data"]["contribution_per_damage"], 100));
 				var st = (JObject)e["data"]["status"];
-				if ((bool?)p["is_giveup"] == true && (string)st["subduing"] == "battle" && I(e["user_id"]) == Uid(u))
+				if ((bool?)p["is_giveup"] == true && (string)st["subduing"] == "now" && I(e["user_id"]) == Uid(u))
 				{
 					st["subduing"] = "escape";
 					e["is_active"] = false;
