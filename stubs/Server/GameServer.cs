@@ -19,7 +19,11 @@ namespace PriveFen.Server
 		public RpcError(int code, string message) : base(message) { Code = code; }
 	}
 
-	public class GameServer
+	/// <summary>
+	/// The stand-in server. In a test: <c>using var server = new GameServer(); server.Start(); ... server.Url ...</c>;
+	/// <see cref="Store"/> holds its data (lock it while reading during calls), <see cref="Handle"/> answers a body without HTTP.
+	/// </summary>
+	public class GameServer : IDisposable
 	{
 		public Store Store { get; }
 		public string Url { get; private set; }
@@ -62,6 +66,8 @@ namespace PriveFen.Server
 			try { listener?.Stop(); listener?.Close(); } catch (ObjectDisposedException) { }
 			listener = null;
 		}
+
+		public void Dispose() => Stop();
 
 		void Loop()
 		{
