@@ -18,6 +18,18 @@ namespace PriveFen.Server
 		{
 			foreach (var f in Directory.GetFiles(dataDir, "*.json").OrderBy(f => f))
 				foreach (var p in ((JObject)Parse(File.ReadAllText(f))).Properties()) Db[p.Name] = p.Value;
+			foreach (var p in Rows("pawn").Where(p => p["matrix_of_level"] == null)) p["matrix_of_level"] = LevelTable((JObject)p["data"]);
+		}
+
+		/// <summary>A pawn's level table from its seed: status from min to max over the levels, experience growth × (level-1)².</summary>
+		static JObject LevelTable(JObject d)
+		{
+			var m = new JObject();
+			int max = I(d["level"]?["max"], 1);
+			int At(string k, int l) => I(d[k]?["min"]) + (max == 1 ? 0 : (I(d[k]?["max"]) - I(d[k]?["min"])) * (l - 1) / (max - 1));
+			for (int l = 1; l <= max; l++)
+				m[l.ToString()] = new JObject { ["experience"] = I(d["experience"]?["growth"]) * (l - 1) * (l - 1), ["vitality"] = At("vitality", l), ["attack"] = At("attack", l), ["recovery"] = At("recovery", l) };
+			return m;
 		}
 
 		/// <summary>Parses JSON keeping date-like strings as strings.</summary>
