@@ -90,29 +90,17 @@ namespace PriveFen.Server
 			On("reservation.create", p => Ok);
 			On("noah.makeMapID", p => Ok);
 
-			On("userHistorySignIn.fireLoginBonus", p =>
-			{
-				var u = Me(p);
-				if ((string)u["last_login_day"] == Today) return Ok;
-				u["last_login_day"] = Today;
-				u["login_days"] = I(u["login_days"]) + 1;
-				Count(u, "login");
-				foreach (var lb in s.Rows("login_bonus"))
-				{
-					var list = (JArray)lb["data"]["bonus_list"];
-					var day = (JObject)list[(I(u["login_days"]) - 1) % list.Count];
-					foreach (var b in day["bonus"]) Present(u, (string)b["type"], (int?)b["item_id"], I(b["amount"], 1), (string)lb["name"], "login_bonus", (int)lb["id"]);
-				}
-				return Ok;
-			});
+			On("userHistorySignIn.fireLoginBonus", p => { FireLoginBonus(Me(p)); return Ok; });
+			// the first sign-in call of a day grants the day's bonus; the answer shows the last one granted (source_id = its day)
 			On("userHistorySignIn.findLoginBonus", p =>
 			{
 				var u = Me(p);
+				FireLoginBonus(u);
 				return new JObject { ["list"] = new JArray(s.Rows("login_bonus").Select(lb =>
 				{
 					var v = (JObject)lb.DeepClone();
-					v["last_bonus"] = s.Rows("user_present").LastOrDefault(r => I(r["user_id"]) == Uid(u) && (string)r["source_type"] == "login_bonus" && I(r["source_id"]) == I(lb["id"]));
-					v["access_time"] = I(u["login_days"]);
+					v["last_bonus"] = s.Rows("user_present").LastOrDefault(r => I(r["user_id"]) == Uid(u) && (string)r["source_type"] == "login_bonus" && I(r["data"]?["login_bonus_id"]) == I(lb["id"]));
+					v["access_time"] = u["last_login_at"];
 					return v;
 				})) };
 			});
@@ -215,6 +203,21 @@ namespace PriveFen.Server
 				s.Add("user_gift", row);
 			}
 			return u;
+		}
+
+		void FireLoginBonus(JObject u)
+		{
+			if ((string)u["last_login_day"] == Today) return;
+			u["last_login_day"] = Today;
+			u["last_login_at"] = Now;
+			u["login_days"] = I(u["login_days"]) + 1;
+			Count(u, "login");
+			foreach (var lb in s.Rows("login_bonus"))
+			{
+				var list = ((JArray)lb["data"]["bonus_list"]).OrderBy(d => I(d["day"])).ToList();
+				var day = list[(I(u["login_days"]) - 1) % list.Count];
+				foreach (var b in day["bonus"]) Present(u, (string)b["type"], (int?)b["item_id"], I(b["amount"], 1), (string)lb["name"], "login_bonus", I(day["day"]))["data"] = new JObject { ["login_bonus_id"] = lb["id"] };
+			}
 		}
 
 		JObject Present(JObject u, string itemType, int? itemId, int amount, string message, string source, int sourceId) =>
