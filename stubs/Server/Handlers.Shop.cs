@@ -47,13 +47,17 @@ namespace PriveFen.Server
 			return new JObject { ["list"] = list, ["coupon_remain"] = 0 };
 		}
 
-		/// <summary>Gives a bought product's goods to the user.</summary>
+		int Bought(JObject u, JObject product) => s.Rows("shop_activity").Where(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(product["id"])).Sum(a => I(a["amount"]));
+
+		/// <summary>Gives a bought product's goods to the user (no more than its purchase limit, 0 = none).</summary>
 		JObject Deliver(JObject u, JObject product, bool paidWithMoney)
 		{
+			int limit = I(product["data"]?["conditions"]?["amount"]);
+			if (limit > 0 && Bought(u, product) >= limit) throw new RpcError(-32400, "purchase limit reached");
 			foreach (var goods in product["data"]?["goods"] ?? new JArray())
 			{
 				string type = (string)goods["item_type"] ?? (string)goods["gift_type"];
-				if (type == "crystal") type = paidWithMoney ? "crystal_purchased" : "crystal_free";
+				if (type == "crystal" || (type == "crystal_purchased" && !paidWithMoney)) type = paidWithMoney ? "crystal_purchased" : "crystal_free";
 				if (type == "stamina") { s.Data(u)["stamina"] = I(s.Data(u)["stamina"]) + I(goods["amount"]); continue; }
 				s.Grant(u, type, (int?)goods["item_id"], I(goods["amount"], 1));
 			}
@@ -68,7 +72,7 @@ namespace PriveFen.Server
 			On("gacha.findActive", p =>
 			{
 				Me(p);
-				var list = ActiveGachas().Where(g => p["type"] == null || (string)g["type"] == (string)p["type"]).ToList();
+				var list = ActiveGachas().Where(g => p["type"] == null || (string)p["type"] == "all" || (string)g["type"] == (string)p["type"]).ToList();
 				return new JObject { ["list"] = new JArray(list.Select(GachaView)) };
 			});
 			On("gacha.findActiveByGachaId", p => new JObject { ["list"] = new JArray(ActiveGachas().Where(g => I(g["id"]) == I(p["id"])).ToList().Select(GachaView)) });
@@ -80,10 +84,13 @@ namespace PriveFen.Server
 				string type = (string)p["shop_type"] ?? "crystal";
 				return new JObject
 				{
-					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false).Select(r =>
+					// store products of the caller's platform and gold-priced ones; limited products while their offer runs
+					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false && ((string)r["account_type"] == "Gold" || p["os_type"] == null || (string)r["account_type"] == (string)p["os_type"]))
+						.Where(r => type != "limited" || I(u["limited_offers"]?[r["id"].ToString()]) > Now).Select(r =>
 					{
-						var v = (JObject)r.DeepClone();
+						var v = type == "limited" ? LimitedView(u, r) : (JObject)r.DeepClone();
 						v["shop_activity"] = s.Rows("shop_activity").LastOrDefault(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(r["id"]));
+						v["shop_activity_amount"] = Bought(u, r);
 						v["limited_end_at"] ??= -1;
 						return v;
 					})),
@@ -94,6 +101,7 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				var pr = Product((string)p["iap_code"]);
+				if ((string)pr["shop_type"] == "limited" && I(u["limited_offers"]?[pr["id"].ToString()]) <= Now) throw new RpcError(-32400, "offer is over");
 				s.Pay(u, "gold", I(pr["price"]));
 				return Deliver(u, pr, false);
 			});
@@ -102,8 +110,8 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				if (string.IsNullOrEmpty((string)p["purchase_signature"]) || string.IsNullOrEmpty((string)p["purchase_data"])) throw new RpcError(-32400, "purchase not verified");
-				var data = JObject.Parse((string)p["purchase_data"]);
-				return Deliver(u, Product((string)data["productId"]), true);
+				string data = (string)p["purchase_data"];
+				return Deliver(u, Product(data.TrimStart().StartsWith("{") ? (string)Parse(data)["productId"] : data), true);
 			});
 			On("product.purchaseAtAppStore", p =>
 			{
@@ -115,9 +123,11 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				var ex = s.Get("extension", (int?)p["id"], "extension");
-				string key = (string)ex["capacity_type"] == "sphere" ? "adjust_sphere" : "adjust_pawn";
-				string limit = (string)ex["capacity_type"] == "sphere" ? "sphere_extension_limit" : "pawn_extension_limit";
-				if (s.Data(u)[limit] != null && I(s.Data(u)[key]) + I(ex["capacity_adjust"]) > I(s.Data(u)[limit])) throw new RpcError(-32400, "extension limit");
+				bool sphere = (string)ex["capacity_type"] == "sphere";
+				string key = sphere ? "adjust_sphere" : "adjust_pawn";
+				var d = s.Data(u);
+				// the box may grow while its capacity is under the extension limit
+				if (d[sphere ? "sphere_extension_limit" : "pawn_extension_limit"] is JToken lim && I(d[sphere ? "sphere_max" : "capacity_pawn"]) + I(d[key]) >= I(lim)) throw new RpcError(-32400, "extension limit");
 				s.Pay(u, "crystal", I(ex["crystal"]));
 				s.AddTo(u, key, I(ex["capacity_adjust"]));
 				return Ok;
