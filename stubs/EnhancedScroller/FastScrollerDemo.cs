@@ -1,0 +1,2 @@
+// Stand-in for the EnhancedScroller demo namespace FastScrollerDemo: the game imports it but uses nothing from it.
+namespace FastScrollerDemo { }

@@ -1,0 +1,2 @@
+// Stand-in for JetBrains.Annotations: the game imports the namespace but uses nothing from it.
+namespace JetBrains.Annotations { }
