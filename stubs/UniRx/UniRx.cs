@@ -1,6 +1,7 @@
 // Replacement for UniRx (Reactive Extensions for Unity), as far as the game uses it: Unit,
 // Button.OnClickAsObservable(), ThrottleFirst on the engine's frame clock (Time.time, as UniRx's main-thread
-// scheduler) and Subscribe(Action<T>).
+// scheduler) and Subscribe(Action<T>). UniRx.Triggers and .Diagnostics are only imported: each holds an internal placeholder
+// type, as a namespace with no type does not exist in a compiled assembly.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,5 +67,5 @@ namespace UniRx
 	}
 }
 
-namespace UniRx.Triggers { }
-namespace UniRx.Diagnostics { }
+namespace UniRx.Triggers { static class Placeholder { } }
+namespace UniRx.Diagnostics { static class Placeholder { } }
