@@ -13,7 +13,8 @@ public class GiftList : CanvasBase
     public enum ListTabNum
     {
         ACQUISITION,
-        RECEIPT
+        RECEIPT,
+        COUPON
     }
 
     // 未読バッチ

@@ -253,7 +253,7 @@ public class Mission : CanvasBase
                 i++;
             }
 
-            ModalCommon.ShowCompleteReceive(title: "報酬", message: rewardString, options: new ModalCommonOptions()
+            ModalCommon.ShowCompleteReceive(titleText: "報酬", highlightText: rewardString, options: new ModalCommonOptions()
             {
                 closeButtonDelegate = () =>
                 {
@@ -328,7 +328,7 @@ public class Mission : CanvasBase
                 i++;
             }
 
-            ModalCommon.ShowFailReceivePresent(title: "報酬", message: rewardString, receiveString: "プレゼントに贈られました。", options: new ModalCommonOptions()
+            ModalCommon.ShowFailReceivePresent(titleText: "報酬", highlightText: rewardString, subText: "プレゼントに贈られました。", options: new ModalCommonOptions()
             {
                 closeButtonDelegate = () =>
                 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Model;
 using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using UniRx;
 using UniRx.Diagnostics;

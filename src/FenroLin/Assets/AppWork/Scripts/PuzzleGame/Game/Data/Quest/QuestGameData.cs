@@ -1,4 +1,5 @@
 using static Dorroto.PriveFenClient.Sdk.Net.Message;
+using Dorroto.PriveFenClient.Sdk.Model;
 using UnityEngine;
 
 namespace Dorroto.PriveFenClient.PuzzleGame
