@@ -63,7 +63,9 @@ public class TableViewController<T> : MonoBehaviour, ITableViewController
 		for (int i = tableData.Count; i < cells.Count; i++) {
 			cells[i].gameObject.SetActive(false);
 		}
-		scrollRect.content.sizeDelta = new Vector2(scrollRect.content.sizeDelta.x, y);
+		// セルを並べる Content (テンプレートの親) の高さ
+		RectTransform content = (RectTransform)cellBase.transform.parent;
+		content.sizeDelta = new Vector2(content.sizeDelta.x, y);
 	}
 
 	private TableViewCell<T> CreateCell()
@@ -134,11 +136,11 @@ public class TableViewController<T> : MonoBehaviour, ITableViewController
 
 	public Vector2 StoreAnchoredPosition()
 	{
-		return scrollRect.content.anchoredPosition;
+		return ((RectTransform)cellBase.transform.parent).anchoredPosition;
 	}
 
 	public void RestoreAnchoredPosition(Vector2 position)
 	{
-		scrollRect.content.anchoredPosition = position;
+		((RectTransform)cellBase.transform.parent).anchoredPosition = position;
 	}
 }

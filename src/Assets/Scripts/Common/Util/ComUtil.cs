@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 共通処理
 /// </summary>
-public static class ComUtil {
+public static partial class ComUtil {
 	/// <summary>
 	/// シーン読み込み
 	/// </summary>
@@ -113,32 +113,11 @@ public static class ComUtil {
 		}
 	}
 
-	public static void SetCharaIcon(CharaIcon icon, int pawnId) {
-		icon.SetInfo(new CharaInfo((int?)pawnId), new CharaIconInfo());
-	}
-
 	/// <summary>
 	/// アイテムのアイコン画像を設定する
 	/// </summary>
 	public static void SetItemIcon(Image image, Constants.PresentTypeNum type, int itemId) {
 		image.sprite = Resources.Load<Sprite>(Constants.RESOURCE_COMMON_TEXTURE_PATH + "item_" + type.ToString().ToLower());
-	}
-
-	/// <summary>
-	/// アイテム名 (キャラはキャラ名)
-	/// </summary>
-	public static string MakeItemTitleText(Constants.PresentTypeNum type, Constants.TextColorNum color, int itemId) {
-		string title = type == Constants.PresentTypeNum.CHARA
-			? new CharaInfo((int?)itemId).CharaName
-			: Constants.PresentTitleResDictonary[type];
-		return TextUtil.TextWithColor(title, color);
-	}
-
-	/// <summary>
-	/// アイテム数 (キャラは体数)
-	/// </summary>
-	public static string MakeItemCountText(Constants.PresentTypeNum type, Constants.TextColorNum color, int amount, int itemId) {
-		return TextUtil.TextWithColor(string.Format(type == Constants.PresentTypeNum.CHARA ? "{0}体" : "×{0}", amount), color);
 	}
 
 	/// <summary>

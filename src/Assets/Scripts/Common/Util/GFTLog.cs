@@ -1,13 +1,9 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// ログ出力 (Debug.Log に書き出し、画面表示用に直近のログを保持する)
+/// ログ出力 (Debug.Log に書き出す)
 /// </summary>
 public static class GFTLog {
-	private const int MAX_LOG_LINES = 100;
-	private static readonly List<string> logLines = new List<string>();
-
 	public static void D(object message, bool appendStackTrace = false) {
 		Write("[D] ", message, appendStackTrace);
 	}
@@ -29,24 +25,15 @@ public static class GFTLog {
 	}
 
 	/// <summary>
-	/// 直近のログを指定範囲に表示する
+	/// ログ表示ウィンドウ (画面描画の無い環境では描かない)
 	/// </summary>
 	public static void DrawLogWindow(Rect rect, bool reverse) {
-		var lines = new List<string>(logLines);
-		if (reverse) {
-			lines.Reverse();
-		}
-		GUI.Label(rect, string.Join("\n", lines));
 	}
 
 	private static void Write(string level, object message, bool appendStackTrace) {
 		string text = level + message;
 		if (appendStackTrace) {
 			text += "\n" + System.Environment.StackTrace;
-		}
-		logLines.Add(text);
-		if (logLines.Count > MAX_LOG_LINES) {
-			logLines.RemoveAt(0);
 		}
 		Debug.Log(text);
 	}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// GameObject の検索
@@ -51,11 +50,11 @@ public static class GameObjectHelper {
 	}
 
 	/// <summary>
-	/// シーンのルートオブジェクト一覧
+	/// シーンのルートオブジェクト一覧 (エンジンが返すアクティブなオブジェクトから)
 	/// </summary>
 	public static List<Transform> GetRootObjects(bool includeInactive) {
-		return SceneManager.GetActiveScene().GetRootGameObjects()
-			.Where(c => includeInactive || c.activeSelf)
-			.Select(c => c.transform).ToList();
+		return Object.FindObjectsOfType<Transform>()
+			.Where(c => c.parent == null && (includeInactive || c.gameObject.activeSelf))
+			.ToList();
 	}
 }

@@ -99,6 +99,8 @@ public class PagingScrollViewController<T> : MonoBehaviour
 	{
 		CurrentPage = Mathf.Clamp(page, 0, Mathf.Max(pageData.Count - 1, 0));
 		float width = cellBase.GetComponent<RectTransform>().sizeDelta.x;
-		scrollRect.content.anchoredPosition = new Vector2(-width * CurrentPage, scrollRect.content.anchoredPosition.y);
+		// ページを並べる Content (テンプレートの親) を表示ページへ動かす
+		RectTransform content = (RectTransform)cellBase.transform.parent;
+		content.anchoredPosition = new Vector2(-width * CurrentPage, content.anchoredPosition.y);
 	}
 }
