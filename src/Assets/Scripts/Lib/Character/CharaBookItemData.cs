@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class CharaBookItemData
+{
+    public List<CharaInfo> charaBookInfoList;
+}
