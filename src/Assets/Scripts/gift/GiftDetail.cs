@@ -1,5 +1,6 @@
 using UnityEngine;
 using Dorroto.PriveFenClient.Sdk.Net;
+using Dorroto.PriveFenClient.Sdk.Model;
 using static Dorroto.PriveFenClient.Sdk.Net.Message;
 using UniRx;
 using UniRx.Diagnostics;
@@ -42,7 +43,7 @@ public class GiftDetail : CanvasBase {
 
 	private void InitDisplay() {
 
-		UserBox_UserGift_TableJson giftData = DataManager.Select_Gift;
+		Dorroto.PriveFenClient.Sdk.Model.UserBox_UserGift_TableJson giftData = DataManager.Select_Gift;
 
 		// コードを利用
 		if (DataManager.GiftType == GiftList.ListTabNum.COUPON) {
