@@ -1,13 +1,13 @@
 namespace Dorroto.PriveFenClient.Sdk.Net
 {
 	using System;
-	using System.Collections.Concurrent;
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Net.Http;
 	using System.Text;
 	using System.Threading.Tasks;
 	using Newtonsoft.Json.Linq;
+	using UnityEngine.StandIn;
 
 	/// <summary>
 	/// サーバーとの通信: Message の一覧を JSON-RPC 2.0 のバッチ 1 回で送る
@@ -23,11 +23,6 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 		}
 
 		static readonly HttpClient client = new HttpClient();
-
-		/// <summary>
-		/// 受信した Message の DoneRequest (フレームの処理で呼ぶ)
-		/// </summary>
-		internal static readonly ConcurrentQueue<Message> received = new ConcurrentQueue<Message>();
 
 		public static void SendBatchMessage(List<Message> messageList)
 		{
@@ -95,20 +90,8 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 						m.IsSDKError = true;
 					}
 				}
-				received.Enqueue(m);
-			}
-		}
-
-		/// <summary>
-		/// 受信した Message の DoneRequest を順に呼ぶ (GiftServiceBehaviour.Update から)
-		/// </summary>
-		public static void CallDoneRequests()
-		{
-			Message m;
-			while (received.TryDequeue(out m))
-			{
-				if (m.doneRequest != null)
-					m.doneRequest(m);
+				// DoneRequest はエンジンのフレームの処理で id の順に呼ぶ
+				Player.Post(() => m.doneRequest(m));
 			}
 		}
 	}

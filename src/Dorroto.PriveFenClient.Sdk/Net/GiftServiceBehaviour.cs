@@ -3,7 +3,7 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 	using UnityEngine;
 
 	/// <summary>
-	/// 受信した通信の結果をフレームの処理 (Update) で DoneRequest に返す。シーンをまたいで残る
+	/// 通信 SDK の常駐オブジェクト (シーンをまたいで残る)
 	/// </summary>
 	public class GiftServiceBehaviour : MonoBehaviour
 	{
@@ -21,11 +21,6 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 				}
 				return _instance;
 			}
-		}
-
-		void Update()
-		{
-			GiftService.CallDoneRequests();
 		}
 	}
 } // namespace Dorroto.PriveFenClient.Sdk.Net
