@@ -19,7 +19,11 @@ namespace PriveFen.Server
 		public RpcError(int code, string message) : base(message) { Code = code; }
 	}
 
-	public class GameServer
+	/// <summary>
+	/// The stand-in server. In a test: <c>using var server = new GameServer(); server.Start(); ... server.Url ...</c>;
+	/// <see cref="Store"/> holds its data (lock it while reading during calls), <see cref="Handle"/> answers a body without HTTP.
+	/// </summary>
+	public class GameServer : IDisposable
 	{
 		public Store Store { get; }
 		public string Url { get; private set; }
@@ -63,6 +67,8 @@ namespace PriveFen.Server
 			listener = null;
 		}
 
+		public void Dispose() => Stop();
+
 		void Loop()
 		{
 			var l = listener;
@@ -90,7 +96,7 @@ namespace PriveFen.Server
 		public string Handle(string body)
 		{
 			JToken req;
-			try { req = JToken.Parse(body); }
+			try { req = Store.Parse(body); }
 			catch (JsonException) { return Error(null, -32700, "Parse error").ToString(Formatting.None); }
 			if (req is JArray batch)
 			{

@@ -17,7 +17,28 @@ namespace PriveFen.Server
 		public Store(string dataDir)
 		{
 			foreach (var f in Directory.GetFiles(dataDir, "*.json").OrderBy(f => f))
-				foreach (var p in JObject.Parse(File.ReadAllText(f)).Properties()) Db[p.Name] = p.Value;
+				foreach (var p in ((JObject)Parse(File.ReadAllText(f))).Properties()) Db[p.Name] = p.Value;
+			foreach (var p in Rows("pawn").Where(p => p["matrix_of_level"] == null)) p["matrix_of_level"] = LevelTable((JObject)p["data"]);
+		}
+
+		/// <summary>A pawn's level table from its seed: status from min to max over the levels, experience growth × (level-1)².</summary>
+		static JObject LevelTable(JObject d)
+		{
+			var m = new JObject();
+			int max = I(d["level"]?["max"], 1);
+			int At(string k, int l) => I(d[k]?["min"]) + (max == 1 ? 0 : (I(d[k]?["max"]) - I(d[k]?["min"])) * (l - 1) / (max - 1));
+			for (int l = 1; l <= max; l++)
+				m[l.ToString()] = new JObject { ["experience"] = I(d["experience"]?["growth"]) * (l - 1) * (l - 1), ["vitality"] = At("vitality", l), ["attack"] = At("attack", l), ["recovery"] = At("recovery", l) };
+			return m;
+		}
+
+		/// <summary>Parses JSON keeping date-like strings as strings.</summary>
+		public static JToken Parse(string json)
+		{
+			using var r = new Newtonsoft.Json.JsonTextReader(new StringReader(json)) { DateParseHandling = Newtonsoft.Json.DateParseHandling.None };
+			var t = JToken.ReadFrom(r);
+			if (r.Read()) throw new Newtonsoft.Json.JsonReaderException("Additional text after JSON");
+			return t;
 		}
 
 		public JArray T(string table) => (JArray)(Db[table] ??= new JArray());
@@ -53,7 +74,7 @@ namespace PriveFen.Server
 
 		// ---- users ----
 
-		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day" };
+		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day", "last_login_at", "played", "limited_offers" };
 
 		public JObject User(int? id) => Get("user", id, "user");
 		public JObject UserByCode(string code) => Rows("user").FirstOrDefault(u => (string)u["code"] == code);
@@ -98,6 +119,17 @@ namespace PriveFen.Server
 
 		public JObject Data(JObject u) => (JObject)u["data"];
 		public void AddTo(JObject u, string key, int amount) { Data(u)[key] = I(Data(u)[key]) + amount; Data(u)["updated_at"] = Now; }
+
+		/// <summary>Stamina and BP come back one point per period until the maximum: brings the stored value up to now, or sets the time of full recovery after a change.</summary>
+		public void Recover(JObject u, string key, string maxKey, string atKey, int period, bool afterChange = false)
+		{
+			var d = Data(u);
+			int max = I(d[maxKey]), value = I(d[key]);
+			if (afterChange) { d[atKey] = value >= max ? Now : Now + (long)(max - value) * period; return; }
+			long left = I(d[atKey]) - Now;
+			int now = left <= 0 ? max : max - (int)((left + period - 1) / period);
+			if (now > value) d[key] = now;
+		}
 
 		/// <summary>Takes crystals (free ones first); false when the user has too few.</summary>
 		public bool PayCrystal(JObject u, int n)
