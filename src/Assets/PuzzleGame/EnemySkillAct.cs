@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using static Dorroto.PriveFenClient.PuzzleGame.GameMaster;
 using System;
 
 namespace Dorroto.PriveFenClient.PuzzleGame

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using StansAssets.Animation;
 using UnityEngine;
 using UnityEngine.UI;
-using Dorroto.PriveFenClient.Modal.Common;
 using Dorroto.PriveFenClient.Modal.Tutorial;
 using Dorroto.PriveFenClient.Sdk.Model;
 using Dorroto.PriveFenClient.Sdk.Net;
@@ -2398,7 +2397,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                             Continue ();
                         });
                     }
-            }, DataManager.QuestKey, gameData.GetNowBattleCount()));
+            }), DataManager.QuestKey, gameData.GetNowBattleCount());
             }
         }
 
