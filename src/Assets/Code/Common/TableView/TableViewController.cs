@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// テーブルビューの基底 (tableData の1件ごとに cellBase からセルを作って縦に並べる)
 /// </summary>
 [RequireComponent(typeof(ScrollRect))]
-public class TableViewController<T> : MonoBehaviour, ITableViewController
+public class TableViewController<T> : PriveFenClientBaseBehaviour, ITableViewController
 {
 	protected List<T> tableData = new List<T>();
 

@@ -17,8 +17,8 @@ public static class UnixTime {
 	/// <summary>
 	/// 指定 UnixTime と現在の差 (秒、未来なら正)
 	/// </summary>
-	public static long CompereUnixTimeAndNow(long unixTime) {
-		return unixTime - ToUnixTime(DateTime.Now);
+	public static int CompereUnixTimeAndNow(long unixTime) {
+		return (int)(unixTime - ToUnixTime(DateTime.Now));
 	}
 
 	public static bool IsSameDay(long unixTime1, long unixTime2) {

@@ -19,7 +19,7 @@ public class ModalBaseOptions {
 /// <summary>
 /// モーダルの基底 (Resources の Prefabs/Modal/ からプレハブを生成する)
 /// </summary>
-public class ModalBase : MonoBehaviour {
+public class ModalBase : PriveFenClientBaseBehaviour {
 
 	public const string RESOURCE_MODAL_PATH = "Prefabs/Modal/";
 
