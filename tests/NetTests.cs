@@ -10,18 +10,14 @@ using Xunit;
 [Collection("Engine")]
 public class NetTests
 {
-	// Sends one batch and runs frames (in real time: the reply comes over HTTP) until every DoneRequest was called.
+	// Sends one batch; the replies reach their DoneRequest on the next frame, in id order.
 	static List<Message> Send(params RequestParam[] requests)
 	{
 		var done = new List<Message>();
 		var list = requests.Select((r, i) => Message.BuildMessage(r, done.Add, i)).ToList();
 		GiftService.SendBatchMessage(list);
 		Assert.Empty(done);
-		for (int i = 0; i < 500 && done.Count < list.Count; i++)
-		{
-			System.Threading.Thread.Sleep(10);
-			Player.Step();
-		}
+		Player.Step();
 		Assert.Equal(list.Count, done.Count);
 		return done;
 	}

@@ -5,7 +5,6 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 	using System.Linq;
 	using System.Net.Http;
 	using System.Text;
-	using System.Threading.Tasks;
 	using Newtonsoft.Json.Linq;
 	using UnityEngine.StandIn;
 
@@ -24,6 +23,10 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 
 		static readonly HttpClient client = new HttpClient();
 
+		/// <summary>
+		/// 送信して返事を待ち、各 Message の DoneRequest を次のフレームの始めに id の順に呼ぶ
+		/// (フレームの処理が返事を待つので、実行は毎回同じフレームで進む)
+		/// </summary>
 		public static void SendBatchMessage(List<Message> messageList)
 		{
 			var batch = messageList.Select(m => new Dictionary<string, object>
@@ -34,22 +37,17 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 				{ "id", m.Request.ID },
 			}).ToList();
 			string body = new JSONPersister().Serialize(batch);
-			Task.Run(() => Send(messageList, body));
-		}
 
-		static async Task Send(List<Message> messageList, string body)
-		{
 			JToken reply = null;
 			try
 			{
-				HttpResponseMessage response = await client.PostAsync(ServerUrl, new StringContent(body, Encoding.UTF8, "application/json"));
-				string text = await response.Content.ReadAsStringAsync();
+				HttpResponseMessage response = client.PostAsync(ServerUrl, new StringContent(body, Encoding.UTF8, "application/json")).Result;
 				if (response.IsSuccessStatusCode)
 				{
-					reply = JSONPersister.Parse(text);
+					reply = JSONPersister.Parse(response.Content.ReadAsStringAsync().Result);
 				}
 			}
-			catch (HttpRequestException)
+			catch (AggregateException exp) when (exp.InnerException is HttpRequestException)
 			{
 				messageList.ForEach(m => m.IsNoNetWork = true);
 			}
@@ -90,7 +88,6 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 						m.IsSDKError = true;
 					}
 				}
-				// DoneRequest はエンジンのフレームの処理で id の順に呼ぶ
 				Player.Post(() => m.doneRequest(m));
 			}
 		}
