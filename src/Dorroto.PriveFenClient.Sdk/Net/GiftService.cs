@@ -55,12 +55,10 @@ namespace Dorroto.PriveFenClient.Sdk.Net
 			{
 			}
 
-			var replies = new Dictionary<int, JToken>();
-			foreach (JToken item in reply is JArray ? reply : new JArray { reply })
-			{
-				if (item is JObject && item["id"] != null && item["id"].Type == JTokenType.Integer)
-					replies[(int)item["id"]] = item;
-			}
+			// id ごとの返事 (id の無い返事はバッチ全体の誤り)
+			var replies = (reply as JArray ?? new JArray()).OfType<JObject>()
+				.Where(item => item["id"] != null && item["id"].Type == JTokenType.Integer)
+				.ToDictionary(item => (int)item["id"], item => (JToken)item);
 
 			foreach (Message m in messageList.OrderBy(m => m.Request.ID))
 			{
