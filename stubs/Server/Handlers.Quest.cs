@@ -73,11 +73,31 @@ namespace PriveFen.Server
 
 		JArray Pool(int? poolId) => new JArray(s.Rows("pool", "pool_id", poolId).Select(PoolEntry));
 
-		JObject LimitedShop(JObject p) => new JObject
+		/// <summary>A trigger (display_type) offers each limited product that answers to it once, for its display time; answers the products offered now.</summary>
+		JObject LimitedShop(JObject p)
 		{
-			["shop_type"] = "limited", ["display_type"] = p["display_type"],
-			["list"] = new JArray(s.Rows("product", "shop_type", "limited").Where(r => (r["data"]?["limited_display"] as JArray ?? new JArray()).Any(d => (string)d["display_type"] == (string)p["display_type"] && (bool?)d["enabled"] != false))),
-		};
+			var u = Me(p);
+			var offers = (JObject)(u["limited_offers"] ??= new JObject());
+			var list = new JArray();
+			foreach (var r in s.Rows("product", "shop_type", "limited").Where(r => offers[r["id"].ToString()] == null).ToList())
+			{
+				var d = (r["data"]?["limited_display"] as JArray ?? new JArray()).FirstOrDefault(x => (string)x["display_type"] == (string)p["display_type"] && (bool?)x["enabled"] != false);
+				if (d == null) continue;
+				offers[r["id"].ToString()] = Now + I(d["display_limit_time"], 3600);
+				list.Add(LimitedView(u, r));
+			}
+			return new JObject { ["shop_type"] = "limited", ["display_type"] = p["display_type"], ["list"] = list };
+		}
+
+		JObject LimitedView(JObject u, JObject r)
+		{
+			var v = (JObject)r.DeepClone();
+			v["limited_end_at"] = u["limited_offers"]?[r["id"].ToString()] ?? -1;
+			return v;
+		}
+
+		/// <summary>The latest end of the user's running limited offers, or -1.</summary>
+		long LimitedEnd(JObject u) => (u["limited_offers"] as JObject)?.Properties().Select(x => (long)x.Value).Where(e => e > Now).DefaultIfEmpty(-1).Max() ?? -1;
 
 		void AddQuestHandlers()
 		{
@@ -123,10 +143,9 @@ namespace PriveFen.Server
 				string d = (string)p["difficulty"] ?? "easy";
 				var dd = q["data"]?["difficulty"]?[d] ?? throw new RpcError(-32404, "difficulty not found: " + d);
 				int cost = I(dd["cost"]);
-				var ud = s.Data(u);
-				if (I(ud["recovered_at"]) <= Now) { ud["stamina"] = Math.Max(I(ud["stamina"]), I(ud["stamina_max"])); ud["recovered_at"] = Now; }
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300);
 				s.Pay(u, "stamina", cost);
-				ud["recovered_at"] = I(ud["recovered_at"]) + cost * 300;
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300, true);
 				var played = (JArray)((JObject)(u["played"] ??= new JObject()))[q["id"].ToString()] ?? new JArray();
 				if (!played.Any(x => (string)x == d)) played.Add(d);
 				u["played"][q["id"].ToString()] = played;
@@ -194,7 +213,9 @@ namespace PriveFen.Server
 						["level"] = new JObject { ["before"] = b["level_normal"], ["after"] = up["level_normal"] },
 						["limit_rate"] = new JObject { ["before"] = up["limit_rate"], ["after"] = up["limit_rate"] },
 						["after"] = new JObject { ["experience"] = up["experience"], ["level"] = up["level_normal"] },
-						["matrix"] = new JArray(((JObject)b["pawn"]["matrix_of_level"]).Properties().Select(x => new JObject { ["level"] = int.Parse(x.Name), ["experience"] = x.Value["experience"] })),
+						// the level ladder from the level before to the one after the new level, as the result gauge walks it
+						["matrix"] = new JArray(Enumerable.Range(I(b["level_normal"]), I(up["level_normal"]) - I(b["level_normal"]) + 2).Where(l => Level((JObject)b["pawn"], l) != null)
+							.Select(l => new JObject { ["level"] = l, ["experience"] = LevelExperience((JObject)b["pawn"], l) })),
 					});
 				}
 				var item = new JObject { ["pawn"] = new JArray(), ["sphere"] = new JArray(), ["coupon"] = new JArray() };
@@ -230,7 +251,7 @@ namespace PriveFen.Server
 							["before"] = before, ["after"] = after, ["data"] = after, ["rank_up"] = rankUp,
 							["experience"] = new JObject { ["before"] = before["experience"], ["after"] = after["experience"] },
 							["rank"] = new JObject { ["before"] = before["rank"], ["after"] = after["rank"] },
-							["matrix"] = new JArray(s.Rows("rank").Select(r => new JObject { ["rank"] = r["rank"], ["experience"] = r["experience"] })),
+							["matrix"] = new JArray(s.Rows("rank").Where(r => I(r["rank"]) >= I(before["rank"]) && I(r["rank"]) <= I(after["rank"]) + 1).Select(r => new JObject { ["rank"] = r["rank"], ["experience"] = r["experience"] })),
 						},
 					},
 					["item"] = item, ["clear_bonus"] = clear, ["limit_bonus"] = new JArray(), ["drop_bonus"] = drop,
@@ -249,14 +270,14 @@ namespace PriveFen.Server
 				s.Remove("quest_play", r => (string)r["quest_key"] == (string)p["quest_key"]);
 				return Ok;
 			});
-			On("product.QuestLimitedShop", p => { Me(p); return LimitedShop(p); });
-			On("product.LoginLimitedShop", p => { Me(p); return LimitedShop(p); });
+			On("product.QuestLimitedShop", LimitedShop);
+			On("product.LoginLimitedShop", LimitedShop);
 			On("userData.recoverStamina", p =>
 			{
 				var u = Me(p);
 				s.Pay(u, "crystal", I(s.Setting("prices")["stamina"], 1));
 				s.Data(u)["stamina"] = Math.Max(I(s.Data(u)["stamina"]), I(s.Data(u)["stamina_max"]));
-				s.Data(u)["recovered_at"] = Now;
+				s.Recover(u, "stamina", "stamina_max", "recovered_at", 300, true);
 				return Ok;
 			});
 			On("userData.recoverBp", p =>
@@ -264,7 +285,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				s.Pay(u, "crystal", I(s.Setting("prices")["bp"], 1));
 				s.Data(u)["bp"] = s.Data(u)["bp_max"];
-				s.Data(u)["bp_recovered_at"] = Now;
+				s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600, true);
 				return Ok;
 			});
 		}
