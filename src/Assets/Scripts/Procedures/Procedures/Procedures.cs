@@ -173,6 +173,16 @@ public class Procedures : ProceduresBase
 		Send(typeof(DorrotoGiftUserLookup_DataTransfer), doneRequest, arg);
 	}
 
+	public void DorrotoGiftUserMigrationGetCodeRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserMigrationGetCode_DataTransfer), doneRequest, arg);
+	}
+
+	public void DorrotoGiftUserMigrationUseCodeRequest(Message.DoneRequest doneRequest, params object[] arg)
+	{
+		Send(typeof(DorrotoGiftUserMigrationUseCode_DataTransfer), doneRequest, arg);
+	}
+
 	public void DorrotoGiftUserPresentFindByUserExRequest(Message.DoneRequest doneRequest, params object[] arg)
 	{
 		Send(typeof(DorrotoGiftUserPresentFindByUserEx_DataTransfer), doneRequest, arg);
