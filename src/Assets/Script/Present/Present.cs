@@ -17,7 +17,6 @@ public class Present : CanvasBase {
 	protected override void Awake() {
 		base.Awake();
 		allRecieveButton.onClick.AddListener(OnPressAllReceiveButton);
-		tableView.LockScroll();
 	}
 
 	public override void Init() {
