@@ -107,7 +107,7 @@ public static class Program
 			Console.WriteLine("text " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
 		var buttons = Active<Button>().Select(b => b.gameObject.name).Distinct().ToArray();
 		if (buttons.Length > 0) Console.WriteLine("buttons: " + string.Join(", ", buttons));
-		foreach (var e in Player.Errors) Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+		foreach (var e in Player.Errors) Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
 		Player.Errors.Clear();
 	}
 }

@@ -127,14 +127,14 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				s.SetTeam(Uid(u), I(p["no"], 1), Ids(p["user_pawn_id"]));
-				return Ok;
+				return new JObject();
 			});
 			On("userTeam.organizeMultiple", p =>
 			{
 				var u = Me(p);
 				foreach (var t in p["data"]?["teams"] ?? new JArray()) s.SetTeam(Uid(u), I(t["no"], 1), Ids(t["user_pawn_id"]));
 				if (p["default_team_no"] != null) s.Data(u)["set_user_team_no"] = p["default_team_no"];
-				return Ok;
+				return new JObject();
 			});
 			On("quest.play", p =>
 			{

@@ -228,7 +228,7 @@ namespace PriveFen.Server
 			var g = (JObject)Find("pawn_group", (int?)p["group_id"])?.DeepClone();
 			if (g != null && (string)g["data"]?["limit_bonus"]?["type"] == "sphere") g["limit_bonus"] = SphereMaster((int?)g["data"]["limit_bonus"]["item_id"]);
 			p["group"] = g;
-			p["tag"] = new JArray((data["tag"] as JArray ?? new JArray()).Select(t => Find("pawn_tag", (int?)t)).Where(t => t != null));
+			p["tag"] = new JArray((data["tag"] as JArray ?? new JArray()).Select(t => Find("pawn_tag", (int?)t["id"])).Where(t => t != null));
 			var skill = new JObject();
 			foreach (var kind in new[] { "normal", "leader" })
 			{
