@@ -58,7 +58,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, keep, asset;
+		internal bool active = true, keep, asset, placeholder;
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
@@ -108,7 +108,10 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+		/// <summary>On a placeholder object (made for a scene, prefab or serialized field) an engine component that the
+		/// code asks for is added on demand, as the real asset would have carried it.</summary>
+		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c))
+			?? (placeholder && !destroyed && type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type) : null);
 		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();

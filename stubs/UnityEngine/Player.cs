@@ -281,9 +281,10 @@ namespace UnityEngine.StandIn
 		}
 		/// <summary>Sets a table entry (as a line of Placeholders.tsv would): a scene "scene:Name" or a Resources path.</summary>
 		public static void SetPlaceholder(string key, params string[] classes) => Table[key] = classes;
-		/// <summary>The listed classes of an entry; "Name=Class" names the object made for it.</summary>
-		static IEnumerable<(string name, Type type)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
-			.Select(n => n.Split('=', 2)).Select(p => (p[0], FindType(p[p.Length - 1]))).Where(e => e.Item2 != null);
+		/// <summary>The listed classes of an entry; "Name=Class" names the object made for it, "Class@Tag" tags it.</summary>
+		static IEnumerable<(string name, Type type, string tag)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
+			.Select(n => n.Split('@', 2)).Select(a => (p: a[0].Split('=', 2), tag: a.Length > 1 ? a[1] : null))
+			.Select(e => (e.p[0], FindType(e.p[e.p.Length - 1]), e.tag)).Where(e => e.Item2 != null);
 		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type);
 
 		/// <summary>Destroys every object not kept across loads and builds the scene's placeholder: one root per listed component.</summary>
@@ -293,9 +294,9 @@ namespace UnityEngine.StandIn
 			doomed.RemoveAll(d => d.obj.destroyed);
 			sceneName = name;
 			var roots = new List<GameObject>();
-			foreach (var (n, t) in Entries("scene:" + name))
+			foreach (var (n, t, tag) in Entries("scene:" + name))
 			{
-				var g = new GameObject(n) { active = false };
+				var g = new GameObject(n) { active = false, tag = tag ?? "Untagged", placeholder = true };
 				g.AddComponent(t);
 				roots.Add(g);
 			}
@@ -305,7 +306,7 @@ namespace UnityEngine.StandIn
 		}
 		static GameObject Prefab(string path, IEnumerable<Type> classes)
 		{
-			var g = new GameObject(path.Split('/').Last(), true);
+			var g = new GameObject(path.Split('/').Last(), true) { placeholder = true, tag = Entries(path).Select(e => e.tag).FirstOrDefault(x => x != null) ?? "Untagged" };
 			foreach (var t in classes) if (typeof(Component).IsAssignableFrom(t)) g.AddComponent(t);
 			Fill(g, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), FillDepth);
 			return g;
@@ -375,6 +376,7 @@ namespace UnityEngine.StandIn
 						v = made;
 					}
 				}
+				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
 				else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
 				else if (ft == typeof(string)) v = "";
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
@@ -385,7 +387,7 @@ namespace UnityEngine.StandIn
 		}
 		static Transform Child(Component c, string name)
 		{
-			var g = new GameObject(name, c.gameObject.asset);
+			var g = new GameObject(name, c.gameObject.asset) { placeholder = true };
 			g.transform.SetParent(c.transform, false);
 			return g.transform;
 		}
@@ -413,7 +415,7 @@ namespace UnityEngine.StandIn
 		}
 		static GameObject Copy(GameObject src, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name) { active = src.active, tag = src.tag, layer = src.layer };
+			var g = new GameObject(src.name) { active = src.active, tag = src.tag, layer = src.layer, placeholder = src.placeholder };
 			map[src] = g;
 			map[src.transform] = g.transform;
 			foreach (var c in src.components) if (c is not Transform && !c.destroyed) map[c] = g.Attach(c.GetType());
