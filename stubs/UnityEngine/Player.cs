@@ -363,27 +363,41 @@ namespace UnityEngine.StandIn
 			{
 				if (f.GetValue(c) is not null) continue;
 				var ft = f.FieldType;
+				var key = f.DeclaringType.Name + "." + f.Name;
+				var listed = Classes("field:" + key).ToList();
 				object v = null;
-				if (ft == typeof(GameObject)) v = Child(c, f.Name).gameObject;
-				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Child(c, f.Name).transform;
+				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, Classes("prefab:" + key));
+				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
+				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Made(c, f.Name, null, listed, existing, depth);
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
-					if (ft.Assembly != typeof(Object).Assembly) v = existing(ft);
-					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters)
-					{
-						var made = Child(c, f.Name).gameObject.AddComponent(ft);
-						if (depth > 0) Fill(made.gameObject, existing, depth - 1);
-						v = made;
-					}
+					if (ft.Assembly != typeof(Object).Assembly && listed.Count == 0) v = existing(ft);
+					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+				else if (ft.IsArray)
+				{
+					var et = ft.GetElementType();
+					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
+					for (int i = 0; i < a.Length; i++) a.SetValue(Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
+					v = a;
+				}
 				else if (ft == typeof(string)) v = "";
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
 				else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 					v = Activator.CreateInstance(ft);
 				if (v != null) f.SetValue(c, v);
 			}
+		}
+		/// <summary>A blank child named after the field, with the field's component and the ones the table lists for
+		/// "field:Class.field"; their fields are filled one level less deep. Returns the component, or the GameObject/Transform.</summary>
+		static object Made(Component c, string name, Type ft, List<Type> listed, Func<Type, Component> existing, int depth)
+		{
+			var t = Child(c, name);
+			var main = ft == null || ft == typeof(Transform) ? null : t.GetComponent(ft) ?? t.gameObject.AddComponent(ft);
+			foreach (var x in listed) if (typeof(Component).IsAssignableFrom(x) && t.GetComponent(x) == null) t.gameObject.AddComponent(x);
+			if (depth > 0) Fill(t.gameObject, existing, depth - 1);
+			return main ?? (object)t;
 		}
 		static Transform Child(Component c, string name)
 		{
