@@ -27,4 +27,27 @@ public class PluginTests
 		Assert.Null(go.GetComponent<StansAssets.Animation.iTween>());
 		Assert.Empty(Player.Errors);
 	}
+
+	[Fact]
+	public void ThrottleFirstLetsOneClickThroughPerWindowOnTheFrameClock()
+	{
+		Player.Reset();
+		// The menu's clicks go to Navigation; its scene set-up (Awake) fails here, and it is disabled so it never starts.
+		new GameObject("CanvasNavigation").AddComponent<Navigation>().enabled = false;
+		var menu = new GameObject("CanvasMenu");
+		menu.SetActive(false);
+		foreach (var name in new[] { "ButtonNews", "ButtonProfile", "ButtonOption", "ButtonTakeover", "ButtonHelp", "ButtonAgreement", "ButtonTitle", "ButtonPrivacyPolicy" })
+			new GameObject(name, typeof(Button)).transform.SetParent(menu.transform);
+		menu.AddComponent<Menu>();
+		menu.SetActive(true);
+		var agreement = menu.transform.Find("ButtonAgreement").GetComponent<Button>();
+		agreement.onClick.Invoke();
+		Player.Run(0.3f);
+		agreement.onClick.Invoke();
+		Player.Run(0.3f);
+		agreement.onClick.Invoke();
+		Player.Run(1f);
+		// Constants.BUTTON_DISABLE_TIME is 500 ms: the second click falls in the first one's window.
+		Assert.Equal(2, Object.FindObjectsOfType<ModalWebView>().Length);
+	}
 }
