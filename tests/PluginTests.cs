@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Dorroto.PriveFenClient.PuzzleGame;
+using Dorroto.PriveFenClient.Sdk.Model;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -49,5 +51,22 @@ public class PluginTests
 		Player.Run(1f);
 		// Constants.BUTTON_DISABLE_TIME is 500 ms: the second click falls in the first one's window.
 		Assert.Equal(2, Object.FindObjectsOfType<ModalWebView>().Length);
+	}
+
+	[Fact]
+	public void BillingAnswersAPurchaseCancelled()
+	{
+		Player.Reset();
+		var shop = new GameObject("Shop").AddComponent<PriveFenClientBaseBehaviour>();
+		var products = new List<Product_TableJson> { new Product_TableJson { iap_code = "crystal_1", account_type = "Android" } };
+		bool? initError = null;
+		int result = int.MinValue;
+		var purchase = new PurchaseManager();
+		purchase.InitPurchasingBuilder(shop, products, 0L, e => initError = e, r => result = r);
+		Assert.True(Player.RunUntil(() => initError == false, 1f));
+		purchase.Buy("crystal_1");
+		Assert.True(Player.RunUntil(() => result != int.MinValue, 1f));
+		// -1005: the user cancel code PurchaseManager passes on, for which the shop shows "purchase cancelled".
+		Assert.Equal(-1005, result);
 	}
 }
