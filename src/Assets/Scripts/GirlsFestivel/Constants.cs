@@ -220,7 +220,8 @@ public static class Constants {
 		COUPON,
 		BP,
 		ITEM,
-		EXPERIENCE
+		EXPERIENCE,
+		STAMINA
 	}
 	public static readonly Dictionary<string, PresentTypeNum> PresentTypeDictonary = new Dictionary<string, PresentTypeNum> {
 		{ "gold", PresentTypeNum.GOLD },
@@ -233,6 +234,7 @@ public static class Constants {
 		{ "bp", PresentTypeNum.BP },
 		{ "item", PresentTypeNum.ITEM },
 		{ "experience", PresentTypeNum.EXPERIENCE },
+		{ "stamina", PresentTypeNum.STAMINA },
 	};
 	public static readonly Dictionary<PresentTypeNum, string> PresentTitleResDictonary = new Dictionary<PresentTypeNum, string> {
 		{ PresentTypeNum.GOLD, "ゴールド" },
@@ -243,6 +245,7 @@ public static class Constants {
 		{ PresentTypeNum.BP, "BP" },
 		{ PresentTypeNum.ITEM, "アイテム" },
 		{ PresentTypeNum.EXPERIENCE, "経験値" },
+		{ PresentTypeNum.STAMINA, "スタミナ" },
 	};
 	/// <summary>
 	/// リザルトのキャラカードのセル
@@ -331,7 +334,7 @@ public static class Constants {
 	}
 	public static readonly Dictionary<string, InformationTypeNum> InformationTypeDictonary = new Dictionary<string, InformationTypeNum> {
 		{ "event", InformationTypeNum.EVENT },
-		{ "news", InformationTypeNum.NEWS },
+		{ "info", InformationTypeNum.NEWS },
 		{ "important", InformationTypeNum.IMPORTANT },
 	};
 	public enum InformationInternalLinkTypeNum {
