@@ -214,6 +214,8 @@ namespace StansAssets.Animation
 			else if (args[callback] is string name) Target(callback).SendMessage(name, param, SendMessageOptions.DontRequireReceiver);
 		}
 
+		void OnDestroy() => tweens.Remove(args);
+
 		void Dispose()
 		{
 			tweens.Remove(args);
