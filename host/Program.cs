@@ -22,7 +22,7 @@ public static class Program
 		PriveFen.Server.GameServer server = null;
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PRIVEFEN_SERVER_URL")))
 		{
-			server = new PriveFen.Server.GameServer();
+			server = new PriveFen.Server.GameServer { StatePath = Environment.GetEnvironmentVariable("PRIVEFEN_SERVER_STATE") ?? System.IO.Path.Combine(Application.DataFolder, "server-store.json") };
 			server.Start();
 			Environment.SetEnvironmentVariable("PRIVEFEN_SERVER_URL", server.Url);
 		}

@@ -41,10 +41,15 @@ namespace PriveFen.Server
 			handlers = new Handlers(Store).Table;
 		}
 
+		/// <summary>Where the store is kept between runs (PRIVEFEN_SERVER_STATE; none = the store lives only as long as the server).</summary>
+		public string StatePath { get; set; } = Environment.GetEnvironmentVariable("PRIVEFEN_SERVER_STATE");
+
 		public IEnumerable<string> Procedures => handlers.Keys;
 
 		public void Start(int port = 0)
 		{
+			if (File.Exists(StatePath))
+				foreach (var p in ((JObject)Store.Parse(File.ReadAllText(StatePath))).Properties()) Store.Db[p.Name] = p.Value;
 			if (port == 0)
 			{
 				var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -102,9 +107,19 @@ namespace PriveFen.Server
 			{
 				if (batch.Count == 0) return Error(null, -32600, "Invalid Request").ToString(Formatting.None);
 				var answers = new JArray(batch.Select(Call).Where(a => a != null));
+				Keep();
 				return answers.Count == 0 ? null : answers.ToString(Formatting.None);
 			}
-			return Call(req)?.ToString(Formatting.None);
+			var answer = Call(req)?.ToString(Formatting.None);
+			Keep();
+			return answer;
+		}
+
+		void Keep()
+		{
+			if (string.IsNullOrEmpty(StatePath)) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(StatePath)));
+			lock (Store) File.WriteAllText(StatePath, Store.Db.ToString(Formatting.None));
 		}
 
 		JObject Call(JToken t)

@@ -284,7 +284,7 @@ namespace UnityEngine.StandIn
 		/// <summary>The listed classes of an entry; "Name=Class" names the object made for it, "Class@Tag" tags it.</summary>
 		static IEnumerable<(string name, Type type, string tag)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
 			.Select(n => n.Split('@', 2)).Select(a => (p: a[0].Split('=', 2), tag: a.Length > 1 ? a[1] : null))
-			.Select(e => (e.p[0], FindType(e.p[e.p.Length - 1]), e.tag)).Where(e => e.Item2 != null);
+			.Select(e => (e.p[0], e.p[e.p.Length - 1] == "" ? null : FindType(e.p[e.p.Length - 1]), e.tag, e.p[e.p.Length - 1])).Where(e => e.Item2 != null || e.Item4 == "").Select(e => (e.Item1, e.Item2, e.tag));
 		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type);
 
 		/// <summary>Destroys every object not kept across loads and builds the scene's placeholder: one root per listed component.</summary>
@@ -296,19 +296,44 @@ namespace UnityEngine.StandIn
 			var roots = new List<GameObject>();
 			foreach (var (n, t, tag) in Entries("scene:" + name))
 			{
-				var g = new GameObject(n) { active = false, tag = tag ?? "Untagged", placeholder = true };
-				g.AddComponent(t);
-				roots.Add(g);
+				// "Root/Child/...=Class" puts the component on a named object of the scene's hierarchy
+				var path = n.Split('/');
+				var g = roots.FirstOrDefault(r => r.name == path[0]);
+				if (g is null) roots.Add(g = new GameObject(path[0]) { active = false, tag = "Untagged", placeholder = true });
+				g = Descend(g, path.Skip(1));
+				if (tag != null) g.tag = tag;
+				if (t != null) g.AddComponent(t);
 			}
 			Func<Type, Component> existing = t => roots.Concat(live).SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
-			foreach (var g in roots) Fill(g, existing, FillDepth);
+			foreach (var g in roots.SelectMany(r => r.transform.Tree().ToList()).Select(t => t.gameObject).ToList()) Fill(g, existing, FillDepth);
 			foreach (var g in roots) g.SetActive(true);
+		}
+		/// <summary>The named descendant along the path, made where it is missing.</summary>
+		static GameObject Descend(GameObject g, IEnumerable<string> path)
+		{
+			foreach (var n in path)
+			{
+				var c = g.transform.Find(n);
+				if (c is null)
+				{
+					c = new GameObject(n, g.asset) { placeholder = true }.transform;
+					c.SetParent(g.transform, false);
+				}
+				g = c.gameObject;
+			}
+			return g;
 		}
 		static GameObject Prefab(string path, IEnumerable<Type> classes)
 		{
 			var g = new GameObject(path.Split('/').Last(), true) { placeholder = true, tag = Entries(path).Select(e => e.tag).FirstOrDefault(x => x != null) ?? "Untagged" };
-			foreach (var t in classes) if (typeof(Component).IsAssignableFrom(t)) g.AddComponent(t);
-			Fill(g, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), FillDepth);
+			foreach (var t in classes) if (typeof(Component).IsAssignableFrom(t) && !Entries(path).Any(e => e.type == t && e.name.Contains('/'))) g.AddComponent(t);
+			foreach (var e in Entries(path).Where(e => e.name.Contains('/')))
+			{
+				var c = Descend(g, e.name.Split('/').Skip(1));
+				if (e.type != null) c.AddComponent(e.type);
+			}
+			foreach (var o in g.transform.Tree().Select(t => t.gameObject).ToList())
+				Fill(o, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), FillDepth);
 			return g;
 		}
 		internal static Object Asset(string path, Type type)
@@ -401,6 +426,8 @@ namespace UnityEngine.StandIn
 		}
 		static Transform Child(Component c, string name)
 		{
+			var named = c.transform.Find(name);
+			if (named is not null) return named;
 			var g = new GameObject(name, c.gameObject.asset) { placeholder = true };
 			g.transform.SetParent(c.transform, false);
 			return g.transform;
