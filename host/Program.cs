@@ -46,7 +46,7 @@ public static class Program
 		return 0;
 	}
 
-	static void Execute(string line)
+	public static void Execute(string line)
 	{
 		var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		string arg = parts.Length > 1 ? parts[1] : "", rest = parts.Length > 2 ? parts[2] : "";
@@ -98,16 +98,21 @@ public static class Program
 	static IEnumerable<T> Active<T>() where T : Component =>
 		Player.Objects.Where(g => g != null && g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => c != null);
 
-	static void Show()
+	static void Show() => Console.Write(Screen());
+
+	/// <summary>What the screen shows: scene, open modals, active texts, buttons, and errors since the last look.</summary>
+	public static string Screen()
 	{
-		Console.WriteLine("--- scene " + Player.SceneName);
+		var o = new System.Text.StringBuilder();
+		o.AppendLine("--- scene " + Player.SceneName);
 		foreach (var m in Active<MonoBehaviour>().Where(c => c.GetType().Name.StartsWith("Modal")))
-			Console.WriteLine("modal " + m.GetType().Name);
+			o.AppendLine("modal " + m.GetType().Name);
 		foreach (var t in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
-			Console.WriteLine("text " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
+			o.AppendLine("text " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
 		var buttons = Active<Button>().Select(b => b.gameObject.name).Distinct().ToArray();
-		if (buttons.Length > 0) Console.WriteLine("buttons: " + string.Join(", ", buttons));
-		foreach (var e in Player.Errors) Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+		if (buttons.Length > 0) o.AppendLine("buttons: " + string.Join(", ", buttons));
+		foreach (var e in Player.Errors) o.AppendLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
 		Player.Errors.Clear();
+		return o.ToString();
 	}
 }

@@ -274,7 +274,7 @@ namespace UnityEngine.StandIn
 			{
 				if (pass == 1) try { Assembly.Load(new AssemblyName("Assembly-CSharp")); } catch { }
 				t = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } })
-					.Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
+					.Where(x => (x.FullName == name || x.Name == name) && typeof(Object).IsAssignableFrom(x)).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
 			}
 			if (t == null) Debug.LogWarning("Placeholders: no class " + name);
 			return types[name] = t;

@@ -1,0 +1,38 @@
+using Xunit;
+
+public class TitleTests
+{
+	[Fact]
+	public void NewUserSignsUpThenSignsInAgainFromSavedPrefs()
+	{
+		string folder;
+		using (var run = new GameRun())
+		{
+			folder = run.DataFolder;
+			var screen = run.Do("call Title.OnTappedButtonStart", "tap positiveButton", "tap positiveButton");
+			Assert.Contains("ユーザー名が入力されていません。", screen);
+
+			screen = run.Do("call ModalCommon.OnClickCloseButton", "set userNameText Hanako", "tap positiveButton", "wait 2", "tap positiveButton");
+			Assert.Contains("--- scene Navigation", screen);
+			Assert.Contains("TextPlayerName: <color=#FFE650>Hanako</color>", screen);
+			Assert.Matches(@"vitalInfoText: \d+/\d+", screen);
+		}
+		using (var again = new GameRun(folder))
+		{
+			var screen = again.Do("call Title.OnTappedButtonStart", "wait 2");
+			Assert.Contains("--- scene Navigation", screen);
+			Assert.DoesNotContain("ModalTermOfUse", screen);
+		}
+	}
+
+	[Fact]
+	public void NameWithAnNgWordIsRefused()
+	{
+		using var run = new GameRun();
+		var screen = run.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText " + NgWord(run), "tap positiveButton");
+		Assert.Contains("登録エラー", screen);
+		Assert.Contains("--- scene Title", screen);
+	}
+
+	static string NgWord(GameRun run) => (string)run.Server.Store.T("ng_word")[0];
+}
