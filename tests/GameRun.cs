@@ -36,6 +36,15 @@ public sealed class GameRun : IDisposable
 	public string SignUp(string name = "Hanako") =>
 		Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText " + name, "tap positiveButton", "wait 2", "tap positiveButton");
 
+	/// <summary>Takes over a seeded account (its tutorial done) at the title with a code that account issued: the Navigation home page.</summary>
+	public string TakeOver(int userId = 1)
+	{
+		var issued = Newtonsoft.Json.Linq.JObject.Parse(Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userMigration.getCode\",\"params\":{\"user_id\":" + userId + "}}"));
+		var code = (string)Server.Store.User(userId)["code"];
+		return Do("call Title.OnTappedButtonTakeover", "set userCodeText " + code, "set takeoverCodeText " + issued["result"]["code"], "tap positiveButton",
+			"call ModalCommon.OnClickCloseButton", "wait 2");
+	}
+
 	public void Dispose()
 	{
 		Player.Quit();

@@ -36,3 +36,28 @@ public class TitleTests
 
 	static string NgWord(GameRun run) => (string)run.Server.Store.T("ng_word")[0];
 }
+
+public class TitleErrorTests
+{
+	[Fact]
+	public void WithoutTheServerTheNetworkErrorLeadsBackToTitle()
+	{
+		using var run = new GameRun();
+		Assert.Contains("--- scene Navigation", run.TakeOver());
+		run.Server.Stop();
+		var screen = run.Do("tap ButtonGift");
+		Assert.Contains("通信エラー", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "wait 1");
+		Assert.Contains("--- scene Title", screen);
+	}
+
+	[Fact]
+	public void TakeoverWithAWrongCodeShowsItsError()
+	{
+		using var run = new GameRun();
+		var screen = run.Do("call Title.OnTappedButtonTakeover", "set userCodeText 12345", "set takeoverCodeText WRONG", "tap positiveButton");
+		Assert.Contains("ModalCommon", screen);
+		Assert.Contains("--- scene Title", screen);
+		Assert.DoesNotContain("--- scene Navigation", run.Do("wait 2"));
+	}
+}

@@ -377,6 +377,7 @@ namespace UnityEngine.StandIn
 					if (engine && f.DeclaringType.Assembly == typeof(Object).Assembly ? f.Name != "_parent" && f.Name != "children" && f.Name != "awoken" && f.Name != "started" : Serialized(f))
 						yield return f;
 		}
+		static readonly HashSet<string> building = new HashSet<string>();	// prefab templates being made (a template that holds itself gets a blank child)
 		static void Fill(GameObject g, Func<Type, Component> existing, int depth)
 		{
 			foreach (var c in g.components.ToArray()) Fill(c, existing, depth);
@@ -391,8 +392,9 @@ namespace UnityEngine.StandIn
 				var key = f.DeclaringType.Name + "." + f.Name;
 				var listed = Classes("field:" + key).ToList();
 				object v = null;
-				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, Classes("prefab:" + key));
-				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
+				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key) && building.Add(key))
+					try { v = Prefab(f.Name, Classes("prefab:" + key)); } finally { building.Remove(key); }
+				else if (ft == typeof(GameObject) && v == null) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
 				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Made(c, f.Name, null, listed, existing, depth);
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
@@ -400,7 +402,7 @@ namespace UnityEngine.StandIn
 					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray)
+				else if (ft.IsArray && ft.GetArrayRank() == 1)
 				{
 					var et = ft.GetElementType();
 					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
