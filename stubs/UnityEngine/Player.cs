@@ -260,13 +260,15 @@ namespace UnityEngine.StandIn
 					var l = line.Trim();
 					if (l.Length == 0 || l[0] == '#') continue;
 					var p = l.Split('\t', 2);
-					table[p[0].Trim()] = p.Length < 2 ? new string[0] : p[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
+					var k = p[0].Trim();
+					table[k] = (table.TryGetValue(k, out var had) ? had : new string[0]).Concat(p.Length < 2 ? new string[0] : p[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0)).ToArray();
 				}
 				return table;
 			}
 		}
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
-		/// <summary>A class by name (or full name) across the loaded assemblies and the game's script assembly.</summary>
+		/// <summary>An engine object class (component or asset) by name or full name, across the loaded assemblies and the
+		/// game's script assembly.</summary>
 		public static Type FindType(string name)
 		{
 			if (types.TryGetValue(name, out var t)) return t;
@@ -274,41 +276,69 @@ namespace UnityEngine.StandIn
 			{
 				if (pass == 1) try { Assembly.Load(new AssemblyName("Assembly-CSharp")); } catch { }
 				t = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } })
-					.Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
+					.Where(x => (x.FullName == name || x.Name == name) && typeof(Object).IsAssignableFrom(x)).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
 			}
 			if (t == null) Debug.LogWarning("Placeholders: no class " + name);
 			return types[name] = t;
 		}
 		/// <summary>Sets a table entry (as a line of Placeholders.tsv would): a scene "scene:Name" or a Resources path.</summary>
 		public static void SetPlaceholder(string key, params string[] classes) => Table[key] = classes;
-		/// <summary>The listed classes of an entry; "Name=Class" names the object made for it, "Class@Tag" tags it.</summary>
-		static IEnumerable<(string name, Type type, string tag)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
-			.Select(n => n.Split('@', 2)).Select(a => (p: a[0].Split('=', 2), tag: a.Length > 1 ? a[1] : null))
-			.Select(e => (e.p[0], FindType(e.p[e.p.Length - 1]), e.tag)).Where(e => e.Item2 != null);
-		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type);
+		/// <summary>The entries of a table line, "[path=]Class[@Tag]": the path names the object (or the path of objects) made
+		/// for the entry, an empty Class makes a blank object, a Tag tags it.</summary>
+		static IEnumerable<(string path, Type type, string tag)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
+			.Select(n => (a: n.Split('@', 2), p: n.Split('@', 2)[0].Split('=', 2)))
+			.Select(e => (path: e.p.Length > 1 ? e.p[0] : null, cls: e.p[e.p.Length - 1], tag: e.a.Length > 1 ? e.a[1] : null))
+			.Select(e => (e.path, e.cls.Length == 0 ? null : FindType(e.cls), e.tag)).Where(e => e.Item2 != null || e.path != null);
+		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type).Where(t => t != null);
+		/// <summary>The object at a path below a root (or, for a scene, starting with a root's name), made where missing.</summary>
+		static GameObject At(List<GameObject> roots, GameObject root, string path, bool asset)
+		{
+			var parts = path.Split('/');
+			var t = root?.transform;
+			if (t is null)
+			{
+				var g = roots.FirstOrDefault(r => r.name == parts[0]);
+				if (g is null) roots.Add(g = new GameObject(parts[0]) { active = false, placeholder = true });
+				t = g.transform;
+			}
+			foreach (var part in parts.Skip(root is null ? 1 : 0))
+			{
+				var c = t.Find(part);
+				if (c is null) { c = new GameObject(part, asset) { placeholder = true }.transform; c.SetParent(t, false); }
+				t = c;
+			}
+			return t.gameObject;
+		}
 
-		/// <summary>Destroys every object not kept across loads and builds the scene's placeholder: one root per listed component.</summary>
+		/// <summary>Destroys every object not kept across loads and builds the scene's placeholder: one root per entry
+		/// (or the path an entry names). Every object is in place and active before the first Awake, as in a loaded scene.</summary>
 		internal static void LoadScene(string name)
 		{
 			foreach (var g in live.ToArray()) if (g.transform._parent is null && !g.keep) DestroyNow(g);
 			doomed.RemoveAll(d => d.obj.destroyed);
 			sceneName = name;
 			var roots = new List<GameObject>();
-			foreach (var (n, t, tag) in Entries("scene:" + name))
+			foreach (var (p, t, tag) in Entries("scene:" + name))
 			{
-				var g = new GameObject(n) { active = false, tag = tag ?? "Untagged", placeholder = true };
-				g.AddComponent(t);
-				roots.Add(g);
+				var g = At(roots, null, p ?? t.Name, false);
+				if (t != null) g.AddComponent(t);
+				if (tag != null) g.tag = tag;
 			}
 			Func<Type, Component> existing = t => roots.Concat(live).SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 			foreach (var g in roots) Fill(g, existing, FillDepth);
-			foreach (var g in roots) g.SetActive(true);
+			foreach (var g in roots) g.active = true;
+			foreach (var g in roots) Activated(g);
 		}
-		static GameObject Prefab(string path, IEnumerable<Type> classes)
+		static GameObject Prefab(string name, string key, int depth)
 		{
-			var g = new GameObject(path.Split('/').Last(), true) { placeholder = true, tag = Entries(path).Select(e => e.tag).FirstOrDefault(x => x != null) ?? "Untagged" };
-			foreach (var t in classes) if (typeof(Component).IsAssignableFrom(t)) g.AddComponent(t);
-			Fill(g, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), FillDepth);
+			var g = new GameObject(name, true) { placeholder = true };
+			foreach (var (p, t, tag) in Entries(key))
+			{
+				var o = p == null ? g : At(null, g, p, true);
+				if (t != null && typeof(Component).IsAssignableFrom(t)) o.AddComponent(t);
+				if (tag != null) o.tag = tag;
+			}
+			Fill(g, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), depth);
 			return g;
 		}
 		internal static Object Asset(string path, Type type)
@@ -320,7 +350,7 @@ namespace UnityEngine.StandIn
 			var kind = type ?? listed.FirstOrDefault(t => !typeof(Component).IsAssignableFrom(t)) ?? typeof(GameObject);
 			if (kind == typeof(GameObject) || typeof(Component).IsAssignableFrom(kind))
 			{
-				var g = (GameObject)(assets.TryGetValue((path, typeof(GameObject)), out var p) ? p : assets[(path, typeof(GameObject))] = Prefab(path, listed));
+				var g = (GameObject)(assets.TryGetValue((path, typeof(GameObject)), out var p) ? p : assets[(path, typeof(GameObject))] = Prefab(path.Split('/').Last(), path, FillDepth));
 				a = kind == typeof(GameObject) ? g : g.GetComponent(kind) ?? g.AddComponent(kind);
 			}
 			else a = Blank(path, listed.FirstOrDefault(kind.IsAssignableFrom) ?? kind);
@@ -354,7 +384,7 @@ namespace UnityEngine.StandIn
 		}
 		static void Fill(GameObject g, Func<Type, Component> existing, int depth)
 		{
-			foreach (var c in g.components.ToArray()) Fill(c, existing, depth);
+			if (depth >= 0) foreach (var c in g.GetComponentsInChildren<Component>(true)) try { Fill(c, existing, depth); } catch (Exception e) { Fail(e); }
 		}
 		static void Fill(Component c, Func<Type, Component> existing, int depth)
 		{
@@ -366,16 +396,18 @@ namespace UnityEngine.StandIn
 				var key = f.DeclaringType.Name + "." + f.Name;
 				var listed = Classes("field:" + key).ToList();
 				object v = null;
-				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, Classes("prefab:" + key));
+				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, "prefab:" + key, depth - 1);
 				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
 				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Made(c, f.Name, null, listed, existing, depth);
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
 					if (ft.Assembly != typeof(Object).Assembly && listed.Count == 0) v = existing(ft);
-					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
+					// a scene's root controller exists once: a field of its type gets it, or stays empty
+					var once = ft.Assembly != typeof(Object).Assembly && Table.Keys.Where(k => k.StartsWith("scene:")).SelectMany(Classes).Any(ft.IsAssignableFrom);
+					if (v == null && !once && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray)
+				else if (ft.IsArray && ft.GetArrayRank() == 1)
 				{
 					var et = ft.GetElementType();
 					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
@@ -396,7 +428,7 @@ namespace UnityEngine.StandIn
 			var t = Child(c, name);
 			var main = ft == null || ft == typeof(Transform) ? null : t.GetComponent(ft) ?? t.gameObject.AddComponent(ft);
 			foreach (var x in listed) if (typeof(Component).IsAssignableFrom(x) && t.GetComponent(x) == null) t.gameObject.AddComponent(x);
-			if (depth > 0) Fill(t.gameObject, existing, depth - 1);
+			Fill(t.gameObject, existing, depth - 1);
 			return main ?? (object)t;
 		}
 		static Transform Child(Component c, string name)
