@@ -1,6 +1,7 @@
 using System.Collections;
 using Dorroto.PriveFenClient.PuzzleGame;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -46,17 +47,14 @@ public class EngineTests
 	}
 
 	[Fact]
-	public void ScenePlaceholderHasItsSerializedFieldsFilled()
+	public void BattleSceneComesFromTheTableWithItsFieldsFilled()
 	{
 		Player.Reset();
-		Player.SetPlaceholder("scene:Alert", "BossAlertFrame");
-		Player.LoadFirstScene("Alert");
-		var frame = Object.FindObjectOfType<BossAlertFrame>();
-		var alert = (RectTransform)frame.transform.Find("objGroupAlert1");
-		Player.Run(1f);
-		Assert.Equal(-30f, alert.anchoredPosition3D.x);
-		frame.StopLoop();
-		Assert.True(Player.RunUntil(() => !frame.gameObject.activeSelf, 40f));
-		Assert.Empty(Player.Errors);
+		Player.LoadFirstScene("Battle");
+		var ctrl = Object.FindObjectOfType<BasePuzzleController>();
+		Assert.Equal("Battle", SceneManager.GetActiveScene().name);
+		Assert.NotNull(ctrl.gameUICamera);
+		Assert.Same(ctrl.transform, ctrl.questHeader.transform.parent);
+		Assert.Equal(6, Object.FindObjectsOfType<Character>().Length);
 	}
 }
