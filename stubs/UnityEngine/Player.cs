@@ -25,6 +25,8 @@ namespace UnityEngine.StandIn
 		internal static string sceneName = "", pendingScene;
 		static bool endPhase;
 		internal sealed class Invocation { public MonoBehaviour owner; public string method; public double at; public float repeat; }
+		// Unity's runtime serializes with BinaryFormatter (the quest save); on .NET 10 the player must opt in.
+		static Player() => AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
 
 		/// <summary>Exceptions thrown by game code that the loop called (Unity logs them and goes on).</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -410,8 +412,10 @@ namespace UnityEngine.StandIn
 				else if (ft.IsArray && ft.GetArrayRank() == 1)
 				{
 					var et = ft.GetElementType();
-					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
-					for (int i = 0; i < a.Length; i++) a.SetValue(Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
+					var a = Array.CreateInstance(et, typeof(Object).IsAssignableFrom(et) ? listed.Count : 0);
+					for (int i = 0; i < a.Length; i++)
+						a.SetValue(!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject) ? Blank(f.Name + i, listed[i])
+							: Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
 					v = a;
 				}
 				else if (ft == typeof(string)) v = "";
