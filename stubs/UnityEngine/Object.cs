@@ -148,9 +148,11 @@ namespace UnityEngine
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+		/// <summary>Calls the method on every MonoBehaviour of an active object (messages do not reach inactive objects).</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool found = false;
+			if (!activeInHierarchy) return;
 			foreach (var c in components.ToArray())
 			{
 				if (c is not MonoBehaviour || c.destroyed) continue;
