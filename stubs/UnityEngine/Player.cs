@@ -263,7 +263,9 @@ namespace UnityEngine.StandIn
 					if (l.Length == 0 || l[0] == '#') continue;
 					var p = l.Split('\t', 2);
 					var k = p[0].Trim();
-					table[k] = (table.TryGetValue(k, out var had) ? had : new string[0]).Concat(p.Length < 2 ? new string[0] : p[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0)).ToArray();
+					var had = table.TryGetValue(k, out var h) ? h : new string[0];
+					// a further line for a key adds the entries it does not have yet
+					table[k] = had.Concat((p.Length < 2 ? new string[0] : p[1].Split(',')).Select(s => s.Trim()).Where(s => s.Length > 0 && !had.Contains(s))).ToArray();
 				}
 				return table;
 			}
@@ -435,8 +437,11 @@ namespace UnityEngine.StandIn
 			Fill(t.gameObject, existing, depth - 1);
 			return main ?? (object)t;
 		}
+		/// <summary>The child named after a field: the one the table already made, or a new blank one.</summary>
 		static Transform Child(Component c, string name)
 		{
+			var named = c.transform.Find(name);
+			if (named is not null) return named;
 			var g = new GameObject(name, c.gameObject.asset) { placeholder = true };
 			g.transform.SetParent(c.transform, false);
 			return g.transform;
