@@ -305,7 +305,7 @@ namespace UnityEngine.StandIn
 				if (g is null) roots.Add(g = new GameObject(parts[0]) { active = false, placeholder = true });
 				t = g.transform;
 			}
-			foreach (var part in parts.Skip(root is null ? 1 : 0))
+			foreach (var part in parts.Skip(root is null || (parts.Length > 1 && parts[0] == root.name) ? 1 : 0))
 			{
 				var c = t.Find(part);
 				if (c is null) { c = new GameObject(part, asset) { placeholder = true }.transform; c.SetParent(t, false); }
@@ -421,7 +421,15 @@ namespace UnityEngine.StandIn
 					v = a;
 				}
 				else if (ft == typeof(string)) v = "";
-				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					// a list of objects: the children named field0, field1 ... that the table gives the placeholder
+					var list = (System.Collections.IList)Activator.CreateInstance(ft);
+					var et = ft.GetGenericArguments()[0];
+					for (Transform t; (t = c.transform.Find(f.Name + list.Count)) is not null; )
+						list.Add(et == typeof(GameObject) ? t.gameObject : typeof(Component).IsAssignableFrom(et) ? (object)(t.GetComponent(et) ?? t.gameObject.AddComponent(et)) : null);
+					v = list;
+				}
 				else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 					v = Activator.CreateInstance(ft);
 				if (v != null) f.SetValue(c, v);
