@@ -23,9 +23,6 @@ public static partial class ComUtil {
 	}
 
 	public static void BadgeDisplay(GameObject badge, string text) {
-		if (badge == null) {
-			return;
-		}
 		badge.SetActive(!string.IsNullOrEmpty(text));
 		var label = badge.GetComponentInChildren<Text>(true);
 		if (label != null) {
@@ -124,6 +121,6 @@ public static partial class ComUtil {
 	/// JSON の数値 (long, double など) を int にする
 	/// </summary>
 	public static int NumberFromObject(object obj) {
-		return obj == null ? 0 : Convert.ToInt32(obj);
+		return Convert.ToInt32(obj);
 	}
 }
