@@ -40,7 +40,6 @@ public class ModalBase : PriveFenClientBaseBehaviour {
 	public static ModalBase Show(string prefabName, string title, string body = null, ModalBaseOptions options = null)
 	{
 		GameObject modalObject = Instantiate(Resources.Load<GameObject>(RESOURCE_MODAL_PATH + prefabName));
-		modalObject.name = prefabName;
 
 		ModalBase modalView = modalObject.GetComponent<ModalBase>();
 		modalView.SetUp(title, body, options ?? new ModalBaseOptions());
