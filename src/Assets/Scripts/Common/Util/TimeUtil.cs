@@ -30,14 +30,11 @@ public static class TimeUtil {
 	}
 
 	/// <summary>
-	/// 秒数を「h:mm:ss」にする (withHour が false なら「mm:ss」)
+	/// 秒数を「h:mm:ss」にする (isSeconds が false なら UnixTime として現在からの残り時間)
 	/// </summary>
-	public static string SecondsValueToHMSString(long seconds, bool withHour) {
-		long value = Math.Max(seconds, 0);
-		if (withHour) {
-			return string.Format("{0}:{1:00}:{2:00}", value / 3600, value % 3600 / 60, value % 60);
-		}
-		return string.Format("{0:00}:{1:00}", value / 60, value % 60);
+	public static string SecondsValueToHMSString(long value, bool isSeconds) {
+		long seconds = Math.Max(isSeconds ? value : value - UnixTime.ToUnixTime(DateTime.Now), 0);
+		return string.Format("{0}:{1:00}:{2:00}", seconds / 3600, seconds % 3600 / 60, seconds % 60);
 	}
 
 	/// <summary>
