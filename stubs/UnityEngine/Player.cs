@@ -25,6 +25,8 @@ namespace UnityEngine.StandIn
 		internal static string sceneName = "", pendingScene;
 		static bool endPhase;
 		internal sealed class Invocation { public MonoBehaviour owner; public string method; public double at; public float repeat; }
+		// Unity's runtime serializes with BinaryFormatter (the quest save); on .NET 10 the player must opt in.
+		static Player() => AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
 
 		/// <summary>Exceptions thrown by game code that the loop called (Unity logs them and goes on).</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -261,7 +263,9 @@ namespace UnityEngine.StandIn
 					if (l.Length == 0 || l[0] == '#') continue;
 					var p = l.Split('\t', 2);
 					var k = p[0].Trim();
-					table[k] = (table.TryGetValue(k, out var had) ? had : new string[0]).Concat(p.Length < 2 ? new string[0] : p[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0)).ToArray();
+					var had = table.TryGetValue(k, out var h) ? h : new string[0];
+					// a further line for a key adds the entries it does not have yet
+					table[k] = had.Concat((p.Length < 2 ? new string[0] : p[1].Split(',')).Select(s => s.Trim()).Where(s => s.Length > 0 && !had.Contains(s))).ToArray();
 				}
 				return table;
 			}
@@ -410,8 +414,10 @@ namespace UnityEngine.StandIn
 				else if (ft.IsArray && ft.GetArrayRank() == 1)
 				{
 					var et = ft.GetElementType();
-					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
-					for (int i = 0; i < a.Length; i++) a.SetValue(Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
+					var a = Array.CreateInstance(et, typeof(Object).IsAssignableFrom(et) ? listed.Count : 0);
+					for (int i = 0; i < a.Length; i++)
+						a.SetValue(!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject) ? Blank(f.Name + i, listed[i])
+							: Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
 					v = a;
 				}
 				else if (ft == typeof(string)) v = "";
@@ -431,8 +437,11 @@ namespace UnityEngine.StandIn
 			Fill(t.gameObject, existing, depth - 1);
 			return main ?? (object)t;
 		}
+		/// <summary>The child named after a field: the one the table already made, or a new blank one.</summary>
 		static Transform Child(Component c, string name)
 		{
+			var named = c.transform.Find(name);
+			if (named is not null) return named;
 			var g = new GameObject(name, c.gameObject.asset) { placeholder = true };
 			g.transform.SetParent(c.transform, false);
 			return g.transform;
