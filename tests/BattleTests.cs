@@ -128,4 +128,19 @@ public class BattleTests
 		Assert.Equal(99, resumed.GetAllyNowHP(AllySlot.SLOT_5));
 		Assert.Equal("quest-key-1", DataManager.QuestKey);
 	}
+
+	[Fact]
+	public void AnEnemySkillPatternStartsWhenItsHpConditionFirstHolds()
+	{
+		// a skill on the 2nd turn under half HP, then every 3rd turn; HP first falls under half on turn 2
+		var condition = new EnemySkillCondition(0.5f);
+		condition.SetFixTurn(3);
+		condition.SetTurns(new List<int> { 2 });
+		var skills = "";
+		for (int turn = 1; turn <= 9; turn++)
+		{
+			skills += condition.ShouldInvokeSkill(100, turn >= 2 ? 40 : 100, turn) ? "S" : ".";
+		}
+		Assert.Equal("..S..S..S", skills);
+	}
 }

@@ -193,7 +193,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			var checkTurn = currentTurn - enableHpTurn;
 			if (checkTurn < enemyActionFix.Count && enemyActionFix[checkTurn] == EnemyAction.SKILL)
 			{
-				enableFixTurn = currentTurn;
+				enableFixTurn = checkTurn + 1;
 				GFTLog.D("IsTurnInvokeSkill true ActionFix ", true);
 				return true;
 			}
