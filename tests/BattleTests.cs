@@ -73,6 +73,7 @@ public class BattleTests
 			typeof(Enemy).GetField("enemyStatusData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(enemy, status);
 			enemies.Add(enemy);
 		}
+		game.GetPawnData(EnemySlot.SLOT_2).AddDeBuff(new DeBuffStatusData(DeBuffState.PARALYSIS, Status.NONE, 0f, 2));
 		game.StartCalc(enemies);
 		// fire on water: (25 x 1.1664 x 2 - 9) x 0.5, rounded up
 		Assert.Equal(AttrbuteAffinity.UNFAVORABLE, game.GetAttrAffinity(AllySlot.SLOT_0, EnemySlot.SLOT_0));
@@ -83,6 +84,8 @@ public class BattleTests
 		Assert.Equal(0, game.GetEnemyNowHP(EnemySlot.SLOT_0));
 		Assert.Equal(80, game.GetEnemyNowHP(EnemySlot.SLOT_1));
 		Assert.Equal(GameMaster.GameDecision.CONTINUE, game.GameMaster.gameDecision);
+		// then the living enemy that is not paralysed attacks
+		Assert.Equal(new[] { 1 }, game.GameMaster.enemyAttackResultList.ConvertAll(r => r.attackerSlot));
 	}
 
 	[Fact]

@@ -318,7 +318,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                 PawnStatusData enemyStatus = enemyList[i];
 
                 // 死んでいたら攻撃しない
-                if (enemyStatus.IsDead())
+                if (enemyStatus.IsDead() || enemyStatus.IsExistDebuffState(DeBuffState.PARALYSIS))
                 {
                     continue;
                 }
