@@ -13,6 +13,7 @@ public class BattleTests
 {
 	static QuestGameData NewQuest()
 	{
+		GameRun.FreshStatics();
 		Player.Reset();
 		DataManager.InitApplicationSetting();
 		DataManager.IsTutorial = false;

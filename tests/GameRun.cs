@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -18,12 +22,30 @@ public sealed class GameRun : IDisposable
 		Server.StatePath = Path.Combine(DataFolder, "server-store.json");
 		Server.Start();
 		Environment.SetEnvironmentVariable("PRIVEFEN_SERVER_URL", Server.Url);
+		FreshStatics();
 		Player.Reset();
 		Player.LoadFirstScene("Title");
 		Player.Run(1f);
 	}
 
 	public string DataFolder { get; }
+
+	// DataManager's statics as the process started with them (the tests share one process; a launch starts fresh).
+	static readonly List<(FieldInfo field, object value)> launch = new List<(FieldInfo, object)>();
+
+	[ModuleInitializer]
+	internal static void KeepLaunchState()
+	{
+		foreach (var field in typeof(DataManager).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (!field.IsLiteral && !field.IsInitOnly) launch.Add((field, field.GetValue(null)));
+	}
+
+	/// <summary>DataManager as a fresh launch has it.</summary>
+	public static void FreshStatics()
+	{
+		foreach (var (field, value) in launch)
+			field.SetValue(null, value is Array a ? a.Clone() : value is IList l && value.GetType().IsGenericType ? Activator.CreateInstance(value.GetType(), l) : value);
+	}
 
 	/// <summary>Runs host commands (tap, call, set, wait ...) and returns what the screen shows.</summary>
 	public string Do(params string[] lines)

@@ -7,7 +7,7 @@ public class HubEntryTests
 	{
 		using var run = new GameRun();
 		var screen = run.TakeOver();
-		Assert.Contains("modal ModalLoginBonus", screen);
+		Assert.True(screen.Contains("modal ModalLoginBonus"), screen);
 		Assert.Contains("dayTitleText: <color=#FFE650>1日目</color>", screen);
 
 		screen = run.Do("tap positiveButton");

@@ -30,7 +30,7 @@ public class TitleTests
 	{
 		using var run = new GameRun();
 		var screen = run.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText " + NgWord(run), "tap positiveButton");
-		Assert.Contains("登録エラー", screen);
+		Assert.True(screen.Contains("登録エラー"), screen);
 		Assert.Contains("--- scene Title", screen);
 	}
 
@@ -43,7 +43,8 @@ public class TitleErrorTests
 	public void WithoutTheServerTheNetworkErrorLeadsBackToTitle()
 	{
 		using var run = new GameRun();
-		Assert.Contains("--- scene Navigation", run.TakeOver());
+		run.TakeOver();
+		Assert.Contains("TextPlayerName", run.Do("tap positiveButton", "tap negativeButton"));
 		run.Server.Stop();
 		var screen = run.Do("tap ButtonGift");
 		Assert.Contains("通信エラー", screen);

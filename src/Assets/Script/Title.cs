@@ -106,6 +106,7 @@ public class Title : PriveFenClientBaseBehaviour {
 				if (IsError) {
 					return;
 				}
+				DataManager.BattleType = Constants.BattleNum.HOME;
 				ComUtil.SceneLoad("Navigation");
 			});
 		});
