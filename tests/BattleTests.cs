@@ -58,7 +58,8 @@ public class BattleTests
 	public void ATurnDealsAllyDamageWithAttributeAffinity()
 	{
 		var game = NewQuest();
-		var team = Save(game).allyTeamData;
+		var save = Save(game);
+		var team = save.allyTeamData;
 		team.leaderStatusData = team.mainStatusDataList[0];
 		Clear(game, PieceColor.FIRE, 3);
 		var enemies = new List<Enemy>();
@@ -86,6 +87,7 @@ public class BattleTests
 		Assert.Equal(GameMaster.GameDecision.CONTINUE, game.GameMaster.gameDecision);
 		// then the living enemy that is not paralysed attacks
 		Assert.Equal(new[] { 1 }, game.GameMaster.enemyAttackResultList.ConvertAll(r => r.attackerSlot));
+		save.Delete();
 	}
 
 	[Fact]
@@ -130,6 +132,8 @@ public class BattleTests
 		Assert.Equal(75, resumed.GetEnemyNowHP(EnemySlot.SLOT_2));
 		Assert.Equal(99, resumed.GetAllyNowHP(AllySlot.SLOT_5));
 		Assert.Equal("quest-key-1", DataManager.QuestKey);
+		resumed.PuzzleData.Delete();
+		Assert.False(resumed.PuzzleData.Exist());
 	}
 
 	[Fact]
