@@ -15,6 +15,7 @@ public class BattleTests
 	{
 		Player.Reset();
 		DataManager.InitApplicationSetting();
+		DataManager.InitResponseVariable();
 		DataManager.IsTutorial = false;
 		DataManager.BattleType = Constants.BattleNum.NORMAL;
 		DataManager.Helper_User = new User_User_TableJson { code = "HELPER1" };
