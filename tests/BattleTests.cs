@@ -9,8 +9,18 @@ using Xunit;
 // The battle rules through the game's classes, in the order BasePuzzleController calls them.
 // With no server data a quest has 5 fire allies and a fire helper (hp 99/888, atk 25) and 5 floors of 3 water enemies (hp 105, def 9).
 [Collection("Engine")]
-public class BattleTests
+public class BattleTests : System.IDisposable
 {
+	// the game's statics go back to a fresh start for the tests that follow
+	public void Dispose()
+	{
+		DataManager.InitResponseVariable();
+		DataManager.BattleType = Constants.BattleNum.NONE;
+		DataManager.Helper_User = null;
+		DataManager.QuestKey = null;
+		Player.Reset();
+	}
+
 	static QuestGameData NewQuest()
 	{
 		Player.Reset();
