@@ -71,7 +71,7 @@ public class BattleTests : System.IDisposable
 		var game = NewQuest();
 		var save = Save(game);
 		var team = save.allyTeamData;
-		team.leaderStatusData = team.mainStatusDataList[0];
+		team.leaderStatusData = team.mainStatusDataList[0];	// as StartUpAlly sets it from server data (the no-data party has none)
 		Clear(game, PieceColor.FIRE, 3);
 		var enemies = new List<Enemy>();
 		for (int i = 0; i < 3; i++)
