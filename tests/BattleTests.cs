@@ -9,13 +9,24 @@ using Xunit;
 // The battle rules through the game's classes, in the order BasePuzzleController calls them.
 // With no server data a quest has 5 fire allies and a fire helper (hp 99/888, atk 25) and 5 floors of 3 water enemies (hp 105, def 9).
 [Collection("Engine")]
-public class BattleTests
+public class BattleTests : System.IDisposable
 {
+	// the game's statics go back to a fresh start for the tests that follow
+	public void Dispose()
+	{
+		DataManager.InitResponseVariable();
+		DataManager.BattleType = Constants.BattleNum.NONE;
+		DataManager.Helper_User = null;
+		DataManager.QuestKey = null;
+		Player.Reset();
+	}
+
 	static QuestGameData NewQuest()
 	{
 		GameRun.FreshStatics();
 		Player.Reset();
 		DataManager.InitApplicationSetting();
+		DataManager.InitResponseVariable();
 		DataManager.IsTutorial = false;
 		DataManager.BattleType = Constants.BattleNum.NORMAL;
 		DataManager.Helper_User = new User_User_TableJson { code = "HELPER1" };
@@ -59,8 +70,9 @@ public class BattleTests
 	public void ATurnDealsAllyDamageWithAttributeAffinity()
 	{
 		var game = NewQuest();
-		var team = Save(game).allyTeamData;
-		team.leaderStatusData = team.mainStatusDataList[0];
+		var save = Save(game);
+		var team = save.allyTeamData;
+		team.leaderStatusData = team.mainStatusDataList[0];	// as StartUpAlly sets it from server data (the no-data party has none)
 		Clear(game, PieceColor.FIRE, 3);
 		var enemies = new List<Enemy>();
 		for (int i = 0; i < 3; i++)
@@ -87,6 +99,7 @@ public class BattleTests
 		Assert.Equal(GameMaster.GameDecision.CONTINUE, game.GameMaster.gameDecision);
 		// then the living enemy that is not paralysed attacks
 		Assert.Equal(new[] { 1 }, game.GameMaster.enemyAttackResultList.ConvertAll(r => r.attackerSlot));
+		save.Delete();
 	}
 
 	[Fact]
@@ -131,6 +144,8 @@ public class BattleTests
 		Assert.Equal(75, resumed.GetEnemyNowHP(EnemySlot.SLOT_2));
 		Assert.Equal(99, resumed.GetAllyNowHP(AllySlot.SLOT_5));
 		Assert.Equal("quest-key-1", DataManager.QuestKey);
+		resumed.PuzzleData.Delete();
+		Assert.False(resumed.PuzzleData.Exist());
 	}
 
 	[Fact]
