@@ -1,4 +1,5 @@
 // Stand-in for the game's server: gacha (draws from the gacha's deck), shop products and purchases, box extensions.
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using static PriveFen.Server.Store;
@@ -7,17 +8,23 @@ namespace PriveFen.Server
 {
 	public partial class Handlers
 	{
-		JObject GachaView(JObject g)
+		// the gold gacha's one free draw a day
+		static bool FreeDraw(JObject u, JObject g) => u != null && (string)g["type"] == "normal" && (string)u["free_gacha_day"] != Today;
+
+		JObject GachaView(JObject u, JObject g)
 		{
 			var v = (JObject)g.DeepClone();
 			var deck = s.Rows("gacha_deck", "gacha_id", g["id"]).ToList();
 			v["pickup_pawn"] = new JArray((g["data"]?["pickup"] as JArray ?? new JArray()).Select(id => s.PawnMaster((int?)id)));
+			v["pickup_pawn_skill"] = new JArray(v["pickup_pawn"].Select(p => new JObject { ["normal"] = new JObject { ["skill"] = p["skill"]?["normal"]?["skill"] ?? new JObject { ["description"] = "" } }, ["leader"] = new JObject { ["skill"] = p["skill"]?["leader"]?["skill"] ?? new JObject { ["description"] = "" } } }));
 			v["info"] = new JObject { ["rate"] = new JArray(deck.GroupBy(d => I(s.Find("pawn", I(d["pawn_id"]))?["data"]?["rarity"])).OrderByDescending(x => x.Key).Select(x => new JObject
 			{
-				["rarity"] = x.Key, ["percentage"] = deck.Sum(d => I(d["rate"])) == 0 ? 0 : x.Sum(d => I(d["rate"])) * 100 / deck.Sum(d => I(d["rate"])),
-				["pawns"] = new JArray(x.Select(d => new JObject { ["id"] = d["pawn_id"] })),
+				// percentages in thousandths of a percent
+				["rarity"] = x.Key, ["percentage"] = deck.Sum(d => I(d["rate"])) == 0 ? 0 : x.Sum(d => I(d["rate"])) * 100000 / deck.Sum(d => I(d["rate"])),
+				["pawns"] = new JArray(x.Select(d => new JObject { ["id"] = d["pawn_id"], ["name"] = s.Find("pawn", I(d["pawn_id"]))?["data"]?["name"], ["percentage"] = I(d["rate"]) * 100000 / deck.Sum(e => I(e["rate"])) })),
 			})) };
-			v["can_normal"] = true;
+			v["can_normal"] = FreeDraw(u, g);
+			v["normal_remain_time"] = (int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
 			v["bonus"] ??= new JObject { ["term"] = false, ["count"] = 0, ["count10"] = 0 };
 			return v;
 		}
@@ -29,7 +36,8 @@ namespace PriveFen.Server
 			var u = Me(p);
 			var g = ActiveGachas().FirstOrDefault(x => I(x["id"]) == I(p["id"])) ?? throw new RpcError(-32404, "gacha not found: " + p["id"]);
 			string currency = (string)g["category"] == "crystal" ? "crystal" : "gold";
-			s.Pay(u, currency, times == 10 ? I(g["amount10"], I(g["amount"]) * 10) : I(g["amount"]));
+			if (times == 1 && FreeDraw(u, g)) u["free_gacha_day"] = Today;
+			else s.Pay(u, currency, times == 10 ? I(g["amount10"], I(g["amount"]) * 10) : I(g["amount"]));
 			var deck = s.Rows("gacha_deck", "gacha_id", g["id"]).ToList();
 			int total = deck.Sum(d => I(d["rate"], 1));
 			if (total == 0) throw new RpcError(-32400, "gacha has no deck");
@@ -73,9 +81,9 @@ namespace PriveFen.Server
 			{
 				Me(p);
 				var list = ActiveGachas().Where(g => p["type"] == null || (string)p["type"] == "all" || (string)g["type"] == (string)p["type"]).ToList();
-				return new JObject { ["list"] = new JArray(list.Select(GachaView)) };
+				return new JObject { ["list"] = new JArray(list.Select(g => GachaView(Me(p), g))) };
 			});
-			On("gacha.findActiveByGachaId", p => new JObject { ["list"] = new JArray(ActiveGachas().Where(g => I(g["id"]) == I(p["id"])).ToList().Select(GachaView)) });
+			On("gacha.findActiveByGachaId", p => new JObject { ["list"] = new JArray(ActiveGachas().Where(g => I(g["id"]) == I(p["id"])).ToList().Select(g => GachaView(p["user_id"] == null ? null : Me(p), g))) });
 			On("gacha.play1", p => PlayGacha(p, 1));
 			On("gacha.play10", p => PlayGacha(p, 10));
 			On("product.get", p =>

@@ -386,9 +386,10 @@ namespace UnityEngine.StandIn
 			if (c.GetType().Assembly == typeof(Object).Assembly) return;
 			foreach (var f in Fields(c.GetType(), false))
 			{
-				if (f.GetValue(c) is not null) continue;
 				var ft = f.FieldType;
 				var key = f.DeclaringType.Name + "." + f.Name;
+				// an array listed in the table is the scene's, not the field's initial value
+				if (f.GetValue(c) is not null && !(ft.IsArray && Table.ContainsKey("field:" + key))) continue;
 				var listed = Classes("field:" + key).ToList();
 				object v = null;
 				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, Classes("prefab:" + key));

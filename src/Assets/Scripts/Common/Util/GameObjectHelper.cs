@@ -26,6 +26,12 @@ public static class GameObjectHelper {
 	/// 子孫から名前で探す (非アクティブも含む)
 	/// </summary>
 	public static GameObject FindGameObject(this GameObject self, string name) {
+		// "A/B/C" は子孫からのパス
+		foreach (Transform child in self.GetComponentsInChildren<Transform>(true)) {
+			if (name.Contains("/") && child.Find(name) != null) {
+				return child.Find(name).gameObject;
+			}
+		}
 		return FindDeep(self, name, true);
 	}
 
