@@ -42,7 +42,8 @@ namespace PriveFen.Server
 			int total = deck.Sum(d => I(d["rate"], 1));
 			if (total == 0) throw new RpcError(-32400, "gacha has no deck");
 			var list = new JArray();
-			for (int i = 0; i < times; i++)
+			// a crystal bundle draws one more (11)
+			for (int i = 0; i < (times == 10 && currency == "crystal" ? 11 : times); i++)
 			{
 				int r = s.Rng.Next(total);
 				var d = deck.First(x => (r -= I(x["rate"], 1)) < 0);

@@ -8,8 +8,9 @@ using UnityEngine;
 public static class GameObjectHelper {
 	/// <summary>
 	/// 子孫から名前で探す (includeInactive が false なら非アクティブは除く)
+	/// 既定は非アクティブも含む (呼び出し側は非表示にした子を名前で探して表示し直す)
 	/// </summary>
-	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = false) {
+	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = true) {
 		foreach (Transform child in self.GetComponentsInChildren<Transform>(includeInactive)) {
 			if (child.name == name && child.gameObject != self) {
 				return child.gameObject;
@@ -18,7 +19,7 @@ public static class GameObjectHelper {
 		return null;
 	}
 
-	public static GameObject FindDeep(this Component self, string name, bool includeInactive = false) {
+	public static GameObject FindDeep(this Component self, string name, bool includeInactive = true) {
 		return FindDeep(self.gameObject, name, includeInactive);
 	}
 
