@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class ShopTests
+{
+	/// <summary>A signed-up player past the tutorial who has seen today's login bonus, started again: the home page.</summary>
+	static GameRun Hub()
+	{
+		string folder;
+		using (var first = new GameRun())
+		{
+			folder = first.DataFolder;
+			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
+			DataManager.TutorialProgress = 100;
+			DataManager.login_bonus_datetime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - Constants.DATE_LOGIN_BONUS_HOUR * 3600;
+			DataManager.SavePlayerPrefs();
+		}
+		DataManager.IsWelcome = false;
+		var run = new GameRun(folder);
+		Assert.Contains("crystalText: 50", run.Do("call Title.OnTappedButtonStart", "wait 2"));
+		return run;
+	}
+
+	static JObject Me(GameRun run) => (JObject)run.Server.Store.Rows("user").Last()["data"];
+	static int Crystals(GameRun run) => (int)Me(run)["crystal_free"] + (int)Me(run)["crystal_purchased"];
+
+	[Fact]
+	public void GachaRateTableThenElevenDrawnThenTooFewCrystalsForAgainGoesToTheCrystalShop()
+	{
+		using var run = Hub();
+		int pawns = run.Server.Store.Rows("user_pawn").Count();
+		var screen = run.Do("tap ButtonGacha", "tap ButtonGachaRate");
+		Assert.Contains("rateListText: ★5：5.0% / ★4：15.0% / ★3：80.0%", screen);
+		Assert.Contains("TextName: Queen Noctis", screen);
+
+		screen = run.Do("call ModalGachaRateList.OnClickNegativeButton", "tap ButtonRight", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap", "call GachaAnim.OnAllFinished", "wait 3");
+		Assert.Equal(11, run.Server.Store.Rows("user_pawn").Count() - pawns);
+		Assert.Equal(5, Crystals(run));
+		Assert.Contains("crystalText: 5", screen);
+		Assert.Matches("TextCharaName: [A-Z]", screen);
+
+		screen = run.Do("tap groupButton2");
+		Assert.Contains("クリスタルが不足しています。", screen);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("crystalNumText: 100c", screen);
+		Assert.Contains("purchasePriceText: 120円", screen);
+	}
+
+	[Fact]
+	public void ShopPurchaseIsCancelledByBillingThenStaminaRecoveredAndBoxExpandedWithCrystals()
+	{
+		using var run = Hub();
+		var screen = run.Do("tap ButtonShop", "tap ButtonCrystalBuy", "call ShopCrystal.OnClickPurchase crystal_100", "tap positiveButton");
+		Assert.Contains("購入がキャンセルされました。", screen);
+		Assert.Equal(50, Crystals(run));
+
+		Me(run)["stamina"] = 2;
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonShop", "tap ButtonVitalRecovery", "tap positiveButton");
+		Assert.Contains("体力が回復しました。", screen);
+		Assert.Equal(45, Crystals(run));
+		Assert.Equal(22, (int)Me(run)["stamina"]);
+
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "call ModalCommon.OnClickCloseButton", "tap ButtonCharaExtension", "tap positiveButton");
+		Assert.Contains("キャラクター枠を拡張しました。", screen);
+		Assert.Equal(5, (int)Me(run)["adjust_pawn"]);
+		Assert.Equal(44, Crystals(run));
+	}
+}
