@@ -6,7 +6,7 @@ using Xunit;
 public class ShopTests
 {
 	/// <summary>A signed-up player past the tutorial who has seen today's login bonus, started again: the home page.</summary>
-	static GameRun Hub()
+	static GameRun Hub(Action<JObject> userData = null)
 	{
 		string folder;
 		using (var first = new GameRun())
@@ -19,6 +19,7 @@ public class ShopTests
 		}
 		DataManager.IsWelcome = false;
 		var run = new GameRun(folder);
+		userData?.Invoke(Me(run));
 		Assert.Contains("crystalText: 50", run.Do("call Title.OnTappedButtonStart", "wait 2"));
 		return run;
 	}
@@ -46,6 +47,22 @@ public class ShopTests
 		screen = run.Do("tap positiveButton");
 		Assert.Contains("crystalNumText: 100c", screen);
 		Assert.Contains("purchasePriceText: 120円", screen);
+	}
+
+	[Fact]
+	public void FullCharacterBoxStopsTheDrawUntilTheBoxIsExpanded()
+	{
+		using var run = Hub(d => d["capacity_pawn"] = 3);
+		int pawns = run.Server.Store.Rows("user_pawn").Count();
+		var screen = run.Do("tap ButtonGacha", "tap ButtonLeft", "tap positiveButton");
+		Assert.Contains("ガチャを引くことができません。", screen);
+		Assert.Contains("Text: キャラクター枠を拡張", screen);
+
+		screen = run.Do("call ModalOverCapacity.OnClickExtendButton", "tap positiveButton");
+		Assert.Contains("現在のキャラ枠：<color=#ffcc00>4/8</color>", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "call ModalCommon.OnClickCloseButton", "tap ButtonLeft", "tap positiveButton");
+		Assert.Contains("TextCharacterName:", screen);
+		Assert.Equal(pawns + 1, run.Server.Store.Rows("user_pawn").Count());
 	}
 
 	[Fact]

@@ -53,7 +53,17 @@ namespace PriveFen.Server
 				list.Add(new JObject { ["pawn_data"] = s.PawnMaster(pawnId), ["level_skill"] = up["level_skill"], ["is_new"] = isNew });
 			}
 			Count(u, "gacha", times);
-			return new JObject { ["list"] = list, ["coupon_remain"] = 0 };
+			var result = new JObject { ["list"] = list, ["coupon_remain"] = 0 };
+			// a gift gacha gives one of the available gift coupons with the draw
+			var coupons = s.Rows("coupon").Where(c => (bool?)c["is_available"] != false && (bool?)c["is_active"] != false).ToList();
+			if ((string)g["type"] == "gift" && coupons.Count > 0)
+			{
+				var c = coupons[s.Rng.Next(coupons.Count)];
+				s.Grant(u, "coupon", I(c["id"]), 1)["source_type"] = "gacha";
+				result["coupon_data"] = new JObject { ["id"] = c["id"], ["coupon"] = new JObject { ["coupon_name"] = c["coupon_name"], ["image_format"] = c["image_format"], ["image_url"] = c["image_url"] } };
+				result["coupon_remain"] = coupons.Count;
+			}
+			return result;
 		}
 
 		int Bought(JObject u, JObject product) => s.Rows("shop_activity").Where(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(product["id"])).Sum(a => I(a["amount"]));
