@@ -6,7 +6,7 @@ using Xunit;
 public class ShopTests
 {
 	/// <summary>A signed-up player past the tutorial who has seen today's login bonus, started again: the home page.</summary>
-	static GameRun Hub(Action<JObject> userData = null)
+	static GameRun Hub(Action<JObject> user = null)
 	{
 		string folder;
 		using (var first = new GameRun())
@@ -19,8 +19,8 @@ public class ShopTests
 		}
 		DataManager.IsWelcome = false;
 		var run = new GameRun(folder);
-		userData?.Invoke(Me(run));
-		Assert.Contains("crystalText: 50", run.Do("call Title.OnTappedButtonStart", "wait 2"));
+		user?.Invoke((JObject)run.Server.Store.Rows("user").Last());
+		Assert.Contains("--- scene Navigation", run.Do("call Title.OnTappedButtonStart", "wait 2"));
 		return run;
 	}
 
@@ -52,7 +52,7 @@ public class ShopTests
 	[Fact]
 	public void FullCharacterBoxStopsTheDrawUntilTheBoxIsExpanded()
 	{
-		using var run = Hub(d => d["capacity_pawn"] = 3);
+		using var run = Hub(u => u["data"]["capacity_pawn"] = 3);
 		int pawns = run.Server.Store.Rows("user_pawn").Count();
 		var screen = run.Do("tap ButtonGacha", "tap ButtonLeft", "tap positiveButton");
 		Assert.Contains("ガチャを引くことができません。", screen);
@@ -83,5 +83,21 @@ public class ShopTests
 		Assert.Contains("キャラクター枠を拡張しました。", screen);
 		Assert.Equal(5, (int)Me(run)["adjust_pawn"]);
 		Assert.Equal(44, Crystals(run));
+	}
+
+	[Fact]
+	public void AfterDaysAwayTheLimitedShopPopsUpWithItsCountdownAndItsItemIsBoughtWithGold()
+	{
+		using var run = Hub(u => u["signed_at"] = (long)u["signed_at"] - 4 * 86400);
+		var screen = run.Do("wait 1");
+		Assert.Contains("modal ModalLimitedShop", screen);
+		Assert.Matches("timeLimitText: 終了まで<color=#FF4B4B>(59分|1時間)", screen);
+		Assert.Contains("itemPriceText: 価格：3000ゴールド", screen);
+
+		screen = run.Do("tap positiveButton", "tap purchaseButton");
+		Assert.Contains("ゴールドを<color=#FFE650>3000</color>消費して", screen);
+		screen = run.Do("tap positiveButton", "call ModalCommon.OnClickCloseButton");
+		Assert.Contains("goldText: 7,000", screen);
+		Assert.Equal(52, (int)Me(run)["stamina"]);
 	}
 }

@@ -82,7 +82,7 @@ namespace PriveFen.Server
 			foreach (var r in s.Rows("product", "shop_type", "limited").Where(r => offers[r["id"].ToString()] == null).ToList())
 			{
 				var d = (r["data"]?["limited_display"] as JArray ?? new JArray()).FirstOrDefault(x => (string)x["display_type"] == (string)p["display_type"] && (bool?)x["enabled"] != false);
-				if (d == null) continue;
+				if (d == null || !Shows(u, d)) continue;
 				offers[r["id"].ToString()] = Now + I(d["display_limit_time"], 3600);
 				list.Add(LimitedView(u, r));
 			}

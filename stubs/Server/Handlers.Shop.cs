@@ -66,6 +66,9 @@ namespace PriveFen.Server
 			return result;
 		}
 
+		// a sign-in offer: "signin_without" after its days without signing in
+		static bool Shows(JObject u, JToken display) => (string)display["display_type"] != "signin_without" || Now - (long?)u["last_signed_at"] >= I(display["days"], 1) * 86400L;
+
 		int Bought(JObject u, JObject product) => s.Rows("shop_activity").Where(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(product["id"])).Sum(a => I(a["amount"]));
 
 		/// <summary>Gives a bought product's goods to the user (no more than its purchase limit, 0 = none).</summary>

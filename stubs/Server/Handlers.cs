@@ -58,6 +58,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				if (p["code"] != null && (string)p["code"] != (string)u["code"]) throw new RpcError(-32404, "user not found");
 				u["token"] = Guid.NewGuid().ToString("N");
+				u["last_signed_at"] = u["signed_at"];
 				u["signed_at"] = Now;
 				return new JObject { ["token"] = u["token"], ["systemdate"] = Now };
 			});
