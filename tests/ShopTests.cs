@@ -39,7 +39,7 @@ public class ShopTests
 		screen = run.Do("call ModalGachaRateList.OnClickNegativeButton", "tap ButtonRight", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap", "call GachaAnim.OnAllFinished", "wait 3");
 		Assert.Equal(11, run.Server.Store.Rows("user_pawn").Count() - pawns);
 		Assert.Equal(5, Crystals(run));
-		Assert.Contains("crystalText: 5", screen);
+		Assert.Matches(@"crystalText: 5\r?\n", screen);
 		Assert.Matches("TextCharaName: [A-Z]", screen);
 
 		screen = run.Do("tap groupButton2");
