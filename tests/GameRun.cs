@@ -67,6 +67,16 @@ public sealed class GameRun : IDisposable
 			"call ModalCommon.OnClickCloseButton", "wait 2");
 	}
 
+	/// <summary>TakeOver, then answers the entry popups: the login bonus, the notices, the limited shop's offer.</summary>
+	public string EnterHub(int userId = 1)
+	{
+		var screen = TakeOver(userId);
+		if (screen.Contains("modal ModalLoginBonus")) screen = Do("tap positiveButton");
+		if (screen.Contains("modal ModalInformationList")) screen = Do("tap negativeButton");
+		if (screen.Contains("modal ModalLimitedShop")) screen = Do("tap negativeButton");
+		return screen;
+	}
+
 	public void Dispose()
 	{
 		Player.Quit();

@@ -3,7 +3,7 @@ using Xunit;
 public class HubEntryTests
 {
 	[Fact]
-	public void EnteringTheHubShowsLoginBonusNoticesThenTheStatusPanel()
+	public void EnteringTheHubShowsLoginBonusNoticesLimitedOfferThenTheStatusPanel()
 	{
 		using var run = new GameRun();
 		var screen = run.TakeOver();
@@ -13,6 +13,9 @@ public class HubEntryTests
 		screen = run.Do("tap positiveButton");
 		Assert.Contains("modal ModalInformationList", screen);
 		Assert.Contains("titleText: Welcome to PriveFen!", screen);
+
+		screen = run.Do("tap negativeButton");
+		Assert.Contains("modal ModalLimitedShop", screen);
 
 		screen = run.Do("tap negativeButton");
 		Assert.Contains("TextPlayerName: <color=#FFE650>Alice</color>", screen);

@@ -43,8 +43,7 @@ public class TitleErrorTests
 	public void WithoutTheServerTheNetworkErrorLeadsBackToTitle()
 	{
 		using var run = new GameRun();
-		run.TakeOver();
-		Assert.Contains("TextPlayerName", run.Do("tap positiveButton", "tap negativeButton"));
+		Assert.Contains("TextPlayerName", run.EnterHub());
 		run.Server.Stop();
 		var screen = run.Do("tap ButtonGift");
 		Assert.Contains("通信エラー", screen);
