@@ -1,0 +1,110 @@
+using System.Linq;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests
+{
+	static T Find<T>(string name) where T : UnityEngine.Component =>
+		UnityEngine.Object.FindObjectsOfType<T>().First(c => c.gameObject.name == name);
+
+	[Fact]
+	public void ProfileChangesNameAndCommentAndRefusesAnEmptyName()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonOption", "tap ButtonProfile", "set nameInput ", "tap saveButton");
+		Assert.Contains("ユーザー名が入力されていません。", screen);
+		Assert.Equal("Alice", (string)run.Server.Store.User(1)["name"]);
+
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "set nameInput Bobby", "set commentInput Hi there", "tap saveButton");
+		Assert.Contains("TextPlayerName: <color=#FFE650>Bobby</color>", screen);
+		Assert.Contains("ButtonProfile", screen);
+		Assert.Equal("Bobby", (string)run.Server.Store.User(1)["name"]);
+		Assert.Equal("Hi there", (string)run.Server.Store.User(1)["data"]["comment"]);
+	}
+
+	[Fact]
+	public void OptionsVolumesAndMuteAreKeptAfterARestart()
+	{
+		string folder;
+		using (var run = new GameRun())
+		{
+			folder = run.DataFolder;
+			run.EnterHub();
+			run.Do("tap buttonOption", "tap ButtonOption");
+			Find<Slider>("bgmSlider").value = 0.3f;
+			Find<Slider>("seSlider").value = 0.6f;
+			Find<Toggle>("muteToggle").isOn = true;
+		}
+		using var again = new GameRun(folder);
+		again.EnterHub();
+		again.Do("tap buttonOption", "tap ButtonOption");
+		Assert.Equal(0.3f, Find<Slider>("bgmSlider").value, 3);
+		Assert.Equal(0.6f, Find<Slider>("seSlider").value, 3);
+		Assert.True(Find<Toggle>("muteToggle").isOn);
+	}
+
+	[Fact]
+	public void TakeoverIssuesACodeAndAWrongCodeShowsItsError()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonOption", "tap ButtonTakeover", "tap issueButton");
+		Assert.Contains("migrationCodeText: <color=#FFE650>" + run.Server.Store.User(1)["migration_code"] + "</color>", screen);
+		Assert.Contains("userCodeText: <color=#FFE650>100000001</color>", screen);
+
+		screen = run.Do("tap positiveButton", "tap inputButton", "set userCodeText 100000002", "set takeoverCodeText 999", "tap positiveButton");
+		Assert.Contains("ユーザーIDまたは引き継ぎコードが / 一致しません。", screen);
+		Assert.Contains("--- scene Navigation", screen);
+	}
+
+	[Fact]
+	public void MenuHelpTermsPrivacyAndBackToTheTitle()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonOption", "tap ButtonAgreement");
+		Assert.Contains("titleText: 利用規約", screen);
+		Assert.Equal("http://www.app-site.example/term/index.html", UnityEngine.Object.FindObjectOfType<WebViewController>().Url);
+		screen = run.Do("tap positiveButton", "tap ButtonPrivacyPolicy");
+		Assert.Contains("titleText: プライバシーポリシー", screen);
+		screen = run.Do("tap positiveButton", "tap ButtonHelp", "tap helpButton");
+		Assert.Contains("titleText: ヘルプ", screen);
+		screen = run.Do("tap positiveButton", "tap ButtonHome", "tap buttonOption", "tap ButtonTitle", "wait 1");
+		Assert.StartsWith("--- scene Title", screen.Trim());
+		Assert.StartsWith("--- scene Title", screen.Trim());
+		Assert.StartsWith("--- scene Title", screen.Trim());
+	}
+
+	[Fact]
+	public void ANoticePageOpensInTheWebView()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonOption", "tap ButtonNews");
+		Assert.Contains("titleText: Queen Noctis joins the gacha", screen);
+		screen = run.Do("call InformationListTableViewCell.OnClickCell");
+		Assert.Contains("modal ModalInformationDetail", screen);
+		Assert.Contains("infoTitleText: Queen Noctis joins the gacha", screen);
+		Assert.Contains("2026/01/02更新", screen);
+		Assert.EndsWith("#id/2", UnityEngine.Object.FindObjectOfType<WebViewController>().Url);
+	}
+
+	[Fact]
+	public void HomeButtonsAndBannersLeadToTheirPages()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonInformation");
+		Assert.Contains("modal ModalInformationList", screen);
+		screen = run.Do("tap negativeButton", "tap buttonPresent");
+		Assert.Contains("messageText: Daily login bonus", screen);
+		screen = run.Do("tap ButtonHome", "call Home.OnTappedBanner");
+		Assert.Contains("infoTitleText: Welcome to PriveFen!", screen);
+		Assert.Equal(1, (int)run.Server.Store.User(1)["saw_information"][0]);
+		run.Do("tap positiveButton");
+		if (UnityEngine.Object.FindObjectOfType<HomeBannerScrollViewController>().CurrentInformationId != 2) UnityEngine.Object.FindObjectOfType<Home>().OnClickLeftArrowButton();
+		screen = run.Do("call Home.OnTappedBanner");
+		Assert.Contains("tenButtonText: 11回引く", screen);
+	}
+}
