@@ -107,4 +107,21 @@ public class MenuTests
 		screen = run.Do("call Home.OnTappedBanner");
 		Assert.Contains("tenButtonText: 11回引く", screen);
 	}
+
+	[Fact]
+	public void BottomTabsSwitchPagesAndBadgesCountRequestsGiftsAndTheShopOffer()
+	{
+		using var run = new GameRun();
+		run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.friendRequest.submit\",\"params\":{\"user_id_from\":3,\"user_id_to\":1}}");
+		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["is_used"] = false });
+		var screen = run.EnterHub();
+		Assert.Contains("text TextFriendBadge: 1", screen);
+		Assert.Contains("text TextGiftBadge: 1", screen);
+		Assert.Contains("text TextShopBadge: ！", screen);
+
+		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
+		Assert.Contains("ButtonCrystalBuy", run.Do("tap ButtonShop"));
+		Assert.Contains("tenButtonText: 11回引く", run.Do("tap ButtonGacha"));
+		Assert.Contains("buttonOption", run.Do("tap ButtonHome"));
+	}
 }
