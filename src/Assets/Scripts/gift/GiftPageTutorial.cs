@@ -1,46 +1,10 @@
-using UnityEngine;
-
 /// <summary>
 /// ギフト画面のチュートリアル. 初回だけページ送りで表示する
 /// </summary>
-public class GiftPageTutorial : MonoBehaviour
+public class GiftPageTutorial : MultiPageTutorial
 {
-	[SerializeField]
-	private GameObject[] pages;
-
-	private int pageIndex;
-
-	protected virtual string TutorialKey
+	protected override string TutorialKey
 	{
 		get { return "gift_page_tutorial"; }
-	}
-
-	/// <summary>
-	/// スライドイン終了時に呼ばれる
-	/// </summary>
-	public void Play()
-	{
-		if (PlayerPrefs.GetInt(TutorialKey, 0) > 0 || pages.Length == 0) {
-			return;
-		}
-		pageIndex = 0;
-		gameObject.SetActive(true);
-		pages[pageIndex].SetActive(true);
-	}
-
-	/// <summary>
-	/// 次のページへ. 最後のページなら閉じる
-	/// </summary>
-	public void OnClickNext()
-	{
-		pages[pageIndex].SetActive(false);
-		pageIndex++;
-		if (pageIndex < pages.Length) {
-			pages[pageIndex].SetActive(true);
-			return;
-		}
-		gameObject.SetActive(false);
-		PlayerPrefs.SetInt(TutorialKey, 1);
-		PlayerPrefs.Save();
 	}
 }

@@ -5,19 +5,25 @@ using UnityEngine;
 /// </summary>
 public class MultiPageTutorial : MonoBehaviour
 {
-	private const string TUTORIAL_KEY = "multi_page_tutorial";
-
 	[SerializeField]
 	private GameObject[] pages;
 
 	private int pageIndex;
 
 	/// <summary>
+	/// 表示済みを覚える PlayerPrefs のキー
+	/// </summary>
+	protected virtual string TutorialKey
+	{
+		get { return "multi_page_tutorial"; }
+	}
+
+	/// <summary>
 	/// スライドイン終了時に呼ばれる
 	/// </summary>
 	public void Play()
 	{
-		if (PlayerPrefs.GetInt(TUTORIAL_KEY, 0) > 0) {
+		if (PlayerPrefs.GetInt(TutorialKey, 0) > 0 || pages.Length == 0) {
 			return;
 		}
 		pageIndex = 0;
@@ -37,7 +43,7 @@ public class MultiPageTutorial : MonoBehaviour
 			return;
 		}
 		gameObject.SetActive(false);
-		PlayerPrefs.SetInt(TUTORIAL_KEY, 1);
+		PlayerPrefs.SetInt(TutorialKey, 1);
 		PlayerPrefs.Save();
 	}
 }
