@@ -29,13 +29,9 @@ public class SharedTests
 	public void TableViewMakesOneCellPerItemFromItsTemplate()
 	{
 		Player.Reset();
-		Player.SetPlaceholder("scene:Table", "TableView=ResultBattleTableViewController", "Cell=ResultBattleTableViewCell");
+		Player.SetPlaceholder("scene:Table", "TableView=ResultBattleTableViewController");
 		Player.LoadFirstScene("Table");
 		var table = Object.FindObjectOfType<ResultBattleTableViewController>();
-		var template = Object.FindObjectOfType<ResultBattleTableViewCell>().gameObject;
-		template.transform.SetParent(table.transform);
-		// the scene's inspector wiring of the cell template
-		typeof(TableViewController<ResultBattleItemData>).GetField("cellBase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(table, template);
 		Player.Step();
 		table.SetBonusData(new ResultBattleItemData { contributionPoint = 120, contributionBonusString = "100ゴールド" });
 		table.SetBonusData(new ResultBattleItemData { contributionPoint = 80, contributionBonusString = "50ゴールド" });

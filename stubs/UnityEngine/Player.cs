@@ -399,7 +399,8 @@ namespace UnityEngine.StandIn
 				var key = f.DeclaringType.Name + "." + f.Name;
 				// an array listed in the table is the scene's, not the field's initial value
 				if (f.GetValue(c) is not null && !(ft.IsArray && Table.ContainsKey("field:" + key))) continue;
-				var listed = Classes("field:" + key).ToList();
+				var own = c.GetType().Name + "." + f.Name;	// a field declared on a base class: the row of the component's own class first
+				var listed = Classes("field:" + (Table.ContainsKey("field:" + own) ? own : key)).ToList();
 				object v = null;
 				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, "prefab:" + key, depth - 1);
 				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
