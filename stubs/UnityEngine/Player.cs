@@ -400,15 +400,14 @@ namespace UnityEngine.StandIn
 					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray)
+				else if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 				{
-					var et = ft.GetElementType();
+					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
 					for (int i = 0; i < a.Length; i++) a.SetValue(Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
-					v = a;
+					v = ft.IsArray ? a : Activator.CreateInstance(ft, a);
 				}
 				else if (ft == typeof(string)) v = "";
-				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
 				else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 					v = Activator.CreateInstance(ft);
 				if (v != null) f.SetValue(c, v);
