@@ -7,7 +7,8 @@ using Xunit;
 public class CharaTests
 {
 	/// <summary>Alice (seeded, tutorial done) takes her account over onto this device, which already showed today's login bonus;
-	/// she owns Flare at its max level (evolves with a Gift Egg), a Gift Egg, three Slimes, a Fire Imp and three spheres.</summary>
+	/// besides Knight Rosa and Aqua (her party) she owns Flare at its max level (her favourite; it evolves with a Gift Egg),
+	/// a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
 	static GameRun Alice(out JObject alice)
 	{
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
@@ -18,12 +19,19 @@ public class CharaTests
 		var s = run.Server.Store;
 		alice = s.User(1);
 		alice["migration_code"] = "12345678";
-		s.AddPawn(alice, 1, 20);
-		foreach (var id in new[] { 12, 20, 20, 20, 21 }) s.AddPawn(alice, id);
+		s.AddPawn(alice, 1, 20)["is_favorite"] = true;
+		foreach (var id in new[] { 12, 21 }.Concat(Enumerable.Repeat(20, 11))) s.AddPawn(alice, id);
 		foreach (var id in new[] { 1, 2, 3 }) s.Grant(alice, "sphere", id, 1);
 		run.Do("call Title.OnTappedButtonTakeover", "set userCodeText 100000001", "set takeoverCodeText 12345678", "tap positiveButton", "call ModalCommon.OnClickCloseButton", "wait 2");
 		return run;
 	}
+
+	/// <summary>The active cell of a character table showing the row.</summary>
+	static T Row<T>(int row) where T : TableViewCell<SelectMaterialCharaItemData> =>
+		UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null && c.DataIndex == row);
+
+	static UnityEngine.UI.Button Icon(TableViewCell<SelectMaterialCharaItemData> cell, int column) =>
+		cell.transform.Find("charas" + column + "/CharaIcon/iconImage").GetComponent<UnityEngine.UI.Button>();
 
 	static JObject Pawn(GameRun run, int pawnId) => run.Server.Store.Rows("user_pawn").First(p => (int)p["user_id"] == 1 && (int)p["pawn_id"] == pawnId);
 
@@ -33,15 +41,42 @@ public class CharaTests
 		using var run = Alice(out _);
 		var screen = run.Do("tap ButtonChara", "tap buttonCharaList", "tap ImageWindowSort", "call ModalSelectSort.OnClickToggleSort3 True");
 		Assert.Contains("TextSortTitle: レベル", screen);
-		Assert.Contains("charaCountText: 8 / 50", screen);
-		Assert.Contains("numberText: :20\ntext numberText: :@\ntext numberText: :15", screen.Replace("\r", ""));
+		Assert.Contains("charaCountText: 16 / 50", screen);
+		Assert.Contains("numberText: :@\ntext numberText: :20\ntext numberText: :15", screen.Replace("\r", ""));
 
-		screen = run.Do("call SelectCharaTableViewCell.OnClickedCharaIcon 1");
+		screen = run.Do("call SelectCharaTableViewCell.OnClickedCharaIcon 0");
 		Assert.Contains("TextCharacterName: Flare", screen);
-		Assert.Contains("Text: お気に入り", screen);
+		Assert.Contains("Text: 解除", screen);
 
 		screen = run.Do("tap favoriteButton");
-		Assert.Contains("Text: 解除", screen);
-		Assert.True((bool)Pawn(run, 1)["is_favorite"]);
+		Assert.Contains("Text: お気に入り", screen);
+		Assert.False((bool)Pawn(run, 1)["is_favorite"]);
+	}
+
+	[Fact]
+	public void StrengthenRefusesPartyFavouriteAndAnEleventhMaterialThenLevelsUp()
+	{
+		using var run = Alice(out var alice);
+		var screen = run.Do("tap ButtonChara", "tap buttonStrengthen", "call SelectCharaTableViewCell.OnClickedCharaIcon 3", "call CharaStrengthen.OnTappedMaterialButton 0");
+		var first = Row<SelectMaterialCharaTableViewCell>(0);
+		Assert.False(Icon(first, 0).interactable);	// Flare, favourite
+		Assert.False(Icon(first, 1).interactable);	// Knight Rosa, in the party
+		Assert.True(Icon(first, 2).interactable);	// Fire Imp
+		foreach (var (row, column) in new[] { (0, 2), (0, 3), (0, 4), (1, 0), (1, 1), (1, 2), (1, 3), (1, 4), (2, 0), (2, 1), (2, 2) })
+			Row<SelectMaterialCharaTableViewCell>(row).OnClickedCharaIcon(column);
+		screen = run.Do("wait 0.5");
+		Assert.Equal(10, DataManager.SelectMaterialCharaList.Count);
+		Assert.Contains("expValueText: 1000", screen);
+		Assert.Contains("needGoldText: 15000", screen);
+
+		screen = run.Do("call SelectMaterialChara.ClickOkButton");
+		Assert.Contains("TextCharaName: Aqua", screen);
+		Assert.Contains("TextResultLevel: Lv：15 → <color=#FF78B4>16</color>", screen);
+
+		screen = run.Do("call CharaStrengthen.OnClickStrengthen", "tap BtnFinish", "call CharaStrengthenAnim.OnAllFinished");
+		Assert.Contains("TextValueBefore: 15\ntext TextValueAfter: <color=#FF78B4>16</color>", screen.Replace("\r", ""));
+		Assert.Equal(16, (int)Pawn(run, 2)["level_normal"]);
+		Assert.Equal(35000, (int)alice["data"]["gold"]);
+		Assert.Equal(2, run.Server.Store.Rows("user_pawn").Count(p => (int)p["pawn_id"] == 20));
 	}
 }

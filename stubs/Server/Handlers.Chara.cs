@@ -67,7 +67,9 @@ namespace PriveFen.Server
 				var mats = Ids(p["user_pawn_id_list"]).Select(id => MyPawn(u, id)).ToList();
 				if (mats.Count == 0 || mats.Contains(up)) throw new RpcError(-32400, "no materials");
 				var before = s.PawnView(up);
-				int exp = mats.Sum(m => I(s.PawnMaster((int?)m["pawn_id"], I(m["level_normal"], 1))["data"]["status"]["experience_add"]));
+				// a material of the base's element gives half again (truncated), as the client's preview counts it
+				string El(JObject x) => (string)s.Get("pawn", (int?)x["pawn_id"])["data"]["element"];
+				int exp = mats.Sum(m => I(s.PawnMaster((int?)m["pawn_id"], I(m["level_normal"], 1))["data"]["status"]["experience_add"]) * (El(m) == El(up) ? 3 : 2) / 2);
 				s.Pay(u, "gold", I(s.Setting("prices")["strengthen_per_material"]) * I(up["level_normal"], 1) * mats.Count);
 				s.RemovePawns(Uid(u), mats.Select(m => (int)m["id"]));
 				bool levelUp = s.AddPawnExperience(up, exp);
