@@ -79,4 +79,25 @@ public class CharaTests
 		Assert.Equal(35000, (int)alice["data"]["gold"]);
 		Assert.Equal(2, run.Server.Store.Rows("user_pawn").Count(p => (int)p["pawn_id"] == 20));
 	}
+
+	[Fact]
+	public void EvolveIsRefusedWithoutItsMaterialThenEvolvesOnceOwned()
+	{
+		using var run = Alice(out var alice);
+		var egg = Pawn(run, 12);
+		egg.Remove();
+		var screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+		Assert.Contains("numberText: <color=#FF4B4B>0@</color>", screen);
+		Assert.False(UnityEngine.StandIn.Player.Objects.First(g => g.name == "evolveButton" && g.activeInHierarchy).GetComponent<UnityEngine.UI.Button>().interactable);
+
+		run.Server.Store.T("user_pawn").Add(egg);
+		screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+		Assert.Contains("numberText: <color=#FFFFFF>1@</color>", screen);
+		Assert.Contains("goldText: 3000", screen);
+		screen = run.Do("call CharaEvolution.OnClickEvolution", "tap BtnFinish", "call CharaEvolutionAnim.OnAllFinished");
+		Assert.Contains("TextCharaName: Flare Plus", screen);
+		Assert.Equal(11, (int)Pawn(run, 11)["pawn_id"]);
+		Assert.DoesNotContain(run.Server.Store.Rows("user_pawn"), p => (int)p["pawn_id"] == 12);
+		Assert.Equal(47000, (int)alice["data"]["gold"]);
+	}
 }

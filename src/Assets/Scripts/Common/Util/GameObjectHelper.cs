@@ -23,9 +23,10 @@ public static class GameObjectHelper {
 	}
 
 	/// <summary>
-	/// 子孫から名前で探す (非アクティブも含む)
+	/// 子孫から名前で探す (非アクティブも含む、"A/B/C" は子からの道筋)
 	/// </summary>
 	public static GameObject FindGameObject(this GameObject self, string name) {
+		if (name.Contains("/")) return self.transform.Find(name)?.gameObject;
 		return FindDeep(self, name, true);
 	}
 
