@@ -100,4 +100,28 @@ public class CharaTests
 		Assert.DoesNotContain(run.Server.Store.Rows("user_pawn"), p => (int)p["pawn_id"] == 12);
 		Assert.Equal(47000, (int)alice["data"]["gold"]);
 	}
+
+	[Fact]
+	public void SellCharactersWithTheirPriceConfirmedThenASphere()
+	{
+		using var run = Alice(out var alice);
+		run.Do("tap ButtonChara", "tap buttonCharaSell");
+		var first = Row<SelectMaterialCharaTableViewCell>(0);
+		Assert.False(Icon(first, 0).interactable);	// Flare, favourite
+		Assert.False(Icon(first, 3).interactable);	// Aqua, in the party
+		var screen = run.Do("call SelectMaterialCharaTableViewCell.OnClickedCharaIcon 2", "call SelectMaterialCharaTableViewCell.OnClickedCharaIcon 4", "call SelectMaterialChara.ClickOkButton");
+		Assert.Contains("modal ModalConfirmCharaSell", screen);
+		Assert.Contains("goldText: <color=#FFE650>100</color>", screen);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("2体のキャラクターとお別れしました。", screen);
+		Assert.Equal(50100, (int)alice["data"]["gold"]);
+		Assert.Equal(14, run.Server.Store.Rows("user_pawn").Count(p => (int)p["user_id"] == 1));
+
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonChara", "tap buttonSphereSell", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		Assert.Contains("explainBodyText: Attack +10%", screen);
+		Assert.Contains("goldText: <color=#FFE650>300</color>", screen);
+		screen = run.Do("tap positiveButton", "call ModalCommon.OnClickCloseButton");
+		Assert.Contains("sphereCountText: 2 / 30", screen);
+		Assert.Equal(50400, (int)alice["data"]["gold"]);
+	}
 }

@@ -243,7 +243,9 @@ namespace PriveFen.Server
 		public JObject SphereMaster(int? id)
 		{
 			var s = (JObject)Find("sphere", id)?.DeepClone();
-			if (s != null) s["group"] = Find("sphere_group", (int?)s["group_id"]);
+			if (s == null) return null;
+			s["group"] = Find("sphere_group", (int?)s["group_id"]);
+			((JObject)(s["data"]["status"] ??= new JObject()))["gold_add"] = s["data"]["price"];	// the client shows this as its sell price
 			return s;
 		}
 
