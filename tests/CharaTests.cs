@@ -124,4 +124,27 @@ public class CharaTests
 		Assert.Contains("sphereCountText: 2 / 30", screen);
 		Assert.Equal(50400, (int)alice["data"]["gold"]);
 	}
+
+	[Fact]
+	public void SpheresEquippedReplacedInTheirGroupAndRemoved()
+	{
+		using var run = Alice(out _);
+		var screen = run.Do("tap ButtonChara", "tap buttonCharaList", "call SelectCharaTableViewCell.OnClickedCharaIcon 0", "call CharaDetail.onTappedCharaToggle ToggleRight True",
+			"tap ButtonEquip1", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		Assert.Contains("TextSphere: Attack +10%\ntext TextSphere: 装備なし", screen.Replace("\r", ""));
+		var flare = Pawn(run, 1);
+		int attack = (int)flare["sphere1_id"];
+
+		screen = run.Do("tap ButtonEquip2", "call SelectSphereTableViewCell.OnClickedSphere 1");
+		Assert.Contains("同じカテゴリのスフィアを", screen);
+		Assert.Contains("currentSphereBodyText: <color=#FFE650>Attack +10%</color>", screen);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("TextSphere: 装備なし\ntext TextSphere: HP +10%", screen.Replace("\r", ""));
+		Assert.Equal(0, (int)flare["sphere1_id"]);
+		Assert.NotEqual(attack, (int)flare["sphere2_id"]);
+
+		screen = run.Do("tap ButtonEquip2", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		Assert.Contains("TextSphere: 装備なし\ntext TextSphere: 装備なし", screen.Replace("\r", ""));
+		Assert.Equal(0, (int)flare["sphere2_id"]);
+	}
 }
