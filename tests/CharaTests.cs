@@ -9,7 +9,7 @@ public class CharaTests
 	/// <summary>Alice (seeded, tutorial done) takes her account over onto this device, which already showed today's login bonus;
 	/// besides Knight Rosa and Aqua (her party) she owns Flare at its max level (her favourite; it evolves with a Gift Egg),
 	/// a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
-	static GameRun Alice(out JObject alice)
+	static GameRun Alice(out JObject alice, Action<JObject> before = null)
 	{
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
@@ -22,6 +22,7 @@ public class CharaTests
 		s.AddPawn(alice, 1, 20)["is_favorite"] = true;
 		foreach (var id in new[] { 12, 21 }.Concat(Enumerable.Repeat(20, 11))) s.AddPawn(alice, id);
 		foreach (var id in new[] { 1, 2, 3 }) s.Grant(alice, "sphere", id, 1);
+		before?.Invoke(alice);
 		run.Do("call Title.OnTappedButtonTakeover", "set userCodeText 100000001", "set takeoverCodeText 12345678", "tap positiveButton", "call ModalCommon.OnClickCloseButton", "wait 2");
 		return run;
 	}
@@ -30,7 +31,7 @@ public class CharaTests
 	static T Row<T>(int row) where T : TableViewCell<SelectMaterialCharaItemData> =>
 		UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null && c.DataIndex == row);
 
-	static UnityEngine.UI.Button Icon(TableViewCell<SelectMaterialCharaItemData> cell, int column) =>
+	static UnityEngine.UI.Button Icon(UnityEngine.Component cell, int column) =>
 		cell.transform.Find("charas" + column + "/CharaIcon/iconImage").GetComponent<UnityEngine.UI.Button>();
 
 	static JObject Pawn(GameRun run, int pawnId) => run.Server.Store.Rows("user_pawn").First(p => (int)p["user_id"] == 1 && (int)p["pawn_id"] == pawnId);
@@ -146,5 +147,24 @@ public class CharaTests
 		screen = run.Do("tap ButtonEquip2", "call SelectSphereTableViewCell.OnClickedSphere 0");
 		Assert.Contains("TextSphere: 装備なし\ntext TextSphere: 装備なし", screen.Replace("\r", ""));
 		Assert.Equal(0, (int)flare["sphere2_id"]);
+	}
+
+	[Fact]
+	public void PartyMemberAddedWithinTheCostLimitIsSavedOnLeaving()
+	{
+		using var run = Alice(out var alice, a => a["data"]["capacity_cost"] = 20);
+		var screen = run.Do("tap ButtonChara", "tap buttonEdit");
+		Assert.Contains("partyNumberText: <color=#FFE650>パーティ1</color>\ntext partyCostText: (コスト15/20)", screen.Replace("\r", ""));
+		screen = run.Do("call EditPartyPagingScrollViewCell.OnPressCell 2");
+		Assert.Contains("TextTitle: パーティ入れ替え", screen);
+		var first = UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SelectCharaTableViewCell>()).First(c => c != null && c.DataIndex == 0);
+		Assert.False(Icon(first, 0).interactable);	// Flare costs 6, 5 remain
+		Assert.True(Icon(first, 4).interactable);	// a Slime costs 3
+		screen = run.Do("call SelectCharaTableViewCell.OnClickedCharaIcon 4");
+		Assert.Contains("partyCostText: (コスト18/20)", screen);
+
+		run.Do("tap ButtonBack");
+		var team = run.Server.Store.Team(1, 1).Select(t => (int)t["user_pawn"]["pawn_id"]).ToList();
+		Assert.Equal(new[] { 6, 2, 20 }, team);
 	}
 }
