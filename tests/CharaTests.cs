@@ -167,4 +167,18 @@ public class CharaTests
 		var team = run.Server.Store.Team(1, 1).Select(t => (int)t["user_pawn"]["pawn_id"]).ToList();
 		Assert.Equal(new[] { 6, 2, 20 }, team);
 	}
+
+	[Fact]
+	public void BookShowsRegisteredCharactersAndSilhouettesThenADetail()
+	{
+		using var run = Alice(out _);
+		var screen = run.Do("tap ButtonChara", "tap buttonBook");
+		Assert.Contains("numberText: n12\ntext numberText: n20\ntext numberText: n21\ntext numberText: n22\ntext numberText: n23", screen.Replace("\r", ""));
+		var first = UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<CharaBookTableViewCell>()).First(c => c != null && c.DataIndex == 0);
+		Assert.True(Icon(first, 2).interactable);	// Fire Imp, owned
+		Assert.False(Icon(first, 3).interactable);	// Ice Wolf, never owned: a silhouette
+		screen = run.Do("call CharaBookTableViewCell.OnClickedCharaIcon 0");
+		Assert.Contains("titleText: キャラ図鑑", screen);
+		Assert.Contains("TextCharacterName: Gift Egg", screen);
+	}
 }
