@@ -1,4 +1,5 @@
 // Stand-in for the game's server: the character box (pawns, spheres, book): favourite, strengthen, evolve, sell, spheres on and off.
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using static PriveFen.Server.Store;
@@ -73,8 +74,15 @@ namespace PriveFen.Server
 				s.Pay(u, "gold", I(s.Setting("prices")["strengthen_per_material"]) * I(up["level_normal"], 1) * mats.Count);
 				s.RemovePawns(Uid(u), mats.Select(m => (int)m["id"]));
 				bool levelUp = s.AddPawnExperience(up, exp);
+				// materials of the base's group raise its limit, as the preview counts it: 5% each, plus their own limit below 100%
+				JToken Group(JObject x) => s.Find("pawn_group", I(s.Get("pawn", (int?)x["pawn_id"])["group_id"]));
+				int limitBefore = I(up["limit_rate"]);
+				up["limit_rate"] = Math.Min(1000, limitBefore + mats.Where(m => I(Group(m)?["id"]) == I(Group(up)?["id"]))
+					.Sum(m => (bool?)Group(m)?["data"]?["is_limitup_group"] == true || I(m["limit_rate"]) >= 1000 ? 50 : I(m["limit_rate"]) + 50));
+				var bonus = (int)up["limit_rate"] == 1000 && limitBefore < 1000 ? (JObject)s.PawnMaster((int?)up["pawn_id"])["group"]?["limit_bonus"] : null;
 				Count(u, "strengthen");
-				return new JObject { ["id"] = up["id"], ["user_pawn_id"] = up["id"], ["pawn_id"] = up["pawn_id"], ["before"] = before, ["after"] = s.PawnView(up), ["level_up"] = levelUp, ["success"] = "normal" };
+				return new JObject { ["id"] = up["id"], ["user_pawn_id"] = up["id"], ["pawn_id"] = up["pawn_id"], ["before"] = before, ["after"] = s.PawnView(up), ["level_up"] = levelUp, ["success"] = "normal",
+					["limit100"] = bonus == null ? null : new JObject { ["name"] = bonus["data"]?["name"] } };
 			});
 			On("userPawnSync.evolve", p =>
 			{
