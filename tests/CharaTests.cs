@@ -4,8 +4,11 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-public class CharaTests
+public class CharaTests : IDisposable
 {
+	// the game keeps the device's last login bonus day in a static: the next test's new device must not inherit it
+	public void Dispose() => DataManager.login_bonus_datetime = 0;
+
 	/// <summary>Alice (seeded, tutorial done) takes her account over onto this device, which already showed today's login bonus;
 	/// besides Knight Rosa and Aqua (her party) she owns Flare at its max level (her favourite; it evolves with a Gift Egg),
 	/// a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
@@ -14,7 +17,8 @@ public class CharaTests
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, "PlayerPrefs.tsv"), "LOGIN_BONUS\t" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4 * 3600) + "\n");
-		DataManager.IsWelcome = false;	// as in a fresh process (an earlier test may have signed up)
+		DataManager.IsWelcome = false;	// as in a fresh process (an earlier test may have signed up or chosen a helper)
+		DataManager.Helper_User = null;
 		var run = new GameRun(folder);
 		var s = run.Server.Store;
 		alice = s.User(1);
