@@ -17,8 +17,6 @@ public class CharaTests : IDisposable
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, "PlayerPrefs.tsv"), "LOGIN_BONUS\t" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4 * 3600) + "\n");
-		DataManager.IsWelcome = false;	// as in a fresh process (an earlier test may have signed up or chosen a helper)
-		DataManager.Helper_User = null;
 		var run = new GameRun(folder);
 		var s = run.Server.Store;
 		alice = s.User(1);
@@ -27,7 +25,9 @@ public class CharaTests : IDisposable
 		foreach (var id in new[] { 12, 21 }.Concat(Enumerable.Repeat(20, 11))) s.AddPawn(alice, id);
 		foreach (var id in new[] { 1, 2, 3 }) s.Grant(alice, "sphere", id, 1);
 		before?.Invoke(alice);
-		run.Do("call Title.OnTappedButtonTakeover", "set userCodeText 100000001", "set takeoverCodeText 12345678", "tap positiveButton", "call ModalCommon.OnClickCloseButton", "wait 2");
+		var screen = run.Do("call Title.OnTappedButtonTakeover", "set userCodeText 100000001", "set takeoverCodeText 12345678", "tap positiveButton", "call ModalCommon.OnClickCloseButton", "wait 2");
+		if (screen.Contains("modal ModalInformationList")) screen = run.Do("tap negativeButton");
+		if (screen.Contains("modal ModalLimitedShop")) run.Do("tap negativeButton");
 		return run;
 	}
 
