@@ -2,6 +2,7 @@
 // PRIVEFEN_SERVER_URL names one), loads the Title scene in the stand-in engine, then reads one command a line:
 //   tap NAME              click the active Button whose object (or label) is NAME
 //   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the active component CLASS
+//                         (an argument of a component type is N: the N-th active one, e.g. a table cell)
 //   set NAME TEXT         type TEXT into the active InputField (or Text) named NAME
 //   press X Y | drag X Y | release X Y    the pointer at a screen point
 //   wait SECONDS          let the frame loop run
@@ -91,6 +92,8 @@ public static class Program
 	static object Convert(string value, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, value);
+		// an inspector-wired handler that takes a component (a table cell): the N-th active one of that type
+		if (typeof(Component).IsAssignableFrom(type)) return Active<Component>().Where(type.IsInstanceOfType).ElementAt(int.Parse(value));
 		if (type == typeof(string)) return value;
 		return System.Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
 	}

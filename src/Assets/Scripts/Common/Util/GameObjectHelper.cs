@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public static class GameObjectHelper {
 	/// <summary>
-	/// 子孫から名前で探す (includeInactive が false なら非アクティブは除く)
+	/// 子孫から名前で探す (既定で非アクティブも含む: ページは自分で隠した物をまた探す。false なら非アクティブは除く)
 	/// </summary>
-	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = false) {
+	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = true) {
 		foreach (Transform child in self.GetComponentsInChildren<Transform>(includeInactive)) {
 			if (child.name == name && child.gameObject != self) {
 				return child.gameObject;
@@ -18,7 +18,7 @@ public static class GameObjectHelper {
 		return null;
 	}
 
-	public static GameObject FindDeep(this Component self, string name, bool includeInactive = false) {
+	public static GameObject FindDeep(this Component self, string name, bool includeInactive = true) {
 		return FindDeep(self.gameObject, name, includeInactive);
 	}
 
