@@ -78,7 +78,8 @@ namespace PriveFen.Server
 				sent.Add(to);
 				s.AddTo(s.User(to), "bp_stock", 1);
 			}
-			On("friend.sendBP", p => { var u = Me(p); SendBp(u, I(p["send_user_id"])); return Ok; });
+			// sendBP: user_id is the friend who receives, send_user_id the sender
+			On("friend.sendBP", p => { SendBp(s.User((int?)p["send_user_id"]), I(p["user_id"])); return Ok; });
 			On("friend.sendBPAll", p => { var u = Me(p); foreach (var f in s.Friends(Uid(u)).ToList()) SendBp(u, Uid(f)); return Ok; });
 
 			On("friendRequest.findByRequestList", p =>
@@ -101,9 +102,14 @@ namespace PriveFen.Server
 				int max = I(s.Setting("prices")["friend_request_max"], 20);
 				if (s.Rows("friend_request").Count(x => I(x["user_id_from"]) == Uid(from) && (bool)x["is_active"]) >= max) throw new RpcError(-32403, "too many requests sent");
 				if (s.Rows("friend_request").Count(x => I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"]) >= max) throw new RpcError(-32407, "their requests are full");
-				var r = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == Uid(from) && I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"])
-					?? s.Add("friend_request", new JObject { ["user_id_from"] = from["id"], ["user_id_to"] = to["id"], ["is_active"] = true, ["is_denied"] = false, ["is_canceled"] = false });
-				return new JObject { ["id"] = r["id"], ["status"] = 1 };
+				// status: 1 = their request to me accepted, 2 = already applied, 3 = applied again, 0 = applied
+				var theirs = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == Uid(to) && I(x["user_id_to"]) == Uid(from) && (bool)x["is_active"]);
+				if (theirs != null) { theirs["is_active"] = false; s.MakeFriends(Uid(from), Uid(to)); return new JObject { ["id"] = theirs["id"], ["status"] = 1 }; }
+				var r = s.Rows("friend_request").LastOrDefault(x => I(x["user_id_from"]) == Uid(from) && I(x["user_id_to"]) == Uid(to));
+				int status = r == null ? 0 : (bool)r["is_active"] ? 2 : 3;
+				if (r == null) r = s.Add("friend_request", new JObject { ["user_id_from"] = from["id"], ["user_id_to"] = to["id"] });
+				r["is_active"] = true; r["is_denied"] = false; r["is_canceled"] = false;
+				return new JObject { ["id"] = r["id"], ["status"] = status };
 			});
 			On("friendRequest.accept", p =>
 			{

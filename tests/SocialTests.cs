@@ -1,0 +1,60 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class SocialTests
+{
+	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
+	/// the day's login bonus already seen on the first return.</summary>
+	static GameRun Home()
+	{
+		string folder;
+		using (var first = new GameRun())
+		{
+			folder = first.DataFolder;
+			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
+			DataManager.TutorialProgress = 100;
+			DataManager.IsWelcome = false;	// a static that a fresh start of the app would not keep
+		}
+		using (var again = new GameRun(folder)) again.Do("call Title.OnTappedButtonStart");
+		var run = new GameRun(folder);
+		run.Do("call Title.OnTappedButtonStart");
+		return run;
+	}
+
+	static JObject User(GameRun run, string name) => run.Server.Store.Rows("user").First(u => (string)u["name"] == name);
+	static bool Friends(GameRun run, string a, string b) => run.Server.Store.Rows("friend").Any(f => (int)f["user_id"] == (int)User(run, a)["id"] && (int)f["user_id_to"] == (int)User(run, b)["id"]);
+
+	[Fact]
+	public void FriendsListRemoveRequestsSearchApplyAndSendBp()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendList");
+		Assert.Contains("nameText: Alice", screen);
+		Assert.Contains("TextBody: 2 / 20", screen);
+		screen = run.Do("call FriendListTableViewController.OnPressCell 0", "tap positiveButton", "call ModalCommon.OnClickCloseButton");
+		Assert.Contains("TextBody: 1 / 20", screen);
+		Assert.False(Friends(run, "Hanako", "Alice"));
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApplyTableViewController.OnPressApproval 0");
+		Assert.DoesNotContain("nameText: Carol", screen);
+		Assert.True(Friends(run, "Carol", "Hanako"));
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonFriendSearch", "set InputField 999999999", "tap ButtonSearch");
+		Assert.Contains("検索したIDのフレンドは存在しませんでした。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "set InputField " + (string)User(run, "Dave")["code"], "tap ButtonSearch", "tap positiveButton");
+		Assert.Contains("フレンド申請しました。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonCopy");
+		Assert.Equal((string)User(run, "Hanako")["code"], UniClipboard.GetText());
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApply.OnTappedToggle ToggleRight True");
+		Assert.Contains("nameText: Dave", screen);
+		screen = run.Do("call FriendApplyTableViewController.OnPressCancel 0");
+		Assert.DoesNotContain("nameText: Dave", screen);
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonSendBP", "call FriendListTableViewController.OnPressCell 0");
+		Assert.Contains("nameText: Carol", screen);
+		Assert.DoesNotContain("nameText: Bob", screen);
+		run.Do("call FriendList.OnTappedAllSendButton");
+		Assert.Equal(new[] { 1, 1 }, new[] { "Carol", "Bob" }.Select(n => (int)User(run, n)["data"]["bp_stock"]));
+	}
+}
