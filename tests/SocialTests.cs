@@ -57,4 +57,23 @@ public class SocialTests
 		run.Do("call FriendList.OnTappedAllSendButton");
 		Assert.Equal(new[] { 1, 1 }, new[] { "Carol", "Bob" }.Select(n => (int)User(run, n)["data"]["bp_stock"]));
 	}
+
+	[Fact]
+	public void PresentBoxAcceptOneThenAll()
+	{
+		using var run = Home();
+		var screen = run.Do("call Navigation.OnTappedButtonHome PRESENT");
+		Assert.Contains("messageText: Welcome gift", screen);
+		Assert.Contains("titleText: <color=#FFFFFF>Mage Iris</color>", screen);
+		int Left() => run.Server.Store.Rows("user_present").Count(p => (int)p["user_id"] == (int)User(run, "Hanako")["id"] && !(bool)p["is_accept"]);
+		int left = Left();
+		screen = run.Do("call PresentTableViewController.OnPressCell 0");
+		Assert.Contains("下記のプレゼントを受け取りました。", screen);
+		Assert.Equal(left - 1, Left());
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap allRecieveButton");
+		Assert.Contains("<color=#FFE650>Mage Iris</color>", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.DoesNotContain("messageText", screen);
+		Assert.Equal(0, Left());
+	}
 }

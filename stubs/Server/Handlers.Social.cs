@@ -203,7 +203,7 @@ namespace PriveFen.Server
 					string sum = type.StartsWith("crystal") ? "crystal" : type;
 					if (r[sum]?.Type == JTokenType.Integer) r[sum] = I(r[sum]) + I(pr["amount"], 1);
 					else if (type == "coupon") ((JArray)r["coupon"]).Add(s.Find("coupon", (int?)pr["item_id"]));
-					else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row["id"] });
+					else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row[type + "_id"] });	// the master id: the client names it by CharaInfo/SphereInfo
 					pr["is_accept"] = true;
 					pr["updated_at"] = Now;
 				}
@@ -230,7 +230,7 @@ namespace PriveFen.Server
 						string sum = type.StartsWith("crystal") ? "crystal" : type;
 						if (r[sum]?.Type == JTokenType.Integer) r[sum] = I(r[sum]) + I(b["amount"], 1);
 						else if (type == "coupon") ((JArray)r["coupon"]).Add(s.Find("coupon", (int?)b["item_id"]));
-						else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row["id"] });
+						else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row[type + "_id"] });	// the master id: the client names it by CharaInfo/SphereInfo
 					}
 					accepted.Add(m["mission_id"]);
 				}
