@@ -76,4 +76,28 @@ public class SocialTests
 		Assert.DoesNotContain("messageText", screen);
 		Assert.Equal(0, Left());
 	}
+
+	[Fact]
+	public void MissionsClaimOneThenAllOfATab()
+	{
+		using var run = Home();
+		var screen = run.Do("call Navigation.OnTappedButtonHome MISSON");
+		Assert.Contains("descriptionText: Log in today", screen);
+		// meanwhile the player has played the gacha and strengthened a character (the other pages' jobs): the list after a claim shows it
+		var counters = User(run, "Hanako")["counters"];
+		counters["gacha"] = counters["strengthen"] = 1;
+		int gold = (int)User(run, "Hanako")["data"]["gold"];
+		screen = run.Do("call MissionTableViewController.OnPressCell 0");
+		Assert.Contains("ゴールド</color><color=#FFFFFF>:500", screen);
+		Assert.Equal(gold + 500, (int)User(run, "Hanako")["data"]["gold"]);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.DoesNotContain("Log in today", screen);
+		screen = run.Do("call Mission.OnTappedToggle ToggleRight True", "call Mission.OnPressAllReceiveButton");
+		Assert.Contains("報酬受け取り", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.Contains("Clear 3 quests", screen);
+		Assert.DoesNotContain("Play the gacha", screen);
+		Assert.DoesNotContain("Strengthen a character", screen);
+		Assert.Equal(new[] { 1, 4, 5 }, User(run, "Hanako")["accepted_missions"].Select(i => (int)i).OrderBy(i => i));
+	}
 }
