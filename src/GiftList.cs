@@ -13,8 +13,7 @@ public class GiftList : CanvasBase
     public enum ListTabNum
     {
         ACQUISITION,
-        RECEIPT,
-        COUPON
+        RECEIPT
     }
 
     // 未読バッチ

@@ -100,4 +100,31 @@ public class SocialTests
 		Assert.DoesNotContain("Strengthen a character", screen);
 		Assert.Equal(new[] { 1, 4, 5 }, User(run, "Hanako")["accepted_missions"].Select(i => (int)i).OrderBy(i => i));
 	}
+
+	[Fact]
+	public void GiftsOpenUseGiveReturnAndHistories()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonGift");
+		Assert.Contains("Text: 1", screen);	// the unread received gift
+		screen = run.Do("tap ButtonGiftList", "call GiftList.OnTappedToggle ToggleRight True", "call GiftListTableViewController.OnPressCell 0");
+		Assert.Contains("TextContentBase: <color=#FFE650>Alice</color>", screen);
+		Assert.Contains("TextReturnGift: ギフトをお返し", screen);
+		screen = run.Do("call GiftDetail.OnTappedUseCodeButton", "tap positiveButton");
+		Assert.True((bool)run.Server.Store.Rows("user_gift").Single(g => (string)g["message"] == "From Alice")["is_used"]);	// a URL coupon: the page opens its link
+
+		// give the own coupon to a friend, as the return of Alice's gift
+		screen = run.Do("call GiftDetail.OnTappedReturnGiftButton", "call GiftReturnTableViewController.OnPressCell 0");
+		Assert.Contains("friendNameText: Alice", screen);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("currentRankText: ランク：<color=#FF78B4>ブロンズ(1pt)</color>", screen);
+		Assert.Contains("あと9ptで翌月シルバーランク", screen);
+		var given = run.Server.Store.Rows("user_gift").Single(g => (string)g["message"] == "Enjoy a coffee");
+		Assert.Equal((int)User(run, "Alice")["id"], (int)given["user_id"]);
+
+		screen = run.Do("call GiftResult.OnTappedOkButton", "tap ButtonHistoryGift", "call GiftHistory.OnTappedToggle ToggleCenter True");
+		Assert.Contains("獲得ギフトpt：1", screen);
+		screen = run.Do("call GiftHistory.OnTappedToggle ToggleRight True");
+		Assert.Contains("TextGiftName: <color=#FFE650>Book voucher</color>", screen);
+	}
 }

@@ -9,7 +9,8 @@ namespace PriveFen.Server
 	public partial class Handlers
 	{
 		int FriendMax(JObject u) => I(s.Data(u)["capacity_friend"]) + I(s.Data(u)["adjust_friend"]);
-		int UnreadGifts(int uid) => s.Rows("user_gift").Count(g => I(g["user_id"]) == uid && g["read_at"] == null && !(bool)g["is_used"]);
+		// unread: received gifts not opened yet (the client reads only those)
+		int UnreadGifts(int uid) => s.Rows("user_gift").Count(g => I(g["user_id"]) == uid && (string)g["type"] == "receive" && g["read_at"] == null && !(bool)g["is_used"]);
 
 		JObject GiftView(JObject g)
 		{
@@ -19,6 +20,9 @@ namespace PriveFen.Server
 			v["to_user"] = Who(g["to_user_id"]);
 			var c = s.Find("coupon", I(g["item_id"]));
 			if (c != null) v["coupon"] = c;
+			// the campaign item: what the lists and pages show of the coupon
+			if (c != null) v["campaign_item"] = new JObject(c.Properties().Where(x => new[] { "id", "store_name", "product_code", "coupon_name", "display_type", "campaign_name_merchant", "is_active", "image_version", "image_format", "image_url" }.Contains(x.Name)));
+			v["gift_point"] ??= I(s.Setting("prices")["gift_point_per_coupon"], 1);
 			return v;
 		}
 
@@ -155,8 +159,9 @@ namespace PriveFen.Server
 			});
 			On("friend.sendCoupon", p =>
 			{
-				var u = Me(p);
-				int to = I(p["send_user_id"]);
+				// user_id is the friend who receives, send_user_id the sender
+				var u = s.User((int?)p["send_user_id"]);
+				int to = I(p["user_id"]);
 				var g = s.Get("user_gift", (int?)p["user_gift_id"], "gift");
 				if (I(g["user_id"]) != Uid(u) || (bool)g["is_used"]) throw new RpcError(-32410, "gift cannot be sent");
 				if (to == Uid(u) || !s.IsFriend(Uid(u), to)) throw new RpcError(-32406, "not a friend");

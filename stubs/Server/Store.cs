@@ -108,6 +108,9 @@ namespace PriveFen.Server
 			d["capacity_cost_total"] = I(d["capacity_cost"]) + I(d["adjust_cost"]);
 			d["capacity_friend_total"] = I(d["capacity_friend"]) + I(d["adjust_friend"]);
 			d["bp_total"] = I(d["bp"]) + I(d["bp_stock"]);
+			// next month's gift rank: the first whose points are not reached yet
+			var nextGift = (Db["settings"]["gift_ranks"] as JObject)?.Properties().FirstOrDefault(r => I(d["gift_point"]) < (int)r.Value);
+			if (nextGift != null) { d["next_gift_rank"] = nextGift.Name; d["next_gift_point"] = nextGift.Value; }
 			d["rank_exp_min"] = I(cur?["experience"]);
 			d["remain_exp_to_next_rank"] = next == null ? 0 : I(next["experience"]) - I(d["experience"]);
 			d["time_to_recover"] = Math.Max(0, (int)(I(d["recovered_at"]) - Now));

@@ -46,7 +46,7 @@ public class GiftDetail : CanvasBase {
 		Dorroto.PriveFenClient.Sdk.Model.UserBox_UserGift_TableJson giftData = DataManager.Select_Gift;
 
 		// コードを利用
-		if (DataManager.GiftType == GiftList.ListTabNum.COUPON) {
+		if (DataManager.GiftType == GiftList.ListTabNum.ACQUISITION) {
 
 			// Gift送付者は非表示
 			sendPlayerObject.SetActive(false);
