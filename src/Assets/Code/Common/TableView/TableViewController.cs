@@ -15,17 +15,13 @@ public class TableViewController<T> : PriveFenClientBaseBehaviour, ITableViewCon
 	[SerializeField] private GameObject cellBase;			// セルのテンプレート
 	[SerializeField] private float spacingHeight = 4.0f;	// セルの間隔
 
-	private ScrollRect cachedScrollRect;
-	// ページの Awake が先に LockScroll を呼ぶこともあるので、使う時に取る
-	private ScrollRect scrollRect {
-		get { return cachedScrollRect != null ? cachedScrollRect : (cachedScrollRect = GetComponent<ScrollRect>()); }
-	}
+	// 親の Awake から LockScroll されることがあるので、その時に取る
+	private ScrollRect scrollRect { get { return GetComponent<ScrollRect>(); } }
 	private readonly List<TableViewCell<T>> cells = new List<TableViewCell<T>>();
 	private bool reuseCell = true;
 
 	protected virtual void Awake()
 	{
-		cachedScrollRect = GetComponent<ScrollRect>();
 	}
 
 	protected virtual void Start()

@@ -7,7 +7,8 @@ using UnityEngine;
 /// </summary>
 public static class GameObjectHelper {
 	/// <summary>
-	/// 子孫から名前で探す (既定で非アクティブも含む: ページは自分で隠した物をまた探す。false なら非アクティブは除く)
+	/// 子孫から名前で探す (includeInactive が false なら非アクティブは除く)
+	/// 既定は非アクティブも含む (呼び出し側は非表示にした子を名前で探して表示し直す)
 	/// </summary>
 	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = true) {
 		foreach (Transform child in self.GetComponentsInChildren<Transform>(includeInactive)) {
@@ -26,6 +27,12 @@ public static class GameObjectHelper {
 	/// 子孫から名前で探す (非アクティブも含む)
 	/// </summary>
 	public static GameObject FindGameObject(this GameObject self, string name) {
+		// "A/B/C" は子孫からのパス
+		foreach (Transform child in self.GetComponentsInChildren<Transform>(true)) {
+			if (name.Contains("/") && child.Find(name) != null) {
+				return child.Find(name).gameObject;
+			}
+		}
 		return FindDeep(self, name, true);
 	}
 
