@@ -9,6 +9,7 @@ public class SocialTests
 	static GameRun Home()
 	{
 		string folder;
+		DataManager.Helper_User = null;	// a helper left by an earlier test in this process (a fresh app has none)
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
