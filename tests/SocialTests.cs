@@ -128,4 +128,20 @@ public class SocialTests
 		screen = run.Do("call GiftHistory.OnTappedToggle ToggleRight True");
 		Assert.Contains("TextGiftName: <color=#FFE650>Book voucher</color>", screen);
 	}
+
+	[Fact]
+	public void FriendSearchRefusesOwnAndEmptyIdsAndAnswersAgainAndTheirRequest()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendSearch", "set InputField " + (string)User(run, "Hanako")["code"], "tap ButtonSearch");
+		Assert.Contains("自分のIDは検索できません。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "set InputField ", "tap ButtonSearch");
+		Assert.Contains("ユーザーIDを入力してください。", screen);
+
+		string Apply(string name) => run.Do("call ModalCommon.OnClickCloseButton", "set InputField " + (string)User(run, name)["code"], "tap ButtonSearch", "tap positiveButton");
+		Assert.Contains("フレンド申請しました。", Apply("Dave"));
+		Assert.Contains("既に申請中です。", Apply("Dave"));
+		Assert.Contains("相手の申請を承認しました。", Apply("Carol"));	// Carol had asked first
+		Assert.True(Friends(run, "Hanako", "Carol"));
+	}
 }
