@@ -2,8 +2,11 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-public class SocialTests
+public class SocialTests : System.IDisposable
 {
+	/// <summary>The day's login bonus seen here is a static of this process, not of the next test's fresh app.</summary>
+	public void Dispose() => DataManager.login_bonus_datetime = 0;
+
 	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
 	/// the day's login bonus already seen on the first return.</summary>
 	static GameRun Home()
