@@ -23,6 +23,7 @@ public class BattleTests : System.IDisposable
 
 	static QuestGameData NewQuest()
 	{
+		GameRun.FreshStatics();
 		Player.Reset();
 		DataManager.InitApplicationSetting();
 		DataManager.InitResponseVariable();
