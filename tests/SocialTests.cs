@@ -2,23 +2,18 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-public class SocialTests : System.IDisposable
+public class SocialTests
 {
-	/// <summary>The day's login bonus seen here is a static of this process, not of the next test's fresh app.</summary>
-	public void Dispose() => DataManager.login_bonus_datetime = 0;
-
 	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
 	/// the day's login bonus already seen on the first return.</summary>
 	static GameRun Home()
 	{
 		string folder;
-		DataManager.Helper_User = null;	// a helper left by an earlier test in this process (a fresh app has none)
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
 			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
 			DataManager.TutorialProgress = 100;
-			DataManager.IsWelcome = false;	// a static that a fresh start of the app would not keep
 		}
 		using (var again = new GameRun(folder)) again.Do("call Title.OnTappedButtonStart");
 		var run = new GameRun(folder);
@@ -66,7 +61,7 @@ public class SocialTests : System.IDisposable
 	public void PresentBoxAcceptOneThenAll()
 	{
 		using var run = Home();
-		var screen = run.Do("call Navigation.OnTappedButtonHome PRESENT");
+		var screen = run.Do("tap buttonPresent");
 		Assert.Contains("messageText: Welcome gift", screen);
 		Assert.Contains("titleText: <color=#FFFFFF>Mage Iris</color>", screen);
 		int Left() => run.Server.Store.Rows("user_present").Count(p => (int)p["user_id"] == (int)User(run, "Hanako")["id"] && !(bool)p["is_accept"]);
@@ -85,7 +80,7 @@ public class SocialTests : System.IDisposable
 	public void MissionsClaimOneThenAllOfATab()
 	{
 		using var run = Home();
-		var screen = run.Do("call Navigation.OnTappedButtonHome MISSON");
+		var screen = run.Do("tap buttonMission");
 		Assert.Contains("descriptionText: Log in today", screen);
 		// meanwhile the player has played the gacha and strengthened a character (the other pages' jobs): the list after a claim shows it
 		var counters = User(run, "Hanako")["counters"];
