@@ -100,4 +100,17 @@ public class ShopTests
 		Assert.Contains("goldText: 7,000", screen);
 		Assert.Equal(52, (int)Me(run)["stamina"]);
 	}
+
+	[Fact]
+	public void AdOfferButtonGoesThroughTheAdStandInAndRewardsNothing()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var data = run.Server.Store.User(1)["data"];
+		int crystals = (int)data["crystal_free"];
+		Assert.Contains("ButtonNoahPass", run.Do("tap ButtonShop"));
+		var screen = run.Do("tap ButtonNoahPass", "wait 1");
+		Assert.DoesNotContain("error:", screen);
+		Assert.Equal(crystals, (int)data["crystal_free"]);
+	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Noah ad/offer-wall SDK (NoahUnity): no ad network; the calls do nothing, so the native side never
-// answers through the callbacks and nothing is ever rewarded.
+// Stand-in for the Noah ad/offer-wall SDK (NoahUnity): no ad network. A connect answers on the next frame that it is
+// connected, and an offer wall asked for answers that it has no offer: nothing is ever shown or rewarded.
 using System.Collections;
 
 namespace NoahUnity
@@ -19,7 +19,15 @@ namespace NoahUnity
 			showRewardViewCallback, offerCallback, shopCallback;
 		public NoahStringCallback noahBannerWallViewControllerDidFnishCallback, noahOfferViewControllerDidDisappearCallback;
 
-		public void Connect(string consumerKey, string secretKey, string actionId) { }
+		public void Connect(string consumerKey, string secretKey, string actionId)
+		{
+			UnityEngine.StandIn.Player.Post(() =>
+			{
+				connectCallback?.Invoke(new Hashtable { { "result", true } });
+				offerCallback?.Invoke(new Hashtable { { "result", false }, { "retry", 0 } });
+				offerCallback = null;
+			});
+		}
 		public void Close() { }
 		public void Suspend() { }
 		public void Resume() { }
