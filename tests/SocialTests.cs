@@ -1,0 +1,145 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class SocialTests
+{
+	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
+	/// the day's login bonus already seen on the first return.</summary>
+	static GameRun Home()
+	{
+		string folder;
+		using (var first = new GameRun())
+		{
+			folder = first.DataFolder;
+			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
+			DataManager.TutorialProgress = 100;
+		}
+		using (var again = new GameRun(folder)) again.Do("call Title.OnTappedButtonStart");
+		var run = new GameRun(folder);
+		run.Do("call Title.OnTappedButtonStart");
+		return run;
+	}
+
+	static JObject User(GameRun run, string name) => run.Server.Store.Rows("user").First(u => (string)u["name"] == name);
+	static bool Friends(GameRun run, string a, string b) => run.Server.Store.Rows("friend").Any(f => (int)f["user_id"] == (int)User(run, a)["id"] && (int)f["user_id_to"] == (int)User(run, b)["id"]);
+
+	[Fact]
+	public void FriendsListRemoveRequestsSearchApplyAndSendBp()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendList");
+		Assert.Contains("nameText: Alice", screen);
+		Assert.Contains("TextBody: 2 / 20", screen);
+		screen = run.Do("call FriendListTableViewController.OnPressCell 0", "tap positiveButton", "call ModalCommon.OnClickCloseButton");
+		Assert.Contains("TextBody: 1 / 20", screen);
+		Assert.False(Friends(run, "Hanako", "Alice"));
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApplyTableViewController.OnPressApproval 0");
+		Assert.DoesNotContain("nameText: Carol", screen);
+		Assert.True(Friends(run, "Carol", "Hanako"));
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonFriendSearch", "set InputField 999999999", "tap ButtonSearch");
+		Assert.Contains("検索したIDのフレンドは存在しませんでした。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "set InputField " + (string)User(run, "Dave")["code"], "tap ButtonSearch", "tap positiveButton");
+		Assert.Contains("フレンド申請しました。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonCopy");
+		Assert.Equal((string)User(run, "Hanako")["code"], UniClipboard.GetText());
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApply.OnTappedToggle ToggleRight True");
+		Assert.Contains("nameText: Dave", screen);
+		screen = run.Do("call FriendApplyTableViewController.OnPressCancel 0");
+		Assert.DoesNotContain("nameText: Dave", screen);
+
+		screen = run.Do("tap ButtonFriend", "tap ButtonSendBP", "call FriendListTableViewController.OnPressCell 0");
+		Assert.Contains("nameText: Carol", screen);
+		Assert.DoesNotContain("nameText: Bob", screen);
+		run.Do("call FriendList.OnTappedAllSendButton");
+		Assert.Equal(new[] { 1, 1 }, new[] { "Carol", "Bob" }.Select(n => (int)User(run, n)["data"]["bp_stock"]));
+	}
+
+	[Fact]
+	public void PresentBoxAcceptOneThenAll()
+	{
+		using var run = Home();
+		var screen = run.Do("tap buttonPresent");
+		Assert.Contains("messageText: Welcome gift", screen);
+		Assert.Contains("titleText: <color=#FFFFFF>Mage Iris</color>", screen);
+		int Left() => run.Server.Store.Rows("user_present").Count(p => (int)p["user_id"] == (int)User(run, "Hanako")["id"] && !(bool)p["is_accept"]);
+		int left = Left();
+		screen = run.Do("call PresentTableViewController.OnPressCell 0");
+		Assert.Contains("下記のプレゼントを受け取りました。", screen);
+		Assert.Equal(left - 1, Left());
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap allRecieveButton");
+		Assert.Contains("<color=#FFE650>Mage Iris</color>", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.DoesNotContain("messageText", screen);
+		Assert.Equal(0, Left());
+	}
+
+	[Fact]
+	public void MissionsClaimOneThenAllOfATab()
+	{
+		using var run = Home();
+		var screen = run.Do("tap buttonMission");
+		Assert.Contains("descriptionText: Log in today", screen);
+		// meanwhile the player has played the gacha and strengthened a character (the other pages' jobs): the list after a claim shows it
+		var counters = User(run, "Hanako")["counters"];
+		counters["gacha"] = counters["strengthen"] = 1;
+		int gold = (int)User(run, "Hanako")["data"]["gold"];
+		screen = run.Do("call MissionTableViewController.OnPressCell 0");
+		Assert.Contains("ゴールド</color><color=#FFFFFF>:500", screen);
+		Assert.Equal(gold + 500, (int)User(run, "Hanako")["data"]["gold"]);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.DoesNotContain("Log in today", screen);
+		screen = run.Do("call Mission.OnTappedToggle ToggleRight True", "call Mission.OnPressAllReceiveButton");
+		Assert.Contains("報酬受け取り", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.Contains("Clear 3 quests", screen);
+		Assert.DoesNotContain("Play the gacha", screen);
+		Assert.DoesNotContain("Strengthen a character", screen);
+		Assert.Equal(new[] { 1, 4, 5 }, User(run, "Hanako")["accepted_missions"].Select(i => (int)i).OrderBy(i => i));
+	}
+
+	[Fact]
+	public void GiftsOpenUseGiveReturnAndHistories()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonGift");
+		Assert.Contains("Text: 1", screen);	// the unread received gift
+		screen = run.Do("tap ButtonGiftList", "call GiftList.OnTappedToggle ToggleRight True", "call GiftListTableViewController.OnPressCell 0");
+		Assert.Contains("TextContentBase: <color=#FFE650>Alice</color>", screen);
+		Assert.Contains("TextReturnGift: ギフトをお返し", screen);
+		screen = run.Do("call GiftDetail.OnTappedUseCodeButton", "tap positiveButton");
+		Assert.True((bool)run.Server.Store.Rows("user_gift").Single(g => (string)g["message"] == "From Alice")["is_used"]);	// a URL coupon: the page opens its link
+
+		// give the own coupon to a friend, as the return of Alice's gift
+		screen = run.Do("call GiftDetail.OnTappedReturnGiftButton", "call GiftReturnTableViewController.OnPressCell 0");
+		Assert.Contains("friendNameText: Alice", screen);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("currentRankText: ランク：<color=#FF78B4>ブロンズ(1pt)</color>", screen);
+		Assert.Contains("あと9ptで翌月シルバーランク", screen);
+		var given = run.Server.Store.Rows("user_gift").Single(g => (string)g["message"] == "Enjoy a coffee");
+		Assert.Equal((int)User(run, "Alice")["id"], (int)given["user_id"]);
+
+		screen = run.Do("call GiftResult.OnTappedOkButton", "tap ButtonHistoryGift", "call GiftHistory.OnTappedToggle ToggleCenter True");
+		Assert.Contains("獲得ギフトpt：1", screen);
+		screen = run.Do("call GiftHistory.OnTappedToggle ToggleRight True");
+		Assert.Contains("TextGiftName: <color=#FFE650>Book voucher</color>", screen);
+	}
+
+	[Fact]
+	public void FriendSearchRefusesOwnAndEmptyIdsAndAnswersAgainAndTheirRequest()
+	{
+		using var run = Home();
+		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendSearch", "set InputField " + (string)User(run, "Hanako")["code"], "tap ButtonSearch");
+		Assert.Contains("自分のIDは検索できません。", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "set InputField ", "tap ButtonSearch");
+		Assert.Contains("ユーザーIDを入力してください。", screen);
+
+		string Apply(string name) => run.Do("call ModalCommon.OnClickCloseButton", "set InputField " + (string)User(run, name)["code"], "tap ButtonSearch", "tap positiveButton");
+		Assert.Contains("フレンド申請しました。", Apply("Dave"));
+		Assert.Contains("既に申請中です。", Apply("Dave"));
+		Assert.Contains("相手の申請を承認しました。", Apply("Carol"));	// Carol had asked first
+		Assert.True(Friends(run, "Hanako", "Carol"));
+	}
+}
