@@ -113,11 +113,12 @@ public class MenuTests
 	{
 		using var run = new GameRun();
 		run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.friendRequest.submit\",\"params\":{\"user_id_from\":3,\"user_id_to\":1}}");
-		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["is_used"] = false });
+		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["type"] = "receive", ["is_used"] = false });
 		var screen = run.EnterHub();
 		var store = run.Server.Store;
 		Assert.Contains("text TextFriendBadge: " + store.Rows("friend_request").Count(r => (int)r["user_id_to"] == 1 && (bool)r["is_active"]), screen);
-		Assert.Contains("text TextGiftBadge: " + store.Rows("user_gift").Count(g => (int)g["user_id"] == 1 && g["read_at"] == null && !(bool)g["is_used"]), screen);
+		var unread = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userGift.countUnread\",\"params\":{\"user_id\":1}}"));
+		Assert.Contains("text TextGiftBadge: " + unread["result"]["value"], screen);
 		Assert.Contains("text TextShopBadge: ！", screen);
 
 		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
