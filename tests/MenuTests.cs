@@ -95,7 +95,9 @@ public class MenuTests
 	{
 		using var run = new GameRun();
 		run.EnterHub();
-		var screen = run.Do("tap buttonInformation");
+		var screen = run.Do("tap buttonMission");
+		Assert.Contains("allRecieveButton", screen);
+		screen = run.Do("tap ButtonHome", "tap buttonInformation");
 		Assert.Contains("modal ModalInformationList", screen);
 		screen = run.Do("tap negativeButton", "tap buttonPresent");
 		Assert.Contains("messageText: Daily login bonus", screen);
@@ -124,6 +126,8 @@ public class MenuTests
 		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
 		Assert.Contains("ButtonCrystalBuy", run.Do("tap ButtonShop"));
 		Assert.Contains("tenButtonText: 11回引く", run.Do("tap ButtonGacha"));
+		Assert.Contains("ButtonFriendList", run.Do("tap ButtonFriend"));
+		Assert.Contains("ButtonGiftList", run.Do("tap ButtonGift"));
 		Assert.Contains("buttonOption", run.Do("tap ButtonHome"));
 	}
 }
