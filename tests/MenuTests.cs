@@ -35,6 +35,8 @@ public class MenuTests
 			Find<Slider>("bgmSlider").value = 0.3f;
 			Find<Slider>("seSlider").value = 0.6f;
 			Find<Toggle>("muteToggle").isOn = true;
+			Find<Toggle>("notificationToggle").isOn = false;
+			Assert.False((bool)run.Server.Store.User(1)["allow_notification"]);
 		}
 		using var again = new GameRun(folder);
 		again.EnterHub();
@@ -56,6 +58,13 @@ public class MenuTests
 		screen = run.Do("tap positiveButton", "tap inputButton", "set userCodeText 100000002", "set takeoverCodeText 999", "tap positiveButton");
 		Assert.Contains("ユーザーIDまたは引き継ぎコードが / 一致しません。", screen);
 		Assert.Contains("--- scene Navigation", screen);
+
+		var issued = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userMigration.getCode\",\"params\":{\"user_id\":2}}"));
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap inputButton", "set userCodeText 100000002", "set takeoverCodeText " + issued["result"]["code"], "tap positiveButton");
+		Assert.Contains("titleText: 引き継ぎ完了", screen);
+		screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.StartsWith("--- scene Title", screen.Trim());
+		Assert.Equal("100000002", DataManager.user_code);
 	}
 
 	[Fact]
