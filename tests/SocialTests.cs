@@ -142,4 +142,15 @@ public class SocialTests
 		Assert.Contains("相手の申請を承認しました。", Apply("Carol"));	// Carol had asked first
 		Assert.True(Friends(run, "Hanako", "Carol"));
 	}
+
+	[Fact]
+	public void AFriendsLeaderOpensOnTheCharacterDetailPage()
+	{
+		using var run = Home();
+		run.Do("tap ButtonFriend", "tap ButtonFriendList");
+		var screen = run.Do("call FriendListTableViewController.OnLongPressIcon 0", "wait 1");
+		Assert.Contains("titleText: フレンド詳細", screen);
+		Assert.Contains("TextName: Alice", screen);
+		Assert.Contains("TextCharacterName: Knight Rosa", screen);
+	}
 }
