@@ -71,13 +71,7 @@ public class TableViewController<T> : PriveFenClientBaseBehaviour, ITableViewCon
 	private TableViewCell<T> CreateCell()
 	{
 		GameObject obj = Instantiate(cellBase, cellBase.transform.parent);
-		TableViewCell<T> cell = obj.GetComponent<TableViewCell<T>>();
-		if (cell == null) {
-			// プレハブが無い場合はテンプレートにセルの種類のコンポーネントを付ける
-			Type cellType = GetType().Assembly.GetTypes().First(c => c.IsSubclassOf(typeof(TableViewCell<T>)) && !c.IsAbstract);
-			cell = (TableViewCell<T>)obj.AddComponent(cellType);
-		}
-		return cell;
+		return obj.GetComponent<TableViewCell<T>>();
 	}
 
 	private void DestroyCells()

@@ -58,13 +58,7 @@ public class PagingScrollViewController<T> : MonoBehaviour
 	private PagingScrollViewCell<T> CreateCell()
 	{
 		GameObject obj = Instantiate(cellBase, cellBase.transform.parent);
-		PagingScrollViewCell<T> cell = obj.GetComponent<PagingScrollViewCell<T>>();
-		if (cell == null) {
-			// プレハブが無い場合はテンプレートにページの種類のコンポーネントを付ける
-			Type cellType = GetType().Assembly.GetTypes().First(c => c.IsSubclassOf(typeof(PagingScrollViewCell<T>)) && !c.IsAbstract);
-			cell = (PagingScrollViewCell<T>)obj.AddComponent(cellType);
-		}
-		return cell;
+		return obj.GetComponent<PagingScrollViewCell<T>>();
 	}
 
 	/// <summary>
