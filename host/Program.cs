@@ -1,7 +1,8 @@
 // The host example: does Unity's part and no more. It starts the stand-in game server on 127.0.0.1 (unless
 // PRIVEFEN_SERVER_URL names one), loads the Title scene in the stand-in engine, then reads one command a line:
 //   tap NAME              click the active Button whose object (or label) is NAME
-//   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the active component CLASS
+//   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the active component CLASS;
+//                         an ARG for a component parameter (a table cell) is the index of an active one of its type
 //   set NAME TEXT         type TEXT into the active InputField (or Text) named NAME
 //   press X Y | drag X Y | release X Y    the pointer at a screen point
 //   wait SECONDS          let the frame loop run
@@ -38,7 +39,7 @@ public static class Program
 			Console.WriteLine("> " + line);
 			if (line == "quit") break;
 			try { Execute(line); }
-			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message + " " + e.InnerException); }
 			Show();
 		}
 		Player.Quit();
@@ -91,6 +92,8 @@ public static class Program
 	static object Convert(string value, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, value);
+		// an object argument wired in the inspector (a table cell): the N-th active component of that type
+		if (typeof(Component).IsAssignableFrom(type)) return Player.Objects.Where(g => g != null && g.activeInHierarchy).Select(g => g.GetComponent(type)).Where(c => c != null).ElementAt(int.Parse(value));
 		if (type == typeof(string)) return value;
 		return System.Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
 	}

@@ -397,15 +397,17 @@ namespace UnityEngine.StandIn
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
 					if (ft.Assembly != typeof(Object).Assembly && listed.Count == 0) v = existing(ft);
-					if (v == null && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
+					// a scene's root controller exists once: a field of its type gets it, or stays empty
+					var once = ft.Assembly != typeof(Object).Assembly && Table.Keys.Where(k => k.StartsWith("scene:")).SelectMany(Classes).Any(ft.IsAssignableFrom);
+					if (v == null && !once && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray)
+				else if (ft.IsArray && ft.GetArrayRank() == 1 || listed.Count > 0 && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 				{
-					var et = ft.GetElementType();
+					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 					var a = Array.CreateInstance(et, typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject) ? listed.Count : 0);
 					for (int i = 0; i < a.Length; i++) a.SetValue(Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
-					v = a;
+					v = ft.IsArray ? a : Activator.CreateInstance(ft, a);	// a List<> field listed in the table: one element per entry
 				}
 				else if (ft == typeof(string)) v = "";
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);

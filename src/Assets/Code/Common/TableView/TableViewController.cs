@@ -15,13 +15,12 @@ public class TableViewController<T> : PriveFenClientBaseBehaviour, ITableViewCon
 	[SerializeField] private GameObject cellBase;			// セルのテンプレート
 	[SerializeField] private float spacingHeight = 4.0f;	// セルの間隔
 
-	private ScrollRect scrollRect;
+	private ScrollRect scrollRect { get { return GetComponent<ScrollRect>(); } }	// 親の Awake から先に呼ばれても使えるように
 	private readonly List<TableViewCell<T>> cells = new List<TableViewCell<T>>();
 	private bool reuseCell = true;
 
 	protected virtual void Awake()
 	{
-		scrollRect = GetComponent<ScrollRect>();
 	}
 
 	protected virtual void Start()

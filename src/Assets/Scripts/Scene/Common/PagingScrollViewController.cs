@@ -14,7 +14,7 @@ public class PagingScrollViewController<T> : MonoBehaviour
 
 	[SerializeField] private GameObject cellBase;	// ページのテンプレート
 
-	private ScrollRect scrollRect;
+	private ScrollRect scrollRect { get { return GetComponent<ScrollRect>(); } }	// 親の Awake から先に呼ばれても使えるように
 	private readonly List<PagingScrollViewCell<T>> cells = new List<PagingScrollViewCell<T>>();
 
 	/// <summary>
@@ -24,7 +24,6 @@ public class PagingScrollViewController<T> : MonoBehaviour
 
 	protected virtual void Awake()
 	{
-		scrollRect = GetComponent<ScrollRect>();
 	}
 
 	protected virtual void Start()

@@ -1,0 +1,74 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class QuestTests
+{
+	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
+	/// tutorial marked done as its end does, starts again (signs in) and is on the home page.</summary>
+	static GameRun Veteran()
+	{
+		string folder;
+		using (var first = new GameRun())
+		{
+			folder = first.DataFolder;
+			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
+			DataManager.IsTutorial = false;
+		}
+		var run = new GameRun(folder);
+		run.Do("call Title.OnTappedButtonStart", "wait 1");
+		return run;
+	}
+
+	static JObject Me(GameRun run) => run.Server.Store.Rows("user").First(u => (string)u["name"] == "Hanako");
+
+	const string ToStage = "call Quest.OnClickNormalQuestButton|call SelectChapterTableViewController.OnPressCell 0|call SelectEpisodeTableViewController.OnPressCell 0";
+
+	[Fact]
+	public void NormalLevelOpensOnlyAfterEasyIsClearedAndEventQuestLeadsToHelpers()
+	{
+		using var run = Veteran();
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
+		Assert.Contains("modal ModalSelectQuestLevel", screen);
+		Assert.Contains("TextLevel: 初級", screen);
+		Assert.Contains("TextVitalValue: 3", screen);
+		Assert.Contains("TextBattleCountValue: 2", screen);
+		Assert.DoesNotContain("中級", screen);
+
+		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
+		screen = run.Do(("tap closeButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
+		Assert.Contains("TextLevel: 中級", screen);
+		Assert.Contains("TextBattleCountValue: 3", screen);
+
+		screen = run.Do("tap closeButton", "call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0");
+		Assert.Contains("TextTitleBody: <color=#FFE650>Golem Festival</color>", screen);
+		screen = run.Do("call SelectEventStageTableViewController.OnPressCell 0");
+		Assert.Contains("helperNameText: Alice", screen);
+		Assert.Equal(10000, DataManager.SelectedChapterNo);
+	}
+
+	[Fact]
+	public void StartIsRefusedForARestrictionAndLowStaminaThenCrystalsRecoverItAndTheBattleStarts()
+	{
+		using var run = Veteran();
+		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
+		// stage 2 only lets water characters out: the starter party is refused with the quest's condition
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 1|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
+		Assert.Contains("水属性のキャラクターのみ出撃できます", screen);
+		Assert.Contains("--- scene Navigation", screen);
+
+		var data = (JObject)Me(run)["data"];
+		data["stamina"] = 1;
+		data["recovered_at"] = PriveFen.Server.Store.Now + 3600;
+		int crystals = (int)data["crystal_free"];
+		screen = run.Do(("call ModalCommon.OnClickCloseButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
+		Assert.Contains("modal ModalCommon", screen);
+		Assert.Contains("--- scene Navigation", screen);
+
+		screen = run.Do("tap positiveButton", "wait 2");
+		Assert.Contains("--- scene Battle", screen);
+		Assert.Contains("floorText: バトル 1/2", screen);
+		Assert.True((int)data["crystal_free"] < crystals);
+		Assert.Equal(22 - 3, (int)data["stamina"]);
+	}
+}
