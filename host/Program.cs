@@ -39,7 +39,7 @@ public static class Program
 			Console.WriteLine("> " + line);
 			if (line == "quit") break;
 			try { Execute(line); }
-			catch (Exception e) { Console.WriteLine("! " + e.Message + " " + e.InnerException); }
+			catch (Exception e) { Console.WriteLine("! " + (e.InnerException ?? e).Message); }
 			Show();
 		}
 		Player.Quit();

@@ -5,7 +5,7 @@ using Xunit;
 public class QuestTests
 {
 	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
-	/// tutorial marked done as its end does, starts again (signs in) and is on the home page.</summary>
+	/// tutorial marked done as its end does, starts again (signs in), closes the login bonus and the news: the home page.</summary>
 	static GameRun Veteran()
 	{
 		string folder;
@@ -14,9 +14,11 @@ public class QuestTests
 			folder = first.DataFolder;
 			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
 			DataManager.IsTutorial = false;
+			DataManager.IsWelcome = false;
 		}
 		var run = new GameRun(folder);
-		run.Do("call Title.OnTappedButtonStart", "wait 1");
+		for (var screen = run.Do("call Title.OnTappedButtonStart", "wait 1"); screen.Contains("modal ModalLoginBonus") || screen.Contains("modal ModalInformationList");)
+			screen = run.Do("tap positiveButton");
 		return run;
 	}
 
@@ -59,7 +61,7 @@ public class QuestTests
 
 		var data = (JObject)Me(run)["data"];
 		data["stamina"] = 1;
-		data["recovered_at"] = PriveFen.Server.Store.Now + 3600;
+		data["recovered_at"] = PriveFen.Server.Store.Now + 21 * 300;	// one point of 22, the rest coming back one a 5 minutes
 		int crystals = (int)data["crystal_free"];
 		screen = run.Do(("call ModalCommon.OnClickCloseButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
 		Assert.Contains("modal ModalCommon", screen);
