@@ -225,10 +225,11 @@ namespace PriveFen.Server
 					foreach (JObject b in list)
 					{
 						string type = (string)b["type"];
+						bool isNew = !s.Rows("user_pawn").Any(x => I(x["user_id"]) == Uid(u) && I(x["pawn_id"]) == I(b["item_id"]));	// a character the user never had
 						var row = s.Grant(u, type, (int?)b["item_id"], I(b["amount"], 1), I(b["level"], 1));
 						if (row != null && item[type] is JArray a) a.Add(row["id"]);
 						var v = (JObject)b.DeepClone();
-						if (type == "pawn") v["pawn"] = s.PawnMaster((int?)b["item_id"], I(b["level"], 1));
+						if (type == "pawn") { v["pawn"] = s.PawnMaster((int?)b["item_id"], I(b["level"], 1)); v["pawn"]["is_new"] = isNew; }
 						if (type == "sphere") v["sphere"] = s.SphereMaster((int?)b["item_id"]);
 						shown.Add(v);
 					}
