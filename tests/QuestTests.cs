@@ -73,4 +73,28 @@ public class QuestTests
 		Assert.True((int)data["crystal_free"] < crystals);
 		Assert.Equal(22 - 3, (int)data["stamina"]);
 	}
+
+	[Fact]
+	public void AQuestIsPlayedOnTheBoardToItsResultPagesAndBackToTheHub()
+	{
+		using var run = Veteran();
+		int gold = (int)Me(run)["data"]["gold"];
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 3|tap ButtonStart|wait 3").Split('|'));
+		Assert.Contains("floorText: バトル 1/2", screen);
+		// press and release on three pieces of the bottom rows (each clears its same-colour group), then the turn resolves
+		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+		Assert.Contains("--- scene Result", screen);
+		Assert.Contains("TextQuestName: Forest Path", screen);
+		Assert.Contains("experience: <color=#ffcc00>40</color>", run.Do("wait 3"));
+		Assert.Contains("levelText:", run.Do("tap ButtonNext", "wait 3"));
+		// the bonus page opens the page of the new character dropped, and back
+		Assert.Contains("TextCharacterName: Gift Egg", run.Do("tap ButtonNext", "wait 3"));
+		screen = run.Do("tap ButtonBackLarge", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("TextHelperName: Dave", screen);
+		Assert.Contains("bodyText: 相手の申請を承認しました。", run.Do("tap ButtonRequestFriend"));
+		Assert.Contains("--- scene Navigation", run.Do("call ModalCommon.OnClickCloseButton", "wait 2"));
+		Assert.True((int)Me(run)["data"]["gold"] > gold);
+		Assert.Equal("easy", (string)Me(run)["cleared"]["1"][0]);
+	}
 }
