@@ -2,8 +2,11 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-public class QuestTests
+public class QuestTests : System.IDisposable
 {
+	// the game's statics outlive a run in the test process: the next test's user has its login bonus to see, as on a fresh start
+	public void Dispose() => DataManager.login_bonus_datetime = 0;
+
 	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
 	/// tutorial marked done as its end does, starts again (signs in), closes the login bonus and the news: the home page.</summary>
 	static GameRun Veteran()

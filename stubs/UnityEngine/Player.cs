@@ -411,14 +411,14 @@ namespace UnityEngine.StandIn
 					if (v == null && !once && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
-				else if (ft.IsArray && ft.GetArrayRank() == 1 || listed.Count > 0 && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				else if (ft.IsArray && ft.GetArrayRank() == 1)
 				{
-					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+					var et = ft.GetElementType();
 					var a = Array.CreateInstance(et, typeof(Object).IsAssignableFrom(et) ? listed.Count : 0);
 					for (int i = 0; i < a.Length; i++)
 						a.SetValue(!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject) ? Blank(f.Name + i, listed[i])
 							: Made(c, f.Name + i, et == typeof(GameObject) ? null : et, new List<Type> { listed[i] }, existing, depth) is var m && et == typeof(GameObject) ? ((Component)m).gameObject : m, i);
-					v = ft.IsArray ? a : Activator.CreateInstance(ft, a);	// a List<> field listed in the table: one element per entry
+					v = a;
 				}
 				else if (ft == typeof(string)) v = "";
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
