@@ -100,4 +100,33 @@ public class QuestTests : System.IDisposable
 		Assert.True((int)Me(run)["data"]["gold"] > gold);
 		Assert.Equal("easy", (string)Me(run)["cleared"]["1"][0]);
 	}
+
+	[Fact]
+	public void GameOverContinuesWithACrystalThenThePauseMenuSetsTheVolumeAndGivesUp()
+	{
+		using var run = Veteran();
+		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) enemy["attack"] = 99999;	// the first floor's enemy fells a character a turn
+		var data = (JObject)Me(run)["data"];
+		int crystals = (int)data["crystal_free"];
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 3").Split('|'));
+		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "wait 10");
+		Assert.Contains("bodyText: コンティニューしますか？", screen);
+
+		screen = run.Do("tap positiveButton", "wait 2");
+		Assert.DoesNotContain("modal ModalConfirmContinue", screen);
+		Assert.Equal(crystals - 1, (int)data["crystal_free"]);
+
+		// the revived party fells the first floor's enemy; on the next floor the pause menu sets the music volume and gives up
+		screen = run.Do("press 375 270", "release 375 270", "wait 20", "tap menuButton");
+		Assert.Contains("modal ModalQuestGameMenu", screen);
+		Assert.Contains("battleCountText: 2 / 2", screen);
+		run.Do("call ModalQuestGameMenu.OnBGMSlide 0.25");
+		Assert.Equal(0.25f, SoundManager.Instance.Volume.bgmVolume);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("titleText: ギブアップ", screen);
+		screen = run.Do("call ModalCommon.OnClickPositiveButton", "wait 3");
+		Assert.Contains("--- scene Navigation", screen);
+		Assert.Empty(run.Server.Store.Rows("quest_play"));
+	}
 }
