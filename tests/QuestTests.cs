@@ -4,13 +4,19 @@ using Xunit;
 
 public class QuestTests : System.IDisposable
 {
-	// the game's statics outlive a run in the test process: the next test's user has its login bonus to see, as on a fresh start
-	public void Dispose() => DataManager.login_bonus_datetime = 0;
+	// the game's statics outlive a run in the test process: the next test starts as a fresh app (no login bonus seen, no helper chosen)
+	public void Dispose() => FreshApp();
+	static void FreshApp()
+	{
+		DataManager.login_bonus_datetime = 0;
+		DataManager.Helper_User = null;
+	}
 
 	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
 	/// tutorial marked done as its end does, starts again (signs in), closes the login bonus and the news: the home page.</summary>
 	static GameRun Veteran()
 	{
+		FreshApp();
 		string folder;
 		using (var first = new GameRun())
 		{
