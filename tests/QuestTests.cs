@@ -135,4 +135,22 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("--- scene Navigation", screen);
 		Assert.Empty(run.Server.Store.Rows("quest_play"));
 	}
+
+	[Fact]
+	public void AnInterruptedQuestIsResumedAfterARestart()
+	{
+		string folder;
+		using (var run = Veteran())
+		{
+			folder = run.DataFolder;
+			run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 3").Split('|'));
+			Assert.Contains("--- scene Battle", run.Do("press 375 270", "release 375 270", "wait 10"));
+		}
+		FreshApp();
+		using var again = new GameRun(folder);
+		var screen = again.Do("call Title.OnTappedButtonStart", "wait 2");
+		Assert.Contains("titleText: クエスト再開", screen);
+		Assert.Contains("--- scene Battle", again.Do("tap positiveButton", "wait 2"));
+		Assert.Single(again.Server.Store.Rows("quest_play"));
+	}
 }
