@@ -18,7 +18,8 @@ public static class GameObjectHelper {
 		return null;
 	}
 
-	public static GameObject FindDeep(this Component self, string name, bool includeInactive = false) {
+	// transform.FindDeep は Transform.Find と同じく非アクティブな子孫も探す (自身を Awake で隠すチュートリアル矢印を Start で探す)
+	public static GameObject FindDeep(this Component self, string name, bool includeInactive = true) {
 		return FindDeep(self.gameObject, name, includeInactive);
 	}
 
