@@ -153,4 +153,17 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("--- scene Battle", again.Do("tap positiveButton", "wait 2"));
 		Assert.Single(again.Server.Store.Rows("quest_play"));
 	}
+
+	[Fact]
+	public void ANewUserIsTakenFromTheWelcomeToTheFirstTutorialBattle()
+	{
+		FreshApp();
+		using var run = new GameRun();
+		run.SignUp();
+		var screen = run.Do("wait 5");
+		Assert.Contains("--- scene Battle", screen);
+		Assert.Contains("modal ModalTutorial", screen);
+		Assert.Contains("TextTitle: バトルを覚えよう！", screen);
+		Assert.Equal(Constants.TutorialNum.STAGE_1, DataManager.TutorialNum);
+	}
 }
