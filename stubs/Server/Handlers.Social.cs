@@ -9,7 +9,8 @@ namespace PriveFen.Server
 	public partial class Handlers
 	{
 		int FriendMax(JObject u) => I(s.Data(u)["capacity_friend"]) + I(s.Data(u)["adjust_friend"]);
-		int UnreadGifts(int uid) => s.Rows("user_gift").Count(g => I(g["user_id"]) == uid && g["read_at"] == null && !(bool)g["is_used"]);
+		// unread: received gifts not opened yet (the client reads only those)
+		int UnreadGifts(int uid) => s.Rows("user_gift").Count(g => I(g["user_id"]) == uid && (string)g["type"] == "receive" && g["read_at"] == null && !(bool)g["is_used"]);
 
 		JObject GiftView(JObject g)
 		{
@@ -19,6 +20,9 @@ namespace PriveFen.Server
 			v["to_user"] = Who(g["to_user_id"]);
 			var c = s.Find("coupon", I(g["item_id"]));
 			if (c != null) v["coupon"] = c;
+			// the campaign item: what the lists and pages show of the coupon
+			if (c != null) v["campaign_item"] = new JObject(c.Properties().Where(x => new[] { "id", "store_name", "product_code", "coupon_name", "display_type", "campaign_name_merchant", "is_active", "image_version", "image_format", "image_url" }.Contains(x.Name)));
+			v["gift_point"] ??= I(s.Setting("prices")["gift_point_per_coupon"], 1);
 			return v;
 		}
 
@@ -78,7 +82,8 @@ namespace PriveFen.Server
 				sent.Add(to);
 				s.AddTo(s.User(to), "bp_stock", 1);
 			}
-			On("friend.sendBP", p => { var u = Me(p); SendBp(u, I(p["send_user_id"])); return Ok; });
+			// sendBP: user_id is the friend who receives, send_user_id the sender
+			On("friend.sendBP", p => { SendBp(s.User((int?)p["send_user_id"]), I(p["user_id"])); return Ok; });
 			On("friend.sendBPAll", p => { var u = Me(p); foreach (var f in s.Friends(Uid(u)).ToList()) SendBp(u, Uid(f)); return Ok; });
 
 			On("friendRequest.findByRequestList", p =>
@@ -101,9 +106,14 @@ namespace PriveFen.Server
 				int max = I(s.Setting("prices")["friend_request_max"], 20);
 				if (s.Rows("friend_request").Count(x => I(x["user_id_from"]) == Uid(from) && (bool)x["is_active"]) >= max) throw new RpcError(-32403, "too many requests sent");
 				if (s.Rows("friend_request").Count(x => I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"]) >= max) throw new RpcError(-32407, "their requests are full");
-				var r = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == Uid(from) && I(x["user_id_to"]) == Uid(to) && (bool)x["is_active"])
-					?? s.Add("friend_request", new JObject { ["user_id_from"] = from["id"], ["user_id_to"] = to["id"], ["is_active"] = true, ["is_denied"] = false, ["is_canceled"] = false });
-				return new JObject { ["id"] = r["id"], ["status"] = 1 };
+				// status: 1 = their request to me accepted, 2 = already applied, 3 = applied again, 0 = applied
+				var theirs = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == Uid(to) && I(x["user_id_to"]) == Uid(from) && (bool)x["is_active"]);
+				if (theirs != null) { theirs["is_active"] = false; s.MakeFriends(Uid(from), Uid(to)); return new JObject { ["id"] = theirs["id"], ["status"] = 1 }; }
+				var r = s.Rows("friend_request").LastOrDefault(x => I(x["user_id_from"]) == Uid(from) && I(x["user_id_to"]) == Uid(to));
+				int status = r == null ? 0 : (bool)r["is_active"] ? 2 : 3;
+				if (r == null) r = s.Add("friend_request", new JObject { ["user_id_from"] = from["id"], ["user_id_to"] = to["id"] });
+				r["is_active"] = true; r["is_denied"] = false; r["is_canceled"] = false;
+				return new JObject { ["id"] = r["id"], ["status"] = status };
 			});
 			On("friendRequest.accept", p =>
 			{
@@ -149,8 +159,9 @@ namespace PriveFen.Server
 			});
 			On("friend.sendCoupon", p =>
 			{
-				var u = Me(p);
-				int to = I(p["send_user_id"]);
+				// user_id is the friend who receives, send_user_id the sender
+				var u = s.User((int?)p["send_user_id"]);
+				int to = I(p["user_id"]);
 				var g = s.Get("user_gift", (int?)p["user_gift_id"], "gift");
 				if (I(g["user_id"]) != Uid(u) || (bool)g["is_used"]) throw new RpcError(-32410, "gift cannot be sent");
 				if (to == Uid(u) || !s.IsFriend(Uid(u), to)) throw new RpcError(-32406, "not a friend");
@@ -197,7 +208,7 @@ namespace PriveFen.Server
 					string sum = type.StartsWith("crystal") ? "crystal" : type;
 					if (r[sum]?.Type == JTokenType.Integer) r[sum] = I(r[sum]) + I(pr["amount"], 1);
 					else if (type == "coupon") ((JArray)r["coupon"]).Add(s.Find("coupon", (int?)pr["item_id"]));
-					else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row["id"] });
+					else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row[type + "_id"] });	// the master id: the client names it by CharaInfo/SphereInfo
 					pr["is_accept"] = true;
 					pr["updated_at"] = Now;
 				}
@@ -224,7 +235,7 @@ namespace PriveFen.Server
 						string sum = type.StartsWith("crystal") ? "crystal" : type;
 						if (r[sum]?.Type == JTokenType.Integer) r[sum] = I(r[sum]) + I(b["amount"], 1);
 						else if (type == "coupon") ((JArray)r["coupon"]).Add(s.Find("coupon", (int?)b["item_id"]));
-						else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row["id"] });
+						else if (row != null) ((JArray)r[type]).Add(new JObject { ["id"] = row[type + "_id"] });	// the master id: the client names it by CharaInfo/SphereInfo
 					}
 					accepted.Add(m["mission_id"]);
 				}

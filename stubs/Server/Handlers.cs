@@ -58,6 +58,7 @@ namespace PriveFen.Server
 				var u = Me(p);
 				if (p["code"] != null && (string)p["code"] != (string)u["code"]) throw new RpcError(-32404, "user not found");
 				u["token"] = Guid.NewGuid().ToString("N");
+				u["last_signed_at"] = u["signed_at"];
 				u["signed_at"] = Now;
 				return new JObject { ["token"] = u["token"], ["systemdate"] = Now };
 			});
@@ -149,8 +150,8 @@ namespace PriveFen.Server
 					["userPresent"] = s.Rows("user_present").Count(r => I(r["user_id"]) == uid && !(bool)r["is_accept"]),
 					["friend_request"] = s.Rows("friend_request").Count(r => I(r["user_id_to"]) == uid && (bool)r["is_active"]),
 					["user_gift"] = UnreadGifts(uid),
-					["mission_day"] = missions.Count(m => (bool)m["is_complete"] && !(bool)m["is_accept"] && (string)m["mission"]["type"] == "day"),
-					["mission_all"] = missions.Count(m => (bool)m["is_complete"] && !(bool)m["is_accept"] && (string)m["mission"]["type"] != "day"),
+					["mission_day"] = missions.Count(m => (bool)m["is_complete"] && !(bool)m["is_accept"] && (string)m["mission"]["type"] == "daily"),
+					["mission_all"] = missions.Count(m => (bool)m["is_complete"] && !(bool)m["is_accept"] && (string)m["mission"]["type"] != "daily"),
 					["isValidCampaign"] = false,
 					["is_crystal_sale"] = s.Rows("product", "shop_type", "crystal").Any(r => (bool?)r["data"]?["display"]?["is_sale"] == true),
 					["last_limited_end_at"] = LimitedEnd(u),

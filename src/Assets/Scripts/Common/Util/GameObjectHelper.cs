@@ -8,8 +8,9 @@ using UnityEngine;
 public static class GameObjectHelper {
 	/// <summary>
 	/// 子孫から名前で探す (includeInactive が false なら非アクティブは除く)
+	/// 既定は非アクティブも含む (呼び出し側は非表示にした子を名前で探して表示し直す)
 	/// </summary>
-	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = false) {
+	public static GameObject FindDeep(this GameObject self, string name, bool includeInactive = true) {
 		foreach (Transform child in self.GetComponentsInChildren<Transform>(includeInactive)) {
 			if (child.name == name && child.gameObject != self) {
 				return child.gameObject;
@@ -18,7 +19,6 @@ public static class GameObjectHelper {
 		return null;
 	}
 
-	// transform.FindDeep は Transform.Find と同じく非アクティブな子孫も探す (自身を Awake で隠すチュートリアル矢印を Start で探す)
 	public static GameObject FindDeep(this Component self, string name, bool includeInactive = true) {
 		return FindDeep(self.gameObject, name, includeInactive);
 	}
@@ -27,6 +27,12 @@ public static class GameObjectHelper {
 	/// 子孫から名前で探す (非アクティブも含む)
 	/// </summary>
 	public static GameObject FindGameObject(this GameObject self, string name) {
+		// "A/B/C" は子孫からのパス
+		foreach (Transform child in self.GetComponentsInChildren<Transform>(true)) {
+			if (name.Contains("/") && child.Find(name) != null) {
+				return child.Find(name).gameObject;
+			}
+		}
 		return FindDeep(self, name, true);
 	}
 
