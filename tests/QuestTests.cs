@@ -101,7 +101,9 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("TextCharacterName: Gift Egg", run.Do("tap ButtonNext", "wait 3"));
 		screen = run.Do("tap ButtonBackLarge", "wait 3", "tap ButtonNext", "wait 3");
 		Assert.Contains("TextHelperName: Dave", screen);
-		Assert.Contains("bodyText: 相手の申請を承認しました。", run.Do("tap ButtonRequestFriend"));
+		Assert.Contains("bodyText: フレンド申請しました。", run.Do("tap ButtonRequestFriend"));
+		int dave = (int)run.Server.Store.Rows("user").First(u => (string)u["name"] == "Dave")["id"];
+		Assert.Contains(run.Server.Store.Rows("friend_request"), r => (int)r["user_id_from"] == (int)Me(run)["id"] && (int)r["user_id_to"] == dave);
 		Assert.Contains("--- scene Navigation", run.Do("call ModalCommon.OnClickCloseButton", "wait 2"));
 		Assert.True((int)Me(run)["data"]["gold"] > gold);
 		Assert.Equal("easy", (string)Me(run)["cleared"]["1"][0]);
