@@ -422,7 +422,7 @@ public class ResultBonus : CanvasResultBase
 			}
 			else
 			{
-				parentObj = GameObjectHelper.FindDeep(dropBonusList2, itemName);
+				parentObj = GameObjectHelper.FindDeep(dropBonusList2, itemName, true);
 			}
 			if (i < list.Count)
 			{
