@@ -14,7 +14,7 @@ public class PagingScrollViewController<T> : MonoBehaviour
 
 	[SerializeField] private GameObject cellBase;	// ページのテンプレート
 
-	private ScrollRect scrollRect;
+	private ScrollRect scrollRect { get { return GetComponent<ScrollRect>(); } }	// 親の Awake から先に呼ばれても使えるように
 	private readonly List<PagingScrollViewCell<T>> cells = new List<PagingScrollViewCell<T>>();
 
 	/// <summary>
@@ -24,7 +24,6 @@ public class PagingScrollViewController<T> : MonoBehaviour
 
 	protected virtual void Awake()
 	{
-		scrollRect = GetComponent<ScrollRect>();
 	}
 
 	protected virtual void Start()
@@ -58,13 +57,7 @@ public class PagingScrollViewController<T> : MonoBehaviour
 	private PagingScrollViewCell<T> CreateCell()
 	{
 		GameObject obj = Instantiate(cellBase, cellBase.transform.parent);
-		PagingScrollViewCell<T> cell = obj.GetComponent<PagingScrollViewCell<T>>();
-		if (cell == null) {
-			// プレハブが無い場合はテンプレートにページの種類のコンポーネントを付ける
-			Type cellType = GetType().Assembly.GetTypes().First(c => c.IsSubclassOf(typeof(PagingScrollViewCell<T>)) && !c.IsAbstract);
-			cell = (PagingScrollViewCell<T>)obj.AddComponent(cellType);
-		}
-		return cell;
+		return obj.GetComponent<PagingScrollViewCell<T>>();
 	}
 
 	/// <summary>
