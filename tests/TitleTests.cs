@@ -61,3 +61,18 @@ public class TitleErrorTests
 		Assert.DoesNotContain("--- scene Navigation", run.Do("wait 2"));
 	}
 }
+
+public class MaintenanceTests
+{
+	[Fact]
+	public void MaintenanceShowsItsDialogAndReturnsToTitle()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Server.Store.Db["settings"]["maintenance"] = true;
+		var screen = run.Do("tap ButtonGift");
+		Assert.Contains("modal ModalCommon", screen);
+		Assert.Contains("メンテナンス", screen);
+		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+	}
+}

@@ -130,6 +130,7 @@ namespace PriveFen.Server
 			var ps = req["params"] as JObject ?? new JObject();
 			JObject answer;
 			if (!handlers.TryGetValue(method, out var h)) answer = Error(id, -32601, "Method not found: " + method);
+			else if ((bool?)Store.Db["settings"]?["maintenance"] == true) answer = Error(id, -32503, "Under maintenance");
 			else
 			{
 				try
