@@ -76,3 +76,17 @@ public class MaintenanceTests
 		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
 	}
 }
+
+public class MasterUpdateTests
+{
+	[Fact]
+	public void ChangedMasterDataSendsThePlayerBackToTheTitle()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var alice = run.Server.Store.User(1);
+		run.Server.Store.Db["settings"]["master_updated_at"] = (long)alice["master_fetched_at"] + 1;
+		Assert.Contains("データの更新があるため、一度タイトルに戻ります。", run.Do("tap ButtonGacha"));
+		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+	}
+}

@@ -80,9 +80,11 @@ namespace PriveFen.Server
 			{
 				var r = new JObject();
 				foreach (var t in new[] { "story", "episode", "quest", "pawn", "pawn_group", "pawn_tag", "skill", "skill_condition", "skill_group", "sphere", "sphere_group", "tips" }) r[t] = Master(t);
+				Me(p)["master_fetched_at"] = Now;
 				return r;
 			});
-			On("master.updateCheck", p => new JObject { ["is_updated"] = false });
+			// master data changed (settings.master_updated_at) since the user last fetched it
+			On("master.updateCheck", p => new JObject { ["is_updated"] = I(s.Db["settings"]?["master_updated_at"]) > I(Me(p)["master_fetched_at"]) });
 			foreach (var t in new[] { "pawn.getAll", "pawnGroup.all", "pawnTag.all", "skill.all", "skillCondition.all", "skillGroup.all", "sphere.all", "sphereGroup.all", "story.all" })
 			{
 				var table = t.Split('.')[0] switch { "pawnGroup" => "pawn_group", "pawnTag" => "pawn_tag", "skillCondition" => "skill_condition", "skillGroup" => "skill_group", "sphereGroup" => "sphere_group", var x => x };

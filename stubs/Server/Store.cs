@@ -74,7 +74,7 @@ namespace PriveFen.Server
 
 		// ---- users ----
 
-		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day", "last_login_at", "played", "limited_offers" };
+		static readonly string[] Private = { "secret", "token", "migration_code", "cleared", "counters", "book", "sent_bp", "accepted_missions", "saw_information", "login_days", "last_login_day", "last_login_at", "played", "limited_offers", "master_fetched_at" };
 
 		public JObject User(int? id) => Get("user", id, "user");
 		public JObject UserByCode(string code) => Rows("user").FirstOrDefault(u => (string)u["code"] == code);
