@@ -1,0 +1,156 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class QuestTests : System.IDisposable
+{
+	// the game's statics outlive a run in the test process: the next test starts as a fresh app (no login bonus seen, no helper chosen)
+	public void Dispose() => FreshApp();
+	static void FreshApp()
+	{
+		DataManager.login_bonus_datetime = 0;
+		DataManager.Helper_User = null;
+	}
+
+	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
+	/// tutorial marked done as its end does, starts again (signs in), closes the login bonus and the news: the home page.</summary>
+	static GameRun Veteran()
+	{
+		FreshApp();
+		string folder;
+		using (var first = new GameRun())
+		{
+			folder = first.DataFolder;
+			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
+			DataManager.IsTutorial = false;
+			DataManager.IsWelcome = false;
+		}
+		var run = new GameRun(folder);
+		for (var screen = run.Do("call Title.OnTappedButtonStart", "wait 1"); screen.Contains("modal ModalLoginBonus") || screen.Contains("modal ModalInformationList");)
+			screen = run.Do("tap positiveButton");
+		return run;
+	}
+
+	static JObject Me(GameRun run) => run.Server.Store.Rows("user").First(u => (string)u["name"] == "Hanako");
+
+	const string ToStage = "call Quest.OnClickNormalQuestButton|call SelectChapterTableViewController.OnPressCell 0|call SelectEpisodeTableViewController.OnPressCell 0";
+
+	[Fact]
+	public void NormalLevelOpensOnlyAfterEasyIsClearedAndEventQuestLeadsToHelpers()
+	{
+		using var run = Veteran();
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
+		Assert.Contains("modal ModalSelectQuestLevel", screen);
+		Assert.Contains("TextLevel: 初級", screen);
+		Assert.Contains("TextVitalValue: 3", screen);
+		Assert.Contains("TextBattleCountValue: 2", screen);
+		Assert.DoesNotContain("中級", screen);
+
+		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
+		screen = run.Do(("tap closeButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
+		Assert.Contains("TextLevel: 中級", screen);
+		Assert.Contains("TextBattleCountValue: 3", screen);
+
+		screen = run.Do("tap closeButton", "call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0");
+		Assert.Contains("TextTitleBody: <color=#FFE650>Golem Festival</color>", screen);
+		screen = run.Do("call SelectEventStageTableViewController.OnPressCell 0");
+		Assert.Contains("helperNameText: Alice", screen);
+		Assert.Equal(10000, DataManager.SelectedChapterNo);
+	}
+
+	[Fact]
+	public void StartIsRefusedForARestrictionAndLowStaminaThenCrystalsRecoverItAndTheBattleStarts()
+	{
+		using var run = Veteran();
+		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
+		// stage 2 only lets water characters out: the starter party is refused with the quest's condition
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 1|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
+		Assert.Contains("水属性のキャラクターのみ出撃できます", screen);
+		Assert.Contains("--- scene Navigation", screen);
+
+		var data = (JObject)Me(run)["data"];
+		data["stamina"] = 1;
+		data["recovered_at"] = PriveFen.Server.Store.Now + 21 * 300;	// one point of 22, the rest coming back one a 5 minutes
+		int crystals = (int)data["crystal_free"];
+		screen = run.Do(("call ModalCommon.OnClickCloseButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
+		Assert.Contains("modal ModalCommon", screen);
+		Assert.Contains("--- scene Navigation", screen);
+
+		screen = run.Do("tap positiveButton", "wait 2");
+		Assert.Contains("--- scene Battle", screen);
+		Assert.Contains("floorText: バトル 1/2", screen);
+		Assert.True((int)data["crystal_free"] < crystals);
+		Assert.Equal(22 - 3, (int)data["stamina"]);
+	}
+
+	[Fact]
+	public void AQuestIsPlayedOnTheBoardToItsResultPagesAndBackToTheHub()
+	{
+		using var run = Veteran();
+		int gold = (int)Me(run)["data"]["gold"];
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 3|tap ButtonStart|wait 3").Split('|'));
+		Assert.Contains("floorText: バトル 1/2", screen);
+		// press and release on three pieces of the bottom rows (each clears its same-colour group), then the turn resolves
+		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+		Assert.Contains("--- scene Result", screen);
+		Assert.Contains("TextQuestName: Forest Path", screen);
+		Assert.Contains("experience: <color=#ffcc00>40</color>", run.Do("wait 3"));
+		Assert.Contains("levelText:", run.Do("tap ButtonNext", "wait 3"));
+		// the bonus page opens the page of the new character dropped, and back
+		Assert.Contains("TextCharacterName: Gift Egg", run.Do("tap ButtonNext", "wait 3"));
+		screen = run.Do("tap ButtonBackLarge", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("TextHelperName: Dave", screen);
+		Assert.Contains("bodyText: 相手の申請を承認しました。", run.Do("tap ButtonRequestFriend"));
+		Assert.Contains("--- scene Navigation", run.Do("call ModalCommon.OnClickCloseButton", "wait 2"));
+		Assert.True((int)Me(run)["data"]["gold"] > gold);
+		Assert.Equal("easy", (string)Me(run)["cleared"]["1"][0]);
+	}
+
+	[Fact]
+	public void GameOverContinuesWithACrystalThenThePauseMenuSetsTheVolumeAndGivesUp()
+	{
+		using var run = Veteran();
+		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) enemy["attack"] = 99999;	// the first floor's enemy fells a character a turn
+		var data = (JObject)Me(run)["data"];
+		int crystals = (int)data["crystal_free"];
+		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 3").Split('|'));
+		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "wait 10");
+		Assert.Contains("bodyText: コンティニューしますか？", screen);
+
+		screen = run.Do("tap positiveButton", "wait 2");
+		Assert.DoesNotContain("modal ModalConfirmContinue", screen);
+		Assert.Equal(crystals - 1, (int)data["crystal_free"]);
+
+		// the revived party fells the first floor's enemy; on the next floor the pause menu sets the music volume and gives up
+		screen = run.Do("press 375 270", "release 375 270", "wait 20", "tap menuButton");
+		Assert.Contains("modal ModalQuestGameMenu", screen);
+		Assert.Contains("battleCountText: 2 / 2", screen);
+		run.Do("call ModalQuestGameMenu.OnBGMSlide 0.25");
+		Assert.Equal(0.25f, SoundManager.Instance.Volume.bgmVolume);
+		screen = run.Do("tap positiveButton");
+		Assert.Contains("titleText: ギブアップ", screen);
+		screen = run.Do("call ModalCommon.OnClickPositiveButton", "wait 3");
+		Assert.Contains("--- scene Navigation", screen);
+		Assert.Empty(run.Server.Store.Rows("quest_play"));
+	}
+
+	[Fact]
+	public void AnInterruptedQuestIsResumedAfterARestart()
+	{
+		string folder;
+		using (var run = Veteran())
+		{
+			folder = run.DataFolder;
+			run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 3").Split('|'));
+			Assert.Contains("--- scene Battle", run.Do("press 375 270", "release 375 270", "wait 10"));
+		}
+		FreshApp();
+		using var again = new GameRun(folder);
+		var screen = again.Do("call Title.OnTappedButtonStart", "wait 2");
+		Assert.Contains("titleText: クエスト再開", screen);
+		Assert.Contains("--- scene Battle", again.Do("tap positiveButton", "wait 2"));
+		Assert.Single(again.Server.Store.Rows("quest_play"));
+	}
+}
