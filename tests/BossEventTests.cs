@@ -1,8 +1,14 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 public class BossEventTests
 {
+	const string ToHelper = "tap buttonMulti|wait 2|tap ButtonBattleGiftKeeper|wait 1|call ModalBattleBPConfirm.OnClickBP2Button|wait 1";
+	const string ToBattle = ToHelper + "|call SelectHelperTableViewController.OnPressCell 0|wait 1|tap ButtonStart|wait 3";
+
+	static JObject Data(GameRun run) => (JObject)run.Server.Store.User(1)["data"];
+
 	[Fact]
 	public void HomeMultiButtonOpensTheEventPage()
 	{
@@ -16,12 +22,27 @@ public class BossEventTests
 	}
 
 	[Fact]
-	public void Explore()
+	public void ChallengeWithTwoBpStartsTheBossBattle()
 	{
 		using var run = new GameRun();
-		var log = new System.Text.StringBuilder();
 		run.EnterHub();
-		foreach (var l in new[] { "tap buttonMulti", "wait 2", "show", "tap ButtonBattleGiftKeeper", "wait 1", "call ModalBattleBPConfirm.OnClickBP2Button", "wait 2" }) log.AppendLine(l + "\n" + run.Do(l));
-		System.IO.File.WriteAllText("/tmp/j10-explore.txt", log.ToString());
+		Assert.Contains("helperNameText: Bob", run.Do(ToHelper.Split('|')));
+		Assert.Contains("--- scene Battle", run.Do("call SelectHelperTableViewController.OnPressCell 0", "wait 1", "tap ButtonStart", "wait 3"));
+		Assert.Equal(1, (int)Data(run)["bp"]);
+		Assert.Single(run.Server.Store.Rows("encounter"), e => (int)e["user_id"] == 1 && (bool)e["is_active"]);
+	}
+
+	[Fact]
+	public void TooLittleBpIsRecoveredWithCrystals()
+	{
+		using var run = new GameRun();
+		Data(run)["bp"] = 1;
+		Data(run)["bp_recovered_at"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7200;
+		run.EnterHub();
+		var screen = run.Do((ToHelper + "|call SelectHelperTableViewController.OnPressCell 0|wait 1|tap ButtonStart").Split('|'));
+		Assert.Contains("クリスタルでBPを回復させますか？", screen);
+		Assert.Contains("--- scene Battle", run.Do("tap positiveButton", "wait 3"));
+		Assert.Equal(1, (int)Data(run)["bp"]);
+		Assert.True((int)Data(run)["crystal_free"] < 100);
 	}
 }

@@ -43,7 +43,7 @@ namespace PriveFen.Server
 			var d = s.Data(u);
 			s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600);
 			int fromBp = Math.Min(I(d["bp"]), n);
-			if (fromBp + I(d["bp_stock"]) < n) throw new RpcError(-32400, "not enough bp");
+			if (fromBp + I(d["bp_stock"]) < n) throw new RpcError(-32402, "not enough bp");
 			d["bp"] = I(d["bp"]) - fromBp;
 			d["bp_stock"] = I(d["bp_stock"]) - (n - fromBp);
 			s.Recover(u, "bp", "bp_max", "bp_recovered_at", 3600, true);
