@@ -45,4 +45,39 @@ public class BossEventTests
 		Assert.Equal(1, (int)Data(run)["bp"]);
 		Assert.True((int)Data(run)["crystal_free"] < 100);
 	}
+
+	static JToken Call(GameRun run, string method, string args) =>
+		JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift." + method + "\",\"params\":" + args + "}"))["result"];
+
+	[Fact]
+	public void EventPageShowsTheRunningBossAndTheRescueBadge()
+	{
+		using var run = new GameRun();
+		var dave = Call(run, "multiplay.challenge", "{\"user_id\":4,\"battle_point\":\"1\"}");
+		Call(run, "multiplay.Help", "{\"user_id\":4,\"encounter_id\":" + dave["encounter"]["id"] + "}");
+		Call(run, "multiplay.challenge", "{\"user_id\":1,\"battle_point\":\"1\"}");
+		run.EnterHub();
+		var screen = run.Do("tap buttonMulti", "wait 2");
+		Assert.Contains("bossVitalValueText: 55000", screen);
+		Assert.Contains("battleRemainTimeText: <color=#FFE650>0:59:", screen);
+		Assert.Contains("text Text: 1", screen);
+		Assert.Contains("ButtonRetry", screen);
+	}
+
+	[Fact]
+	public void JoinAFriendsRescueRequest()
+	{
+		using var run = new GameRun();
+		var dave = Call(run, "multiplay.challenge", "{\"user_id\":4,\"battle_point\":\"1\"}");
+		Call(run, "multiplay.Help", "{\"user_id\":4,\"encounter_id\":" + dave["encounter"]["id"] + "}");
+		run.EnterHub();
+		var screen = run.Do("tap buttonMulti", "wait 2", "tap ButtonResuqueRequest", "wait 2");
+		Assert.Contains("requestPlayerText: Daveさんからの依頼", screen);
+		Assert.Contains("battleBossVitalText: 65000", screen);
+		screen = run.Do("call ResqueRequestTableViewController.OnPressCell 0", "wait 1", "call ModalBattleBPConfirm.OnClickBP1Button", "wait 1",
+			"call SelectHelperTableViewController.OnPressCell 1", "wait 1", "tap ButtonStart", "wait 3");
+		Assert.Contains("--- scene Battle", screen);
+		Assert.Contains("playerText: 2/11", screen);
+		Assert.True((bool)run.Server.Store.Rows("rescue").Single(r => (int)r["user_id"] == 1)["is_battle"]);
+	}
 }
