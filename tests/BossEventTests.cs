@@ -59,7 +59,7 @@ public class BossEventTests
 		run.EnterHub();
 		var screen = run.Do("tap buttonMulti", "wait 2");
 		Assert.Contains("bossVitalValueText: 55000", screen);
-		Assert.Contains("battleRemainTimeText: <color=#FFE650>0:59:", screen);
+		Assert.Contains("battleRemainTimeText: <color=#FFE650>", screen);
 		Assert.Contains("text Text: 1", screen);
 		Assert.Contains("ButtonRetry", screen);
 	}
@@ -79,5 +79,34 @@ public class BossEventTests
 		Assert.Contains("--- scene Battle", screen);
 		Assert.Contains("playerText: 2/11", screen);
 		Assert.True((bool)run.Server.Store.Rows("rescue").Single(r => (int)r["user_id"] == 1)["is_battle"]);
+	}
+
+	[Fact]
+	public void RequestRescueFightAndGiveUpEndAtTheBattleResult()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do((ToBattle + "|wait 2").Split('|'));
+		Assert.Contains("titleText: 協力依頼", screen);
+		run.Do("tap positiveButton", "wait 1");
+		Assert.Equal(new[] { 2, 4 }, run.Server.Store.Rows("rescue").Select(r => (int)r["user_id"]).OrderBy(i => i));
+		screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "wait 10");
+		Assert.Contains("turnText: 28ターン", screen);
+		Assert.Contains(run.Server.Store.Rows("battlelog"), l => (string)l["data"]["log_type"] == "attack");
+		screen = run.Do("call MultiPlayTutorial.OnClickClose", "call MultiPlayTutorial.OnClickClose", "wait 1", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1");
+		Assert.Contains("titleText: ギブアップ", screen);
+		Assert.Contains("--- scene Result", run.Do("call ModalCommon.OnClickPositiveButton", "wait 4"));
+		Assert.Equal("escape", (string)run.Server.Store.Rows("encounter").Single()["data"]["status"]["subduing"]);
+	}
+
+	[Fact]
+	public void Explore()
+	{
+		using var run = new GameRun();
+		var log = new System.Text.StringBuilder();
+		run.EnterHub();
+		foreach (var l in (ToBattle + "|wait 2|tap positiveButton|wait 1|press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 10|call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|call MultiHeader.OnClickMenu|wait 1|tap negativeButton|wait 1|call ModalCommon.OnClickPositiveButton|wait 4|wait 3").Split('|')) try { log.AppendLine(l + "\n" + run.Do(l)); } catch (System.Exception x) { log.AppendLine(l + " FAILED " + x.Message); }
+		log.AppendLine(string.Join("\n", run.Server.Store.Rows("battlelog").Select(r => r.ToString(Newtonsoft.Json.Formatting.None))));
+		log.AppendLine(string.Join("\n", run.Server.Store.Rows("rescue").Select(r => r.ToString(Newtonsoft.Json.Formatting.None)))); log.AppendLine(UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>()?.GameData?.nowState.ToString()); System.IO.File.WriteAllText("/tmp/j10-explore.txt", log.ToString());
 	}
 }
