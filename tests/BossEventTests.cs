@@ -95,8 +95,15 @@ public class BossEventTests
 		Assert.Contains(run.Server.Store.Rows("battlelog"), l => (string)l["data"]["log_type"] == "attack");
 		screen = run.Do("call MultiPlayTutorial.OnClickClose", "call MultiPlayTutorial.OnClickClose", "wait 1", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1");
 		Assert.Contains("titleText: ギブアップ", screen);
-		Assert.Contains("--- scene Result", run.Do("call ModalCommon.OnClickPositiveButton", "wait 4"));
+		screen = run.Do("call ModalCommon.OnClickPositiveButton", "wait 4", "wait 3");
+		Assert.Contains("--- scene Result", screen);
+		Assert.Contains("bossName: Gift Keeper", screen);
+		Assert.Contains("currentRank: <color=#FF78B4>2位/2人</color>", screen);
 		Assert.Equal("escape", (string)run.Server.Store.Rows("encounter").Single()["data"]["status"]["subduing"]);
+		Assert.Contains("modal ModalTutorialMultiPlayResult", run.Do("tap ButtonNext", "wait 3"));
+		screen = run.Do("tap ButtonNext", "wait 3");
+		Assert.Contains("--- scene Navigation", screen);
+		Assert.Contains("ButtonBattleGiftKeeper", screen);
 	}
 
 	[Fact]
@@ -105,7 +112,7 @@ public class BossEventTests
 		using var run = new GameRun();
 		var log = new System.Text.StringBuilder();
 		run.EnterHub();
-		foreach (var l in (ToBattle + "|wait 2|tap positiveButton|wait 1|press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 10|call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|call MultiHeader.OnClickMenu|wait 1|tap negativeButton|wait 1|call ModalCommon.OnClickPositiveButton|wait 4|wait 3").Split('|')) try { log.AppendLine(l + "\n" + run.Do(l)); } catch (System.Exception x) { log.AppendLine(l + " FAILED " + x.Message); }
+		foreach (var l in (ToBattle + "|wait 2|tap positiveButton|wait 1|press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 10|call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|call MultiHeader.OnClickMenu|wait 1|tap negativeButton|wait 1|call ModalCommon.OnClickPositiveButton|wait 4|wait 3|tap ButtonNext|wait 3|tap ButtonNext|wait 3").Split('|')) try { log.AppendLine(l + "\n" + run.Do(l)); } catch (System.Exception x) { log.AppendLine(l + " FAILED " + x.Message); }
 		log.AppendLine(string.Join("\n", run.Server.Store.Rows("battlelog").Select(r => r.ToString(Newtonsoft.Json.Formatting.None))));
 		log.AppendLine(string.Join("\n", run.Server.Store.Rows("rescue").Select(r => r.ToString(Newtonsoft.Json.Formatting.None)))); log.AppendLine(UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>()?.GameData?.nowState.ToString()); System.IO.File.WriteAllText("/tmp/j10-explore.txt", log.ToString());
 	}
