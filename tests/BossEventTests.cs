@@ -107,13 +107,18 @@ public class BossEventTests
 	}
 
 	[Fact]
-	public void Explore()
+	public void DefeatTheBossForTheSubjugationBonus()
 	{
 		using var run = new GameRun();
-		var log = new System.Text.StringBuilder();
 		run.EnterHub();
-		foreach (var l in (ToBattle + "|wait 2|tap positiveButton|wait 1|press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 10|call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|call MultiHeader.OnClickMenu|wait 1|tap negativeButton|wait 1|call ModalCommon.OnClickPositiveButton|wait 4|wait 3|tap ButtonNext|wait 3|tap ButtonNext|wait 3").Split('|')) try { log.AppendLine(l + "\n" + run.Do(l)); } catch (System.Exception x) { log.AppendLine(l + " FAILED " + x.Message); }
-		log.AppendLine(string.Join("\n", run.Server.Store.Rows("battlelog").Select(r => r.ToString(Newtonsoft.Json.Formatting.None))));
-		log.AppendLine(string.Join("\n", run.Server.Store.Rows("rescue").Select(r => r.ToString(Newtonsoft.Json.Formatting.None)))); log.AppendLine(UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>()?.GameData?.nowState.ToString()); System.IO.File.WriteAllText("/tmp/j10-explore.txt", log.ToString());
+		const string turn = "press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 8|";
+		var screen = run.Do((ToBattle + "|wait 2|tap negativeButton|wait 1|" + turn + "call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|"
+			+ turn + turn + turn + turn + "call MultiPlayTutorial.OnClickClose|wait 2|press 300 300|release 300 300|wait 5").Split('|'));
+		Assert.Contains("--- scene Result", screen);
+		var boss = run.Server.Store.Rows("encounter").Single();
+		Assert.Equal("win", (string)boss["data"]["status"]["subduing"]);
+		Assert.Contains(run.Server.Store.Rows("battlelog"), l => (string)l["data"]["log_type"] == "subjugation");
+		Assert.Equal(103, (int)Data(run)["crystal_free"]);
+		Assert.Equal(3, (int)run.Server.Store.Rows("raid_event_summary").Single(x => (int)x["user_id"] == 1)["data"]["enemy"]["level"]);
 	}
 }
