@@ -121,4 +121,21 @@ public class BossEventTests
 		Assert.Equal(103, (int)Data(run)["crystal_free"]);
 		Assert.Equal(3, (int)run.Server.Store.Rows("raid_event_summary").Single(x => (int)x["user_id"] == 1)["data"]["enemy"]["level"]);
 	}
+
+	[Fact]
+	public void EventLogRankingHistoryAndRewardPages()
+	{
+		using var run = new GameRun();
+		Call(run, "multiplay.challenge", "{\"user_id\":1,\"battle_point\":\"1\"}");
+		run.EnterHub();
+		var screen = run.Do("tap buttonMulti", "wait 2", "tap ButtonLog", "wait 1");
+		Assert.Contains("battleLogText: Aliceさんがボスに遭遇しました", screen);
+		screen = run.Do("tap negativeButton", "wait 1", "tap ButtonRanking", "wait 2");
+		Assert.Contains("rankingText: <color=#FF78B4>2位/2人</color> / <color=#FFE650>1800pt</color>", screen);
+		screen = run.Do("tap ButtonBack", "wait 1", "tap ButtonHistory", "wait 2");
+		Assert.Contains("requestPlayerText: 自ら遭遇", screen);
+		Assert.Contains("battleBossLevelText: <color=#FF78B4>2</color>", screen);
+		screen = run.Do("tap ButtonBack", "wait 1", "tap ButtonRewardList", "wait 2");
+		Assert.Contains("battleRewardInfoText: <color=#4BB4FF>1 crystal</color>", screen);
+	}
 }
