@@ -138,4 +138,22 @@ public class BossEventTests
 		screen = run.Do("tap ButtonBack", "wait 1", "tap ButtonRewardList", "wait 2");
 		Assert.Contains("battleRewardInfoText: <color=#4BB4FF>1 crystal</color>", screen);
 	}
+
+	[Fact]
+	public void RetryTheOwnBossSeeTheLogAndAJoiningFriend()
+	{
+		using var run = new GameRun();
+		Call(run, "multiplay.challenge", "{\"user_id\":1,\"battle_point\":\"1\"}");
+		run.EnterHub();
+		var screen = run.Do("tap buttonMulti", "wait 2", "tap ButtonRetry", "wait 1", "call ModalBattleBPConfirm.OnClickBP1Button", "wait 1",
+			"call SelectHelperTableViewController.OnPressCell 0", "wait 1", "tap ButtonStart", "wait 3", "wait 2", "tap negativeButton", "wait 1", "call MultiHeader.OnClickLog", "wait 1");
+		Assert.Contains("--- scene Battle", screen);
+		Assert.Contains("battleLogText: Aliceさんがボスに遭遇しました", screen);
+		Assert.Single(run.Server.Store.Rows("encounter"));
+		Assert.Contains("playerText: 1/11", run.Do("tap negativeButton"));
+		Call(run, "multiplay.Help", "{\"user_id\":1,\"encounter_id\":1}");
+		Call(run, "multiplay.battleContinue", "{\"user_id\":4,\"encounter_id\":1,\"battle_point\":\"1\"}");
+		Call(run, "multiplay.Attack", "{\"user_id\":4,\"encounter_id\":1,\"damage\":5000}");
+		Assert.Contains("playerText: 2/11", run.Do("wait 31"));
+	}
 }
