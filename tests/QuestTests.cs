@@ -168,4 +168,27 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("TextTitle: バトルを覚えよう！", screen);
 		Assert.Equal(Constants.TutorialNum.STAGE_1, DataManager.TutorialNum);
 	}
+
+	const string ToBattle = "call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 6";
+
+	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
+	static string At(UnityEngine.Component c)
+	{
+		var p = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().gameUICamera.WorldToScreenPoint(c.transform.position);
+		return System.FormattableString.Invariant($"{p.x} {p.y}");
+	}
+
+	[Fact]
+	public void TappingAnEnemyMarksItAsTheTargetAndASecondTapUnmarksIt()
+	{
+		using var run = Veteran();
+		run.Do(ToBattle.Split('|'));
+		var enemies = UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>();
+		run.Do("press " + At(enemies[1]), "release " + At(enemies[1]));
+		Assert.True(enemies[1].IsShowTargetMaker());
+		Assert.False(enemies[0].IsShowTargetMaker());
+		// a second tap on it takes the marker off again (the target goes back to the first enemy)
+		run.Do("press " + At(enemies[1]), "release " + At(enemies[1]));
+		Assert.False(enemies[1].IsShowTargetMaker());
+	}
 }

@@ -307,8 +307,8 @@ namespace UnityEngine.StandIn
 			}
 			foreach (var part in parts.Skip(root is null || (parts.Length > 1 && parts[0] == root.name) ? 1 : 0))
 			{
-				var c = t.Find(part);
-				if (c is null) { c = new GameObject(part, asset) { placeholder = true }.transform; c.SetParent(t, false); }
+				var c = t.Find(part.TrimStart('-'));	// "-Name": an object the scene keeps inactive
+				if (c is null) { c = new GameObject(part.TrimStart('-'), asset) { placeholder = true, active = part[0] != '-' }.transform; c.SetParent(t, false); }
 				t = c;
 			}
 			return t.gameObject;
