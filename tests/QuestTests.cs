@@ -191,4 +191,27 @@ public class QuestTests : System.IDisposable
 		run.Do("press " + At(enemies[1]), "release " + At(enemies[1]));
 		Assert.False(enemies[1].IsShowTargetMaker());
 	}
+
+	/// <summary>The first party member with its skill gauge full (a skill needs one piece in this test), the board ready again.</summary>
+	static Dorroto.PriveFenClient.PuzzleGame.Character SkillReady(GameRun run)
+	{
+		foreach (var skill in run.Server.Store.Rows("skill")) skill["data"]["piece_count"] = 1;
+		run.Do(ToBattle.Split('|'));
+		var ally = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.Character>();
+		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+		for (int turn = 0; turn < 8 && !ally.IsSkillMax(); turn++)
+			run.Do("press 375 270", "release 375 270", "wait 8");
+		for (int w = 0; w < 15 && !ctrl.IsOperatable(); w++) run.Do("wait 1");
+		return ally;
+	}
+
+	[Fact]
+	public void AFullSkillGaugeFiresTheAllysSkillWhenTapped()
+	{
+		using var run = Veteran();
+		var ally = SkillReady(run);
+		Assert.True(ally.IsSkillMax());
+		run.Do("tap SkillTrigger", "wait 5");
+		Assert.False(ally.IsSkillMax());
+	}
 }
