@@ -214,4 +214,22 @@ public class QuestTests : System.IDisposable
 		run.Do("tap SkillTrigger", "wait 5");
 		Assert.False(ally.IsSkillMax());
 	}
+
+	[Fact]
+	public void ALongPressOnAnAllyShowsItsSkillDetailUntilReleased()
+	{
+		using var run = Veteran();
+		run.Do(ToBattle.Split('|'));
+		var trigger = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.Character>().transform.Find("SkillTrigger").GetComponent<Dorroto.PriveFenClient.PuzzleGame.LongTap>();
+		// the event system's pointer down and up on the ally's skill trigger (the stand-in's pointer reaches 2D colliders only)
+		var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+		trigger.OnPointerDown(press);
+		var screen = run.Do("wait 1");
+		Assert.Contains("textCharaName: Flare", screen);
+		Assert.Contains("textSkillDescription: Blaze Slash: 3 times attack to single", screen);
+		Assert.Contains("textSkillRemainingCount: 発動まであと30ピース", screen);
+		trigger.OnPointerUp(press);
+		Assert.DoesNotContain("textCharaName", run.Do("wait 1"));
+		Assert.True(UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().IsOperatable());
+	}
 }
