@@ -140,3 +140,19 @@ public class MenuTests
 		Assert.Contains("buttonOption", run.Do("tap ButtonHome"));
 	}
 }
+
+public class UnknownErrorTests
+{
+	[Fact]
+	public void AServerFaultShowsProcCodeAndMessageThenTheTitle()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		// a gift without its own point value needs the price settings, which are gone
+		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["type"] = "receive", ["is_used"] = false });
+		run.Server.Store.Db["settings"]["prices"].Parent.Remove();
+		var screen = run.Do("tap ButtonGift", "tap ButtonGiftList");
+		Assert.Contains("bodyText: proc:dorroto.gift.userGift.coupon.listUpReceive /  / code:-32603 /  / Internal error: NullReferenceException", screen);
+		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+	}
+}
