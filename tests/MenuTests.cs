@@ -156,3 +156,22 @@ public class UnknownErrorTests
 		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
 	}
 }
+
+public class BonusQuestTests
+{
+	[Fact]
+	public void ClearingAQuestMeetsTheBonusQuestAndTheHubShowsIt()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Server.Store.Find("episode", 3)["data"]["encounter_rate"] = 100;
+		var screen = run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickNormalQuestButton", "call SelectChapterTableViewController.OnPressCell 0", "call SelectEpisodeTableViewController.OnPressCell 0",
+			"call SelectNormalStageTableViewController.OnPressCell 0", "call ModalSelectQuestLevel.OnClickLevelButton 0", "wait 1", "call SelectHelperTableViewController.OnPressCell 0", "tap ButtonStart", "wait 3");
+		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+		screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("modal ModalBonusQuest", screen);
+		Assert.Contains("bodyText: <color=#FFE650>ゴールド大量ゲットのチャンス！</color>", screen);
+		Assert.NotNull(run.Server.Store.User(1)["bonus_episodes"]["3"]);
+	}
+}

@@ -46,6 +46,7 @@ namespace PriveFen.Server
 				var ev = (JObject)e.DeepClone();
 				var stages = new JArray(s.Rows("quest", "episode_id", e["id"]).OrderBy(q => I(q["stage_number"])).Select(q => QuestView(u, q)));
 				bool inTime = (I(e["start_at"]) == 0 || I(e["start_at"]) <= Now) && (I(e["end_at"]) == 0 || I(e["end_at"]) >= Now);
+				if ((bool?)e["is_bonus"] == true) inTime &= u["bonus_episodes"]?[e["id"].ToString()] != null;	// a bonus episode opens to a user who met it
 				ev["stage"] = stages;
 				ev["play_status"] = new JObject
 				{
@@ -241,9 +242,15 @@ namespace PriveFen.Server
 				var cl = (JArray)(cleared[play["quest_id"].ToString()] ??= new JArray());
 				if (!cl.Any(x => (string)x == (string)play["difficulty"])) cl.Add(play["difficulty"]);
 				Count(u, "quest_clear");
+				// clearing a quest may meet a running bonus episode, at its data.encounter_rate percent: it opens to the user
+				var bonus = s.Rows("episode").FirstOrDefault(e => (bool?)e["is_bonus"] == true && I(e["start_at"]) <= Now && Now <= I(e["end_at"]) && I(e["id"]) != I(s.Find("quest", I(play["quest_id"]))?["episode_id"]));
+				bool met = bonus != null && s.Rng.Next(100) < I(bonus["data"]?["encounter_rate"]);
+				if (met) ((JObject)(u["bonus_episodes"] ??= new JObject()))[bonus["id"].ToString()] = bonus["end_at"];
 				return new JObject
 				{
-					["bonus_quest_encounter"] = 0, ["bonus_quest_remain_time"] = 0, ["gold"] = gold,
+					["bonus_quest_encounter"] = met ? 1 : 0, ["bonus_quest_remain_time"] = met ? I(bonus["end_at"]) - (int)Now : 0, ["gold"] = gold,
+					["bonus_quest_banner"] = met ? bonus["image_banner_url"] : null,
+					["bonus_quest_type"] = (string)s.Rows("quest", "episode_id", bonus?["id"]).FirstOrDefault()?["data"]?["bonus_quest_type"] ?? "none",
 					["experience"] = new JObject
 					{
 						["pawn"] = pawnExp,
