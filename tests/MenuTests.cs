@@ -173,5 +173,7 @@ public class BonusQuestTests
 		Assert.Contains("modal ModalBonusQuest", screen);
 		Assert.Contains("bodyText: <color=#FFE650>ゴールド大量ゲットのチャンス！</color>", screen);
 		Assert.NotNull(run.Server.Store.User(1)["bonus_episodes"]["3"]);
+		// yes: the event quest list, where the bonus episode is now open
+		Assert.Contains("stageNameText: Golden Golems", run.Do("tap positiveButton", "wait 3", "call SelectEventTableViewController.OnPressCell 1", "wait 1"));
 	}
 }
