@@ -90,3 +90,17 @@ public class MasterUpdateTests
 		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
 	}
 }
+
+public class ForcedUpdateTests
+{
+	[Fact]
+	public void ForcedUpdateShowsTheVersionUpDialog()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Server.Store.Db["settings"]["force_update"] = true;
+		var screen = run.Do("tap ButtonGift");
+		Assert.Contains("titleText: アプリバージョンアップ", screen);
+		Assert.Contains("--- scene Navigation", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+	}
+}

@@ -131,6 +131,7 @@ namespace PriveFen.Server
 			JObject answer;
 			if (!handlers.TryGetValue(method, out var h)) answer = Error(id, -32601, "Method not found: " + method);
 			else if ((bool?)Store.Db["settings"]?["maintenance"] == true) answer = Error(id, -32503, "Under maintenance");
+			else if ((bool?)Store.Db["settings"]?["force_update"] == true) answer = Error(id, -32426, "Update the app");
 			else
 			{
 				try
