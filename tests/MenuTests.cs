@@ -140,3 +140,40 @@ public class MenuTests
 		Assert.Contains("buttonOption", run.Do("tap ButtonHome"));
 	}
 }
+
+public class UnknownErrorTests
+{
+	[Fact]
+	public void AServerFaultShowsProcCodeAndMessageThenTheTitle()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		// a gift without its own point value needs the price settings, which are gone
+		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["type"] = "receive", ["is_used"] = false });
+		run.Server.Store.Db["settings"]["prices"].Parent.Remove();
+		var screen = run.Do("tap ButtonGift", "tap ButtonGiftList");
+		Assert.Contains("bodyText: proc:dorroto.gift.userGift.coupon.listUpReceive /  / code:-32603 /  / Internal error: NullReferenceException", screen);
+		Assert.Contains("--- scene Title", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+	}
+}
+
+public class BonusQuestTests
+{
+	[Fact]
+	public void ClearingAQuestMeetsTheBonusQuestAndTheHubShowsIt()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Server.Store.Find("episode", 3)["data"]["encounter_rate"] = 100;
+		var screen = run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickNormalQuestButton", "call SelectChapterTableViewController.OnPressCell 0", "call SelectEpisodeTableViewController.OnPressCell 0",
+			"call SelectNormalStageTableViewController.OnPressCell 0", "call ModalSelectQuestLevel.OnClickLevelButton 0", "wait 1", "call SelectHelperTableViewController.OnPressCell 0", "tap ButtonStart", "wait 3");
+		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+		screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("modal ModalBonusQuest", screen);
+		Assert.Contains("bodyText: <color=#FFE650>ゴールド大量ゲットのチャンス！</color>", screen);
+		Assert.NotNull(run.Server.Store.User(1)["bonus_episodes"]["3"]);
+		// yes: the event quest list, where the bonus episode is now open
+		Assert.Contains("stageNameText: Golden Golems", run.Do("tap positiveButton", "wait 3", "call SelectEventTableViewController.OnPressCell 1", "wait 1"));
+	}
+}
