@@ -43,7 +43,7 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("modal ModalSelectQuestLevel", screen);
 		Assert.Contains("TextLevel: 初級", screen);
 		Assert.Contains("TextVitalValue: 3", screen);
-		Assert.Contains("TextBattleCountValue: 2", screen);
+		Assert.Contains("TextBattleCountValue: 3", screen);
 		Assert.DoesNotContain("中級", screen);
 
 		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
@@ -78,7 +78,7 @@ public class QuestTests : System.IDisposable
 
 		screen = run.Do("tap positiveButton", "wait 2");
 		Assert.Contains("--- scene Battle", screen);
-		Assert.Contains("floorText: バトル 1/2", screen);
+		Assert.Contains("floorText: バトル 1/3", screen);
 		Assert.True((int)data["crystal_free"] < crystals);
 		Assert.Equal(22 - 3, (int)data["stamina"]);
 	}
@@ -89,7 +89,7 @@ public class QuestTests : System.IDisposable
 		using var run = Veteran();
 		int gold = (int)Me(run)["data"]["gold"];
 		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 3|tap ButtonStart|wait 3").Split('|'));
-		Assert.Contains("floorText: バトル 1/2", screen);
+		Assert.Contains("floorText: バトル 1/3", screen);
 		// press and release on three pieces of the bottom rows (each clears its same-colour group), then the turn resolves
 		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
 			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
@@ -128,7 +128,7 @@ public class QuestTests : System.IDisposable
 		// the revived party fells the first floor's enemy; on the next floor the pause menu sets the music volume and gives up
 		screen = run.Do("press 375 270", "release 375 270", "wait 20", "tap menuButton");
 		Assert.Contains("modal ModalQuestGameMenu", screen);
-		Assert.Contains("battleCountText: 2 / 2", screen);
+		Assert.Contains("battleCountText: 2 / 3", screen);
 		run.Do("call ModalQuestGameMenu.OnBGMSlide 0.25");
 		Assert.Equal(0.25f, SoundManager.Instance.Volume.bgmVolume);
 		screen = run.Do("tap positiveButton");
@@ -156,17 +156,47 @@ public class QuestTests : System.IDisposable
 		Assert.Single(again.Server.Store.Rows("quest_play"));
 	}
 
+	/// <summary>Plays a tutorial battle as its lessons ask: closes each lesson, taps the pieces it lights (the lessons' own
+	/// board places), the fire enemy it points at and the second ally's skill, and clears red groups for the fire party.</summary>
+	static string PlayTutorialBattle(GameRun run)
+	{
+		var screen = run.Do("wait 5");
+		for (int step = 0; step < 40 && screen.Contains("--- scene Battle"); step++)
+		{
+			if (screen.Contains("modal ModalTutorial")) { screen = run.Do("tap positiveButton", "wait 2"); continue; }
+			var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+			var taps = new System.Collections.Generic.List<UnityEngine.Component>();
+			taps.AddRange(UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>().Where(e => e.EnemyStatusData.attr == Dorroto.PriveFenClient.PuzzleGame.Attribute.FIRE && !e.IsShowTargetMaker()));
+			taps.AddRange(new[] { ctrl.pieceObjs[3, 2], ctrl.pieceObjs[2, 1], ctrl.pieceObjs[1, 3] }.Select(g => g.transform));
+			taps.AddRange(ctrl.pieceObjs.Cast<UnityEngine.GameObject>().Where(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 0).Take(3).Select(g => g.transform));
+			foreach (var c in taps) if (ctrl != null && c != null) run.Do("press " + At(c), "release " + At(c));
+			if (ctrl != null) UnityEngine.StandIn.Player.Tap(ctrl.GetCharaList()[1].transform.Find("SkillTrigger").gameObject);
+			screen = run.Do("wait 10");
+		}
+		return screen;
+	}
+
 	[Fact]
-	public void ANewUserIsTakenFromTheWelcomeToTheFirstTutorialBattle()
+	public void ANewUserPlaysBothTutorialBattlesFromTheWelcomeAndEndsInTheHub()
 	{
 		FreshApp();
 		using var run = new GameRun();
 		run.SignUp();
-		var screen = run.Do("wait 5");
-		Assert.Contains("--- scene Battle", screen);
-		Assert.Contains("modal ModalTutorial", screen);
-		Assert.Contains("TextTitle: バトルを覚えよう！", screen);
-		Assert.Equal(Constants.TutorialNum.STAGE_1, DataManager.TutorialNum);
+		// stage 1 (attack, heal, combo) with the leader lent as the helper, then its results
+		Assert.Contains("--- scene Result", PlayTutorialBattle(run));
+		var screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 5");
+		Assert.Contains("mainText: 良い調子だね！", screen);
+		Assert.Equal(50, (int)Me(run)["tutorial_progress"]);
+		// stage 2 (miracle piece, attributes, skill) from the tutorial quest with a chosen helper
+		run.Do("tap positiveButton", "wait 2", "tap questButton", "wait 3", "tap positiveButton", "wait 2", "call SelectHelperTableViewController.OnPressCell 0", "wait 3", "tap ButtonStart");
+		Assert.Equal(Constants.TutorialNum.STAGE_2, DataManager.TutorialNum);
+		Assert.Contains("TextQuestName: Golem Cave", PlayTutorialBattle(run));
+		screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("mainText: お疲れさま！", screen);
+		// the tutorial is over: the hub greets with the login bonus instead of another lesson battle
+		Assert.Contains("modal ModalLoginBonus", run.Do("tap ButtonNext", "wait 3"));
+		Assert.Equal(100, (int)Me(run)["tutorial_progress"]);
+		Assert.False(DataManager.IsTutorial);
 	}
 
 	const string ToBattle = "call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 6";

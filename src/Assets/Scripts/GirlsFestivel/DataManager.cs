@@ -272,13 +272,13 @@ public class DataManager {
 		}
 		set {
 			if (value == Constants.TutorialNum.NONE) {
-				appSetting.TutorialProgress = 0;
+				appSetting.TutorialProgress = 100;
 			}
 			else if (value == Constants.TutorialNum.STAGE_2) {
 				appSetting.TutorialProgress = 50;
 			}
 			else {
-				appSetting.TutorialProgress = 100;
+				appSetting.TutorialProgress = 0;
 			}
 			appSetting.Save();
 		} 

@@ -1170,13 +1170,13 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                     rightE = enemy;
                 }
             }
-            if (centerE.EnemyStatusData.attr == Attribute.NONE) {
+            if (centerE.EnemyStatusData.attr == Attribute.FIRE) {
                 GFTLog.D("SetEnemyPositionForTutorial already");
                 return;
             }
             RectTransform centerRT = centerE.gameObject.GetComponent<RectTransform>();
             Vector3 centerPos = new Vector3(centerRT.anchoredPosition3D.x, centerRT.anchoredPosition3D.y, centerRT.anchoredPosition3D.z);
-            if (leftE.EnemyStatusData.attr == Attribute.NONE) {
+            if (leftE.EnemyStatusData.attr == Attribute.FIRE) {
                 GFTLog.D("SetEnemyPositionForTutorial Swap Left");
                 RectTransform leftRT = leftE.gameObject.GetComponent<RectTransform>();
                 centerRT.anchoredPosition3D = new Vector3(leftRT.anchoredPosition3D.x, leftRT.anchoredPosition3D.y, leftRT.anchoredPosition3D.z); 
@@ -1198,7 +1198,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                 if (tutorialState == TutorialState.ATTR_PIECE) {
                     return;
                 } else if (tutorialState == TutorialState.ATTR_ENEMY) {
-                    if (enemy.EnemyStatusData.attr == Attribute.NONE) {
+                    if (enemy.EnemyStatusData.attr == Attribute.FIRE) {
                         AfterTapTutorial();
                     } else {//属性がないキャラをタップしていなかった場合処理をスキップ
                         return;

@@ -133,7 +133,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 					aliveCount++;
 				}
 			}
-			else if( DataManager.TutorialNum == Constants.TutorialNum.START )
+			else if( DataManager.IsTutorial )
 			{
 				friendStatusData = (PawnStatusData)leaderStatusData.Clone();
 				mainStatusDataList.Add( friendStatusData );
