@@ -55,7 +55,7 @@ public static class Program
 		{
 			case "tap":
 				var name = line.Substring(4).Trim();
-				var button = Active<Button>().FirstOrDefault(b => b.gameObject.name == name || b.transform.parent?.name + "/" + b.gameObject.name == name)
+				var button = Active<Button>().LastOrDefault(b => b.gameObject.name == name || b.transform.parent?.name + "/" + b.gameObject.name == name)
 					?? Active<Button>().FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == name));
 				if (button == null) throw new Exception("no active button " + name);
 				button.onClick.Invoke();

@@ -139,6 +139,25 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void GameOverWithoutCrystalsOffersTheCrystalShopThenGivesUp()
+	{
+		using var run = Veteran();
+		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) enemy["attack"] = 99999;
+		Me(run)["data"]["crystal_free"] = 0;	// the quest's start looks the user up again
+		var screen = run.Do(ToBattle.Split('|'));
+		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
+			screen = run.Do("press 375 270", "release 375 270", "wait 10");
+		Assert.Contains("titleText: クリスタル不足", run.Do("tap positiveButton", "wait 2"));
+		screen = run.Do("tap positiveButton", "wait 2");
+		Assert.Contains("modal ModalCrystalShop", screen);
+		Assert.Contains("purchasePriceText: 120円", screen);
+		screen = run.Do("tap negativeButton", "wait 2", "tap negativeButton", "wait 2");
+		Assert.Contains("titleText: ギブアップ", screen);
+		Assert.Contains("--- scene Navigation", run.Do("tap positiveButton", "wait 4"));
+		Assert.Equal(0, (int)Me(run)["data"]["crystal_free"]);
+	}
+
+	[Fact]
 	public void AnInterruptedQuestIsResumedAfterARestart()
 	{
 		string folder;
@@ -241,7 +260,7 @@ public class QuestTests : System.IDisposable
 		using var run = Veteran();
 		var ally = SkillReady(run);
 		Assert.True(ally.IsSkillMax());
-		run.Do("tap SkillTrigger", "wait 5");
+		run.Do("tap characters0/SkillTrigger", "wait 5");
 		Assert.False(ally.IsSkillMax());
 	}
 
