@@ -158,6 +158,22 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AnEnemySkillPlacesWallsFrozenPiecesAndABombOnTheBoard()
+	{
+		using var run = Veteran();
+		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) { enemy["skill"] = JArray.Parse("[{\"id\":9}]"); enemy["vitality"] = 99999; }	// Frost Trap every other turn
+		var screen = run.Do(ToBattle.Split('|'));
+		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+		System.Collections.Generic.List<Dorroto.PriveFenClient.PuzzleGame.Piece> Board() => ctrl.pieceObjs.Cast<UnityEngine.GameObject>().Where(g => g != null).Select(g => g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>()).ToList();
+		Assert.DoesNotContain(Board(), p => p.colorIndex >= 7 || p.isFreeze);
+		for (int turn = 0; turn < 2; turn++) run.Do("press 375 270", "release 375 270", "wait 12");
+		var board = Board();
+		Assert.Equal(4, board.Count(p => p.colorIndex == 7));	// two walls from each of the floor's two enemies
+		Assert.Equal(2, board.Count(p => p.colorIndex == 8));
+		Assert.Equal(4, board.Count(p => p.isFreeze));
+	}
+
+	[Fact]
 	public void AnInterruptedQuestIsResumedAfterARestart()
 	{
 		string folder;

@@ -69,6 +69,11 @@ namespace PriveFen.Server
 		{
 			var v = (JObject)e.DeepClone();
 			v["pawn"] = s.PawnMaster((int?)e["pawn_id"]);
+			// an enemy's skills by id, each with its master skill, group and condition
+			v["skill"] = new JArray((e["skill"] as JArray ?? new JArray()).Select(x => s.Find("skill", (int?)x["id"]) is JObject k ? new JObject
+			{
+				["id"] = k["id"], ["skill_info"] = new JObject { ["skill"] = k, ["group"] = s.Find("skill_group", (int?)k["group_id"]), ["condition"] = s.Find("skill_condition", (int?)k["condition_id"]) },
+			} : null).Where(x => x != null));
 			return v;
 		}
 
