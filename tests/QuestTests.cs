@@ -91,10 +91,12 @@ public class QuestTests : System.IDisposable
 		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 3|tap ButtonStart|wait 3").Split('|'));
 		Assert.Contains("floorText: バトル 1/3", screen);
 		// press and release on three pieces of the bottom rows (each clears its same-colour group), then the turn resolves
+		string header = screen;
 		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
-			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+			if ((screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8")).Contains("--- scene Battle")) header = screen;
 		Assert.Contains("--- scene Result", screen);
 		Assert.Contains("TextQuestName: Forest Path", screen);
+		Assert.Contains("itemText: 1", header);	// the dropped character, counted in the battle's header
 		Assert.Contains("experience: <color=#ffcc00>40</color>", run.Do("wait 3"));
 		Assert.Contains("levelText:", run.Do("tap ButtonNext", "wait 3"));
 		// the bonus page opens the page of the new character dropped, and back
