@@ -246,6 +246,20 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ADragOffTheBoardClearsNothingAndADragOntoAnotherPieceClearsThatOnesGroup()
+	{
+		using var run = Veteran();
+		run.Do(ToBattle.Split('|'));
+		var pieces = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().pieceObjs;
+		UnityEngine.GameObject pressed = pieces[3, 0], dropped = pieces[4, 0];
+		run.Do("press 375 270", "drag 375 1300", "release 375 1300", "wait 1");
+		Assert.Same(pressed, pieces[3, 0]);
+		Assert.Same(dropped, pieces[4, 0]);
+		run.Do("press 375 270", "drag 473 324", "release 473 324", "wait 1");
+		Assert.NotSame(dropped, pieces[4, 0]);
+	}
+
+	[Fact]
 	public void TappingAnEnemyMarksItAsTheTargetAndASecondTapUnmarksIt()
 	{
 		using var run = Veteran();
