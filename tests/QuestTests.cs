@@ -97,7 +97,7 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("--- scene Result", screen);
 		Assert.Contains("TextQuestName: Forest Path", screen);
 		Assert.Contains("itemText: 1", header);	// the dropped character, counted in the battle's header
-		Assert.Contains("experience: <color=#ffcc00>40</color>", run.Do("wait 3"));
+		Assert.Contains("experience: <color=#ffcc00>100</color>", run.Do("wait 3"));
 		Assert.Contains("levelText:", run.Do("tap ButtonNext", "wait 3"));
 		// the bonus page opens the page of the new character dropped, and back
 		Assert.Contains("TextCharacterName: Gift Egg", run.Do("tap ButtonNext", "wait 3"));
@@ -223,6 +223,7 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("--- scene Result", PlayTutorialBattle(run));
 		var screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 5");
 		Assert.Contains("mainText: 良い調子だね！", screen);
+		Assert.Contains("playerRankText: 2", screen);	// the rank-up its result page congratulates on
 		Assert.Equal(50, (int)Me(run)["tutorial_progress"]);
 		// stage 2 (miracle piece, attributes, skill) from the tutorial quest with a chosen helper
 		run.Do("tap positiveButton", "wait 2", "tap questButton", "wait 3", "tap positiveButton", "wait 2", "call SelectHelperTableViewController.OnPressCell 0", "wait 3", "tap ButtonStart");
