@@ -175,5 +175,9 @@ public class BonusQuestTests
 		Assert.NotNull(run.Server.Store.User(1)["bonus_episodes"]["3"]);
 		// yes: the event quest list, where the bonus episode is now open
 		Assert.Contains("stageNameText: Golden Golems", run.Do("tap positiveButton", "wait 3", "call SelectEventTableViewController.OnPressCell 1", "wait 1"));
+		// answered once: back at the title and signed in again, it does not show
+		screen = run.Do("tap ButtonHome", "tap buttonOption", "tap ButtonTitle", "wait 1", "call Title.OnTappedButtonStart", "wait 2");
+		Assert.StartsWith("--- scene Navigation", screen.Trim());
+		Assert.DoesNotContain("modal ModalBonusQuest", screen);
 	}
 }

@@ -8,6 +8,8 @@ using Dorroto.PriveFenClient.Sdk.Net;
 public class Title : PriveFenClientBaseBehaviour {
 
 	void Start () {
+		// 前回のセッションで受け取ったレスポンスを消す (メニューからのタイトル, 引き継ぎ, エラー)
+		DataManager.InitResponseVariable();
 		// 通常起動後に1回だけ
 		DataManager.LoadPlayerPrefs();
 		DataManager.InitApplicationSetting();
