@@ -120,6 +120,8 @@ public class BossEventTests
 		Assert.Contains(run.Server.Store.Rows("battlelog"), l => (string)l["data"]["log_type"] == "subjugation");
 		Assert.Equal(103, (int)Data(run)["crystal_free"]);
 		Assert.Equal(3, (int)run.Server.Store.Rows("raid_event_summary").Single(x => (int)x["user_id"] == 1)["data"]["enemy"]["level"]);
+		// Next while the damage counts up shows the final numbers
+		Assert.Contains("damage: <color=#ffcc00>" + run.Server.Store.Rows("encounter_summary").Single()["data"]["attack_damage"] + "</color>", run.Do("tap ButtonNext"));
 	}
 
 	[Fact]

@@ -220,6 +220,7 @@ namespace StansAssets.Animation
 		{
 			tweens.Remove(args);
 			isRunning = false;
+			enabled = false;	// stopped: no further Update applies a value before the destroy at the frame's end
 			Destroy(this);
 		}
 
