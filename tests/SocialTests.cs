@@ -144,6 +144,24 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void SharingAnInviteHandsTheMessageWithTheIdToTheShareSheet()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Do("tap ButtonFriend", "tap ButtonFriendSearch");
+		var log = new System.IO.StringWriter();
+		var console = System.Console.Out;
+		System.Console.SetOut(log);
+		string screen;
+		try { screen = run.Do("call FriendSearch.onTappedTweetButton"); }
+		finally { System.Console.SetOut(console); }
+		Assert.DoesNotContain("modal ModalCommon", screen);
+		Assert.Contains("SocialWorker share to Twitter: ", log.ToString());
+		Assert.Contains("ID「100000001」", log.ToString());
+		Assert.Contains("PostTweetCallback = Success", log.ToString());
+	}
+
+	[Fact]
 	public void AFriendsLeaderOpensOnTheCharacterDetailPage()
 	{
 		using var run = Home();
