@@ -422,7 +422,7 @@ public class ResultBonus : CanvasResultBase
 			}
 			else
 			{
-				parentObj = GameObjectHelper.FindDeep(dropBonusList2, itemName, true);
+				parentObj = GameObjectHelper.FindDeep(dropBonusList2, itemName);
 			}
 			if (i < list.Count)
 			{
