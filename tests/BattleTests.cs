@@ -36,7 +36,7 @@ public class BattleTests : System.IDisposable
 	// the progress save that BasePuzzleController.UpdataPuzzleData makes at READY
 	static ProgressionPuzzleData Save(QuestGameData game)
 	{
-		var save = ScriptableObject.CreateInstance<ProgressionPuzzleData>();
+		var save = (ProgressionPuzzleData)ScriptableObject.CreateInstance(typeof(ProgressionPuzzleData));
 		save.puzzleData = new PuzzleData();
 		game.UpdatePuzzleData(save);
 		return save;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine.StandIn;
@@ -75,6 +76,45 @@ public sealed class GameRun : IDisposable
 		if (screen.Contains("modal ModalInformationList")) screen = Do("tap negativeButton");
 		if (screen.Contains("modal ModalLimitedShop")) screen = Do("tap negativeButton");
 		return screen;
+	}
+
+	/// <summary>A new user signs up and plays both tutorial battles and their results as the lessons ask: the hub.</summary>
+	public string PlayTutorial(string name = "Hanako")
+	{
+		SignUp(name);
+		PlayTutorialBattle();
+		Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 5",
+			"tap positiveButton", "wait 2", "tap questButton", "wait 3", "tap positiveButton", "wait 2", "call SelectHelperTableViewController.OnPressCell 0", "wait 3", "tap ButtonStart");
+		PlayTutorialBattle();
+		return Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+	}
+
+	/// <summary>Plays a tutorial battle as its lessons ask: closes each lesson, taps the pieces it lights (the lessons' own
+	/// board places), the fire enemy it points at and the second ally's skill, and clears red groups for the fire party.</summary>
+	public string PlayTutorialBattle()
+	{
+		var screen = Do("wait 5");
+		for (int step = 0; step < 40 && screen.Contains("--- scene Battle"); step++)
+		{
+			if (screen.Contains("modal ModalTutorial")) { screen = Do("tap positiveButton", "wait 2"); continue; }
+			var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+			var taps = new List<UnityEngine.Component>();
+			taps.AddRange(UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>().Where(e => e.EnemyStatusData.attr == Dorroto.PriveFenClient.PuzzleGame.Attribute.FIRE && !e.IsShowTargetMaker()));
+			taps.AddRange(new[] { ctrl.pieceObjs[3, 2], ctrl.pieceObjs[2, 1], ctrl.pieceObjs[1, 3] }.Select(g => g.transform));
+			taps.AddRange(ctrl.pieceObjs.Cast<UnityEngine.GameObject>().Where(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 0).Take(3).Select(g => g.transform));
+			foreach (var c in taps) if (ctrl != null && c != null) Do("press " + At(c), "release " + At(c));
+			if (ctrl != null) Player.Tap(ctrl.GetCharaList()[1].transform.Find("SkillTrigger").gameObject);
+			screen = Do("wait 10");
+		}
+		return screen;
+	}
+
+	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
+	public static string At(UnityEngine.Component c)
+	{
+		var camera = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().gameUICamera;
+		UnityEngine.Vector3 origin = camera.ScreenToWorldPoint(UnityEngine.Vector3.zero), unit = camera.ScreenToWorldPoint(UnityEngine.Vector3.one) - origin, p = c.transform.position - origin;
+		return System.FormattableString.Invariant($"{p.x / unit.x} {p.y / unit.y}");
 	}
 
 	public void Dispose()

@@ -12,8 +12,8 @@ public class QuestTests : System.IDisposable
 		DataManager.Helper_User = null;
 	}
 
-	/// <summary>A user past the tutorial: signs up, leaves before the welcome (which starts the tutorial battle), has the
-	/// tutorial marked done as its end does, starts again (signs in), closes the login bonus and the news: the home page.</summary>
+	/// <summary>A user past the tutorial: signs up, plays both tutorial battles, starts again (signs in), closes the login
+	/// bonus and the news: the home page.</summary>
 	static GameRun Veteran()
 	{
 		FreshApp();
@@ -21,9 +21,7 @@ public class QuestTests : System.IDisposable
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
-			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
-			DataManager.IsTutorial = false;
-			DataManager.IsWelcome = false;
+			first.PlayTutorial();
 		}
 		var run = new GameRun(folder);
 		for (var screen = run.Do("call Title.OnTappedButtonStart", "wait 1"); screen.Contains("modal ModalLoginBonus") || screen.Contains("modal ModalInformationList");)
@@ -39,17 +37,14 @@ public class QuestTests : System.IDisposable
 	public void NormalLevelOpensOnlyAfterEasyIsClearedAndEventQuestLeadsToHelpers()
 	{
 		using var run = Veteran();
+		// the tutorial cleared the first stage's easy level: its normal level is open, the hard one waits for normal
 		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
 		Assert.Contains("modal ModalSelectQuestLevel", screen);
 		Assert.Contains("TextLevel: 初級", screen);
 		Assert.Contains("TextVitalValue: 3", screen);
 		Assert.Contains("TextBattleCountValue: 3", screen);
-		Assert.DoesNotContain("中級", screen);
-
-		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
-		screen = run.Do(("tap closeButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0").Split('|'));
 		Assert.Contains("TextLevel: 中級", screen);
-		Assert.Contains("TextBattleCountValue: 3", screen);
+		Assert.DoesNotContain("上級", screen);
 
 		screen = run.Do("tap closeButton", "call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0");
 		Assert.Contains("TextTitleBody: <color=#FFE650>Golem Festival</color>", screen);
@@ -62,15 +57,15 @@ public class QuestTests : System.IDisposable
 	public void StartIsRefusedForARestrictionAndLowStaminaThenCrystalsRecoverItAndTheBattleStarts()
 	{
 		using var run = Veteran();
-		Me(run)["cleared"] = new JObject { ["1"] = new JArray("easy") };
 		// stage 2 only lets water characters out: the starter party is refused with the quest's condition
 		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 1|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
 		Assert.Contains("水属性のキャラクターのみ出撃できます", screen);
 		Assert.Contains("--- scene Navigation", screen);
 
 		var data = (JObject)Me(run)["data"];
+		int max = (int)data["stamina_max"];
 		data["stamina"] = 1;
-		data["recovered_at"] = PriveFen.Server.Store.Now + 21 * 300;	// one point of 22, the rest coming back one a 5 minutes
+		data["recovered_at"] = PriveFen.Server.Store.Now + (max - 1) * 300;	// one point of the most, the rest coming back one a 5 minutes
 		int crystals = (int)data["crystal_free"];
 		screen = run.Do(("call ModalCommon.OnClickCloseButton|call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart").Split('|'));
 		Assert.Contains("modal ModalCommon", screen);
@@ -80,7 +75,7 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("--- scene Battle", screen);
 		Assert.Contains("floorText: バトル 1/3", screen);
 		Assert.True((int)data["crystal_free"] < crystals);
-		Assert.Equal(22 - 3, (int)data["stamina"]);
+		Assert.Equal(max - 3, (int)data["stamina"]);
 	}
 
 	[Fact]
@@ -193,26 +188,6 @@ public class QuestTests : System.IDisposable
 		Assert.Single(again.Server.Store.Rows("quest_play"));
 	}
 
-	/// <summary>Plays a tutorial battle as its lessons ask: closes each lesson, taps the pieces it lights (the lessons' own
-	/// board places), the fire enemy it points at and the second ally's skill, and clears red groups for the fire party.</summary>
-	static string PlayTutorialBattle(GameRun run)
-	{
-		var screen = run.Do("wait 5");
-		for (int step = 0; step < 40 && screen.Contains("--- scene Battle"); step++)
-		{
-			if (screen.Contains("modal ModalTutorial")) { screen = run.Do("tap positiveButton", "wait 2"); continue; }
-			var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
-			var taps = new System.Collections.Generic.List<UnityEngine.Component>();
-			taps.AddRange(UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>().Where(e => e.EnemyStatusData.attr == Dorroto.PriveFenClient.PuzzleGame.Attribute.FIRE && !e.IsShowTargetMaker()));
-			taps.AddRange(new[] { ctrl.pieceObjs[3, 2], ctrl.pieceObjs[2, 1], ctrl.pieceObjs[1, 3] }.Select(g => g.transform));
-			taps.AddRange(ctrl.pieceObjs.Cast<UnityEngine.GameObject>().Where(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 0).Take(3).Select(g => g.transform));
-			foreach (var c in taps) if (ctrl != null && c != null) run.Do("press " + At(c), "release " + At(c));
-			if (ctrl != null) UnityEngine.StandIn.Player.Tap(ctrl.GetCharaList()[1].transform.Find("SkillTrigger").gameObject);
-			screen = run.Do("wait 10");
-		}
-		return screen;
-	}
-
 	[Fact]
 	public void ANewUserPlaysBothTutorialBattlesFromTheWelcomeAndEndsInTheHub()
 	{
@@ -220,7 +195,7 @@ public class QuestTests : System.IDisposable
 		using var run = new GameRun();
 		run.SignUp();
 		// stage 1 (attack, heal, combo) with the leader lent as the helper, then its results
-		Assert.Contains("--- scene Result", PlayTutorialBattle(run));
+		Assert.Contains("--- scene Result", run.PlayTutorialBattle());
 		var screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 5");
 		Assert.Contains("mainText: 良い調子だね！", screen);
 		Assert.Contains("playerRankText: 2", screen);	// the rank-up its result page congratulates on
@@ -228,7 +203,7 @@ public class QuestTests : System.IDisposable
 		// stage 2 (miracle piece, attributes, skill) from the tutorial quest with a chosen helper
 		run.Do("tap positiveButton", "wait 2", "tap questButton", "wait 3", "tap positiveButton", "wait 2", "call SelectHelperTableViewController.OnPressCell 0", "wait 3", "tap ButtonStart");
 		Assert.Equal(Constants.TutorialNum.STAGE_2, DataManager.TutorialNum);
-		Assert.Contains("TextQuestName: Golem Cave", PlayTutorialBattle(run));
+		Assert.Contains("TextQuestName: Golem Cave", run.PlayTutorialBattle());
 		screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
 		Assert.Contains("mainText: お疲れさま！", screen);
 		// the tutorial is over: the hub greets with the login bonus instead of another lesson battle
@@ -238,13 +213,6 @@ public class QuestTests : System.IDisposable
 	}
 
 	const string ToBattle = "call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 6";
-
-	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
-	static string At(UnityEngine.Component c)
-	{
-		var p = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().gameUICamera.WorldToScreenPoint(c.transform.position);
-		return System.FormattableString.Invariant($"{p.x} {p.y}");
-	}
 
 	[Fact]
 	public void ADragOffTheBoardClearsNothingAndADragOntoAnotherPieceClearsThatOnesGroup()
@@ -266,11 +234,11 @@ public class QuestTests : System.IDisposable
 		using var run = Veteran();
 		run.Do(ToBattle.Split('|'));
 		var enemies = UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>();
-		run.Do("press " + At(enemies[1]), "release " + At(enemies[1]));
+		run.Do("press " + GameRun.At(enemies[1]), "release " + GameRun.At(enemies[1]));
 		Assert.True(enemies[1].IsShowTargetMaker());
 		Assert.False(enemies[0].IsShowTargetMaker());
 		// a second tap on it takes the marker off again (the target goes back to the first enemy)
-		run.Do("press " + At(enemies[1]), "release " + At(enemies[1]));
+		run.Do("press " + GameRun.At(enemies[1]), "release " + GameRun.At(enemies[1]));
 		Assert.False(enemies[1].IsShowTargetMaker());
 	}
 

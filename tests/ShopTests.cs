@@ -5,19 +5,15 @@ using Xunit;
 
 public class ShopTests
 {
-	/// <summary>A signed-up player past the tutorial who has seen today's login bonus, started again: the home page.</summary>
+	/// <summary>A signed-up player who played the tutorial and has seen today's login bonus, started again: the home page.</summary>
 	static GameRun Hub(Action<JObject> user = null)
 	{
 		string folder;
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
-			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
-			DataManager.TutorialProgress = 100;
-			DataManager.login_bonus_datetime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - Constants.DATE_LOGIN_BONUS_HOUR * 3600;
-			DataManager.SavePlayerPrefs();
+			first.PlayTutorial();
 		}
-		DataManager.IsWelcome = false;
 		var run = new GameRun(folder);
 		user?.Invoke((JObject)run.Server.Store.Rows("user").Last());
 		Assert.Contains("--- scene Navigation", run.Do("call Title.OnTappedButtonStart", "wait 2"));
@@ -38,8 +34,8 @@ public class ShopTests
 
 		screen = run.Do("call ModalGachaRateList.OnClickNegativeButton", "tap ButtonRight", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap", "call GachaAnim.OnAllFinished", "wait 3");
 		Assert.Equal(11, run.Server.Store.Rows("user_pawn").Count() - pawns);
-		Assert.Equal(5, Crystals(run));
-		Assert.Matches(@"crystalText: 5\r?\n", screen);
+		Assert.Equal(15, Crystals(run));
+		Assert.Matches(@"crystalText: 15\r?\n", screen);
 		Assert.Matches("TextCharaName: [A-Z]", screen);
 
 		screen = run.Do("tap groupButton2");
@@ -71,18 +67,18 @@ public class ShopTests
 		using var run = Hub();
 		var screen = run.Do("tap ButtonShop", "tap ButtonCrystalBuy", "call ShopCrystal.OnClickPurchase crystal_100", "tap positiveButton");
 		Assert.Contains("購入がキャンセルされました。", screen);
-		Assert.Equal(50, Crystals(run));
+		Assert.Equal(60, Crystals(run));
 
 		Me(run)["stamina"] = 2;
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonShop", "tap ButtonVitalRecovery", "tap positiveButton");
 		Assert.Contains("体力が回復しました。", screen);
-		Assert.Equal(45, Crystals(run));
-		Assert.Equal(22, (int)Me(run)["stamina"]);
+		Assert.Equal(55, Crystals(run));
+		Assert.Equal((int)Me(run)["stamina_max"], (int)Me(run)["stamina"]);
 
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "call ModalCommon.OnClickCloseButton", "tap ButtonCharaExtension", "tap positiveButton");
 		Assert.Contains("キャラクター枠を拡張しました。", screen);
 		Assert.Equal(5, (int)Me(run)["adjust_pawn"]);
-		Assert.Equal(44, Crystals(run));
+		Assert.Equal(54, Crystals(run));
 	}
 
 	[Fact]
@@ -94,11 +90,12 @@ public class ShopTests
 		Assert.Matches("timeLimitText: 終了まで<color=#FF4B4B>(59分|1時間)", screen);
 		Assert.Contains("itemPriceText: 価格：3000ゴールド", screen);
 
+		int stamina = (int)Me(run)["stamina"];
 		screen = run.Do("tap positiveButton", "tap purchaseButton");
 		Assert.Contains("ゴールドを<color=#FFE650>3000</color>消費して", screen);
 		screen = run.Do("tap positiveButton", "call ModalCommon.OnClickCloseButton");
-		Assert.Contains("goldText: 7,000", screen);
-		Assert.Equal(52, (int)Me(run)["stamina"]);
+		Assert.Contains("goldText: 7,800", screen);
+		Assert.Equal(stamina + 30, (int)Me(run)["stamina"]);
 	}
 
 	[Fact]

@@ -4,18 +4,16 @@ using Xunit;
 
 public class SocialTests
 {
-	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
-	/// the day's login bonus already seen on the first return.</summary>
+	/// <summary>A new player who played the tutorial and comes back the same day: the home page, the day's login bonus
+	/// already seen after the tutorial.</summary>
 	static GameRun Home()
 	{
 		string folder;
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
-			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
-			DataManager.TutorialProgress = 100;
+			first.PlayTutorial();
 		}
-		using (var again = new GameRun(folder)) again.Do("call Title.OnTappedButtonStart");
 		var run = new GameRun(folder);
 		run.Do("call Title.OnTappedButtonStart");
 		return run;
@@ -30,9 +28,9 @@ public class SocialTests
 		using var run = Home();
 		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendList");
 		Assert.Contains("nameText: Alice", screen);
-		Assert.Contains("TextBody: 2 / 20", screen);
+		Assert.Contains("TextBody: 2 / 22", screen);
 		screen = run.Do("call FriendListTableViewController.OnPressCell 0", "tap positiveButton", "call ModalCommon.OnClickCloseButton");
-		Assert.Contains("TextBody: 1 / 20", screen);
+		Assert.Contains("TextBody: 1 / 22", screen);
 		Assert.False(Friends(run, "Hanako", "Alice"));
 
 		screen = run.Do("tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApplyTableViewController.OnPressApproval 0");

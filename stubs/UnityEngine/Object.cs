@@ -15,20 +15,15 @@ namespace UnityEngine
 		internal Object Copy() { var o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
 		string _name = "";
 		public virtual string name { get => _name; set => _name = value; }
-		public HideFlags hideFlags { get; set; }
 
 		static bool Alive(Object o) => o is not null && !o.destroyed;
 		public static bool operator ==(Object x, Object y) => ReferenceEquals(x, y) || (!Alive(x) && !Alive(y));
 		public static bool operator !=(Object x, Object y) => !(x == y);
-		public static implicit operator bool(Object o) => Alive(o);
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && !Alive(this);
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
-		public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
 		public static void Destroy(Object obj) => Player.Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) => Player.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Player.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -36,15 +31,6 @@ namespace UnityEngine
 		}
 		public static T Instantiate<T>(T original) where T : Object => (T)Player.Clone(original, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Player.Clone(original, parent);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Player.Clone(original, parent, worldPositionStays);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			var c = Instantiate(original);
-			var t = (c as GameObject)?.transform ?? (c as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return c;
-		}
-		public static Object Instantiate(Object original) => Player.Clone(original, null);
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
@@ -52,7 +38,6 @@ namespace UnityEngine
 			.SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).Cast<Object>()).ToArray();
 	}
 
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object
@@ -63,14 +48,9 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public string scene => Player.sceneName;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -87,7 +67,6 @@ namespace UnityEngine
 			active = value;
 			if (activeInHierarchy) Player.Activated(this);
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		internal Component Attach(Type type)
 		{
@@ -112,9 +91,7 @@ namespace UnityEngine
 		/// code asks for is added on demand, as the real asset would have carried it.</summary>
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c))
 			?? (placeholder && !destroyed && type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type) : null);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
 		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => transform.Tree()
@@ -141,13 +118,8 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Player.live.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		/// <summary>Calls the method on every MonoBehaviour of an active object (messages do not reach inactive objects).</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -164,10 +136,6 @@ namespace UnityEngine
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var t in transform.Tree().ToArray()) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 
 	public class Component : Object
@@ -177,19 +145,13 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set { if (go is not null) go.name = value; } }
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
 		/// <summary>Called by the loop when the component wakes (engine components' own start-up, e.g. play on awake).</summary>
 		internal virtual void EngineAwake() { }
 	}
@@ -203,7 +165,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout { get; set; }
 		public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -211,21 +172,12 @@ namespace UnityEngine
 			var m = Player.FindMethod(GetType(), methodName, value);
 			return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-		public void StopCoroutine(IEnumerator routine) => Player.coroutines.Where(c => c.owner == this && c.stack.Contains(routine)).ToList().ForEach(c => c.stopped = true);
-		public void StopCoroutine(string methodName) => Player.coroutines.Where(c => c.owner == this && c.method == methodName).ToList().ForEach(c => c.stopped = true);
 		public void StopAllCoroutines() => Player.coroutines.Where(c => c.owner == this).ToList().ForEach(c => c.stopped = true);
 		public void Invoke(string methodName, float time) => Player.Invoke(this, methodName, time, -1f);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Player.Invoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Player.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string methodName) => Player.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking(string methodName) => Player.invokes.Any(i => i.owner == this && i.method == methodName);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var o = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -237,8 +189,6 @@ namespace UnityEngine
 	public class StateMachineBehaviour : ScriptableObject
 	{
 		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
 	public class YieldInstruction { }
@@ -257,7 +207,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -271,18 +220,9 @@ namespace UnityEngine
 		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting => predicate();
 	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => !predicate();
-	}
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone => true;
-		public float progress => 1f;
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 	public class ResourceRequest : AsyncOperation
 	{

@@ -55,8 +55,6 @@ namespace UnityEngine.StandIn
 		public static void Post(Action action) { lock (posted) posted.Enqueue(action); }
 		/// <summary>Queues a pointer state; each frame takes one, so a press then a release spans two frames.</summary>
 		public static void SetPointer(Vector3 screenPos, bool pressed) => pointer.Enqueue((screenPos, pressed));
-		/// <summary>Registers an asset that Resources.Load returns for the path.</summary>
-		public static void SetAsset(string path, Object asset) => assets[(path, null)] = asset;
 
 		public static void Run(float seconds) { var end = Time.time + seconds - Time.step / 2; while (Time.time < end) Step(); }
 		public static bool RunUntil(Func<bool> condition, float maxSeconds)
@@ -81,7 +79,6 @@ namespace UnityEngine.StandIn
 			return done;
 		}
 		public static void Quit() { foreach (var b in behaviours.ToArray()) Message(b, "OnApplicationQuit"); PlayerPrefs.Save(); }
-		public static void Pause(bool paused) { foreach (var b in behaviours.ToArray()) Message(b, "OnApplicationPause", paused); }
 
 		/// <summary>One frame: posted callbacks, input, Start, Update, Invoke, coroutines, end of frame, destroys, scene load.</summary>
 		public static void Step()

@@ -8,10 +8,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
-		public float depth { get; set; }
-		public Color backgroundColor { get; set; } = Color.black;
 		/// <summary>The enabled camera tagged MainCamera; a scene always has one, so one is made when missing.</summary>
 		public static Camera main
 		{
@@ -30,48 +27,24 @@ namespace UnityEngine
 			var c = transform.position;
 			return new Vector3(c.x + (p.x - Screen.width / 2f) * Unit, c.y + (p.y - Screen.height / 2f) * Unit, c.z + p.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			var c = transform.position;
-			return new Vector3((p.x - c.x) / Unit + Screen.width / 2f, (p.y - c.y) / Unit + Screen.height / 2f, p.z - c.z);
-		}
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	[RequireComponent(typeof(UI.CanvasScaler))]
 	public sealed class Canvas : Behaviour
 	{
 		public Camera worldCamera { get; set; }
-		public RenderMode renderMode { get; set; }
-		public int sortingOrder { get; set; }
-		public bool overrideSorting { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public float planeDistance { get; set; } = 100f;
-		public float scaleFactor { get; set; } = 1f;
-		public static void ForceUpdateCanvases() { }
-	}
-	public sealed class CanvasGroup : Behaviour
-	{
-		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public Material material { get; set; } = new Material();
-		public Material sharedMaterial { get => material; set => material = value; }
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
 	}
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 	public sealed class ParticleSystemRenderer : Renderer { }
 
@@ -83,11 +56,7 @@ namespace UnityEngine
 	public sealed class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public bool LoadImage(byte[] data) => data != null;
-		public void Apply() { }
 	}
-	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
 	public sealed class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
@@ -95,30 +64,9 @@ namespace UnityEngine
 		public Vector2 pivot { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
 	}
-	public sealed class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
-	public class Material : Object
-	{
-		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
-		public Shader shader { get; set; }
-		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
-	}
-	public sealed class Font : Object
-	{
-		public Font() { }
-		public Font(string name) { this.name = name; }
-	}
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public sealed class TextAsset : Object
-	{
-		public TextAsset() { }
-		public TextAsset(string text) { this.text = text; }
-		public string text { get; } = "";
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
-	}
+	public class Material : Object { }
+	public sealed class Font : Object { }
+	public enum TextAnchor { UpperLeft, UpperCenter }
 
 	/// <summary>A particle system plays for <see cref="duration"/> seconds of frame time (forever when looping).</summary>
 	[RequireComponent(typeof(ParticleSystemRenderer))]
@@ -129,10 +77,6 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public float duration { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
-		public float startSize { get; set; } = 1f;
-		public float startLifetime { get; set; } = 1f;
-		public float startSpeed { get; set; } = 1f;
-		public float playbackSpeed { get; set; } = 1f;
 		internal override void EngineAwake() { if (playOnAwake) Play(); }
 		public void Play() => Play(true);
 		public void Play(bool withChildren)
@@ -146,42 +90,17 @@ namespace UnityEngine
 			startedAt = double.NaN;
 			if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>(true).Where(p => p != this)) p.Stop(false);
 		}
-		public void Pause() => Stop();
-		public void Clear() { }
-		public void Simulate(float t) { }
 		public bool isPlaying => !double.IsNaN(startedAt) && gameObject.activeInHierarchy && (loop || Time.time - startedAt < duration);
 		public bool isStopped => !isPlaying;
-		public bool isPaused => false;
-		public bool IsAlive() => isPlaying;
-		public int particleCount => isPlaying ? 1 : 0;
 	}
 
-	public struct AnimatorStateInfo
-	{
-		internal string state;
-		public float normalizedTime { get; internal set; }
-		public float length => 1f;
-		public bool IsName(string name) => state == name;
-	}
-	public class RuntimeAnimatorController : Object { }
+	public struct AnimatorStateInfo { }
 	public sealed class Animator : Behaviour
 	{
-		readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
-		string state = "";
 		public float speed { get; set; } = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-		public void Play(string stateName) => Play(stateName, -1, 0f);
-		public void Play(string stateName, int layer) => Play(stateName, layer, 0f);
-		public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
-		public void SetInteger(string name, int value) => values[name] = value;
-		public void SetBool(string name, bool value) => values[name] = value;
-		public void SetFloat(string name, float value) => values[name] = value;
-		public void SetTrigger(string name) => values[name] = true;
-		public void ResetTrigger(string name) => values.Remove(name);
-		public int GetInteger(string name) => values.TryGetValue(name, out var v) ? (int)v : 0;
-		public bool GetBool(string name) => values.TryGetValue(name, out var v) && (bool)v;
-		public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0f;
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = 1f };
+		public void Play(string stateName, int layer, float normalizedTime) { }
+		public void SetInteger(string name, int value) { }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public sealed class AudioClip : Object
@@ -193,16 +112,10 @@ namespace UnityEngine
 		double startedAt = double.NaN;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
-		public float time => double.IsNaN(startedAt) ? 0f : (float)(Time.time - startedAt);
 		public void Play() => startedAt = Time.time;
 		public void Stop() => startedAt = double.NaN;
-		public void Pause() => Stop();
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public bool isPlaying => !double.IsNaN(startedAt) && clip != null && (loop || Time.time - startedAt < clip.length);
 	}
 
@@ -211,7 +124,6 @@ namespace UnityEngine
 	{
 		public Vector2 size { get; set; } = Vector2.one;
 		public Vector2 offset { get; set; }
-		public bool isTrigger { get; set; }
 		public virtual bool OverlapPoint(Vector2 point)
 		{
 			var c = (Vector2)transform.position + offset; var s = Vector2.Scale(size, transform.lossyScale);

@@ -14,52 +14,36 @@ namespace UnityEngine
 		public const float step = 1f / 30f;
 		internal static int frames;
 		public static float deltaTime => step;
-		public static float unscaledDeltaTime => step;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float timeScale { get; set; } = 1f;
-		public static int frameCount => frames;
 		public static float time => (float)(frames * (double)step);
-		public static float unscaledTime => time;
-		public static float timeSinceLevelLoad => time;
-		public static float realtimeSinceStartup => time;
 	}
 
 	public static class Screen
 	{
 		public static int width { get; set; } = 750;
 		public static int height { get; set; } = 1334;
-		public static float dpi => 326f;
-		public static int sleepTimeout { get; set; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying => true;
-		public static bool isEditor => false;
 		public static string version { get; set; } = "1.0.0";
-		public static string productName => "PriveFen";
-		public static string dataPath => Folder("data");
 		public static string persistentDataPath => Folder("persistent");
 		public static string temporaryCachePath => Folder("cache");
-		public static string streamingAssetsPath => Folder("streaming");
 		/// <summary>The data folder: environment variable PRIVEFEN_DATA, else a folder under the temp dir.</summary>
 		public static string DataFolder => Environment.GetEnvironmentVariable("PRIVEFEN_DATA") is { Length: > 0 } d ? d : Path.Combine(Path.GetTempPath(), "privefen");
 		static string Folder(string n) => Directory.CreateDirectory(Path.Combine(DataFolder, n)).FullName;
 		public static readonly List<string> openedURLs = new List<string>();
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
-		public static void Quit() => Player.Quit();
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceModel => "StandIn";
 		public static string operatingSystem => Environment.OSVersion.ToString();
-		public static string deviceUniqueIdentifier => "standin-device";
-		public static string deviceName => Environment.MachineName;
 	}
 
 	public static class PlayerPrefs
@@ -91,11 +75,8 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) => P.TryGetValue(key, out var v) ? v : defaultValue;
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => P.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
-		public static float GetFloat(string key) => GetFloat(key, 0f);
 		public static float GetFloat(string key, float defaultValue) => P.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
 		public static bool HasKey(string key) => P.ContainsKey(key);
-		public static void DeleteKey(string key) => P.Remove(key);
-		public static void DeleteAll() => P.Clear();
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.DataFolder);
@@ -107,16 +88,9 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get; set; }
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 		public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
 	}
 
 	public static class Input
@@ -128,7 +102,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => button == 0 && pressed;
 		public static bool GetMouseButtonDown(int button) => button == 0 && down;
 		public static bool GetMouseButtonUp(int button) => button == 0 && up;
-		public static int touchCount => pressed || up ? 1 : 0;
 	}
 
 	public static class Resources
@@ -148,12 +121,8 @@ namespace UnityEngine
 
 	public class PropertyAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-	public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	public class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+	public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute(float height) { this.height = height; } }
 	public sealed class RangeAttribute : PropertyAttribute
 	{
 		public readonly float min, max;
@@ -164,13 +133,7 @@ namespace UnityEngine
 	{
 		public Type m_Type0, m_Type1;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string menuName { get; set; } public string fileName { get; set; } public int order { get; set; } }
-	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 }
 
 namespace UnityEngine.SceneManagement
@@ -179,25 +142,14 @@ namespace UnityEngine.SceneManagement
 	{
 		internal string _name;
 		public string name => _name;
-		public bool isLoaded => _name != null;
-		public bool IsValid() => _name != null;
 	}
-	public enum LoadSceneMode { Single, Additive }
 	public static class SceneManager
 	{
 		public static Scene GetActiveScene() => new Scene { _name = Player.sceneName };
 		/// <summary>Loads at the end of the current frame, as Unity does.</summary>
 		public static void LoadScene(string sceneName) => Player.pendingScene = sceneName;
-		public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadScene(sceneName);
-		public static AsyncOperation LoadSceneAsync(string sceneName) { LoadScene(sceneName); return new AsyncOperation(); }
 	}
 }
 
-namespace UnityEngine.Assertions
-{
-	public static class Assert
-	{
-		public static void IsTrue(bool condition) => Debug.Assert(condition);
-		public static void IsNotNull(object value) => Debug.Assert(value != null);
-	}
-}
+// the game imports UnityEngine.Assertions and uses nothing from it (an internal placeholder type makes the namespace exist)
+namespace UnityEngine.Assertions { static class Placeholder { } }

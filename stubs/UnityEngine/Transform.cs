@@ -41,8 +41,6 @@ namespace UnityEngine
 			var s = lossyScale; var d = p - position;
 			return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
-		public void Translate(Vector3 v) => localPosition += v;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 		public void Rotate(Vector3 eulers) => localEulerAngles += eulers;
 		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
 
@@ -62,15 +60,11 @@ namespace UnityEngine
 			}
 			if (gameObject.activeInHierarchy) Player.Activated(gameObject);
 		}
-		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
-		public int GetSiblingIndex() => _parent?.children.IndexOf(this) ?? Player.live.Where(g => g.transform._parent is null).ToList().IndexOf(gameObject);
 		public void SetSiblingIndex(int index)
 		{
 			if (_parent is null) return;
 			var l = _parent.children; l.Remove(this); l.Insert(Mathf.Clamp(index, 0, l.Count), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public Transform Find(string n)
 		{
 			var t = this;
@@ -82,7 +76,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string n) => Find(n);
-		public bool IsChildOf(Transform p) { for (var t = this; t is not null; t = t._parent) if (t == p) return true; return false; }
 	}
 
 	public sealed class RectTransform : Transform
@@ -103,8 +96,5 @@ namespace UnityEngine
 			get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot);
 			set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); }
 		}
-		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) => sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-		public enum Axis { Horizontal, Vertical }
 	}
 }
