@@ -4,18 +4,16 @@ using Xunit;
 
 public class SocialTests
 {
-	/// <summary>A new player past the tutorial (its battle is the battle area's) who comes back the same day: the home page,
-	/// the day's login bonus already seen on the first return.</summary>
+	/// <summary>A new player who played the tutorial and comes back the same day: the home page, the day's login bonus
+	/// already seen after the tutorial.</summary>
 	static GameRun Home()
 	{
 		string folder;
 		using (var first = new GameRun())
 		{
 			folder = first.DataFolder;
-			first.Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText Hanako", "tap positiveButton", "wait 2");
-			DataManager.TutorialProgress = 100;
+			first.PlayTutorial();
 		}
-		using (var again = new GameRun(folder)) again.Do("call Title.OnTappedButtonStart");
 		var run = new GameRun(folder);
 		run.Do("call Title.OnTappedButtonStart");
 		return run;
@@ -30,9 +28,9 @@ public class SocialTests
 		using var run = Home();
 		var screen = run.Do("tap ButtonFriend", "tap ButtonFriendList");
 		Assert.Contains("nameText: Alice", screen);
-		Assert.Contains("TextBody: 2 / 20", screen);
+		Assert.Contains("TextBody: 2 / 22", screen);
 		screen = run.Do("call FriendListTableViewController.OnPressCell 0", "tap positiveButton", "call ModalCommon.OnClickCloseButton");
-		Assert.Contains("TextBody: 1 / 20", screen);
+		Assert.Contains("TextBody: 1 / 22", screen);
 		Assert.False(Friends(run, "Hanako", "Alice"));
 
 		screen = run.Do("tap ButtonFriend", "tap ButtonFriendRequest", "call FriendApplyTableViewController.OnPressApproval 0");
@@ -141,6 +139,24 @@ public class SocialTests
 		Assert.Contains("既に申請中です。", Apply("Dave"));
 		Assert.Contains("相手の申請を承認しました。", Apply("Carol"));	// Carol had asked first
 		Assert.True(Friends(run, "Hanako", "Carol"));
+	}
+
+	[Fact]
+	public void SharingAnInviteHandsTheMessageWithTheIdToTheShareSheet()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Do("tap ButtonFriend", "tap ButtonFriendSearch");
+		var log = new System.IO.StringWriter();
+		var console = System.Console.Out;
+		System.Console.SetOut(log);
+		string screen;
+		try { screen = run.Do("call FriendSearch.onTappedTweetButton"); }
+		finally { System.Console.SetOut(console); }
+		Assert.DoesNotContain("modal ModalCommon", screen);
+		Assert.Contains("SocialWorker share to Twitter: ", log.ToString());
+		Assert.Contains("ID「100000001」", log.ToString());
+		Assert.Contains("PostTweetCallback = Success", log.ToString());
 	}
 
 	[Fact]
