@@ -1,13 +1,15 @@
 // The host example: does Unity's part and no more. It starts the stand-in game server on 127.0.0.1 (unless
 // PRIVEFEN_SERVER_URL names one), loads the Title scene in the stand-in engine, then reads one command a line:
-//   tap NAME              click the active Button whose object (or label) is NAME
-//   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the active component CLASS
+//   tap NAME              tap the active Button or Toggle whose object (or label) is NAME, as a player would: one that is
+//                         not interactable refuses the tap
+//   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the last opened active component CLASS
 //                         (an argument of a component type is N: the N-th active one, e.g. a table cell)
-//   set NAME TEXT         type TEXT into the active InputField (or Text) named NAME
+//   set NAME VALUE        type VALUE into the active InputField (or Text) named NAME, or move its Slider or Toggle (on, off)
 //   press X Y | drag X Y | release X Y    the pointer at a screen point
 //   wait SECONDS          let the frame loop run
 //   show                  print the screen again;  quit
-// After each command the loop runs one second and the screen is printed: scene, open modals, active texts, buttons.
+// After each command the loop runs one second (a pointer command a tenth) and the screen is printed: scene, open modals and
+// tutorial pages, active texts, fields, sliders, toggles, buttons ("(off)": not interactable).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,29 +57,33 @@ public static class Program
 		{
 			case "tap":
 				var name = line.Substring(4).Trim();
-				var button = Active<Button>().LastOrDefault(b => b.gameObject.name == name || b.transform.parent?.name + "/" + b.gameObject.name == name)
-					?? Active<Button>().FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == name));
+				var button = Tappable().LastOrDefault(b => b.gameObject.name == name || b.transform.parent?.name + "/" + b.gameObject.name == name)
+					?? Tappable().FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == name));
 				if (button == null) throw new Exception("no active button " + name);
-				button.onClick.Invoke();
+				if (!Player.Tap(button.gameObject)) throw new Exception(name + " is not interactable");
 				break;
 			case "call":
 				var dot = arg.LastIndexOf('.');
 				var type = Player.FindType(arg.Substring(0, dot)) ?? throw new Exception("no class " + arg.Substring(0, dot));
-				var target = Active<MonoBehaviour>().FirstOrDefault(type.IsInstanceOfType) ?? throw new Exception("no active " + type.Name);
+				var target = Active<MonoBehaviour>().LastOrDefault(type.IsInstanceOfType) ?? throw new Exception("no active " + type.Name);
 				var values = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				var method = type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
 					.FirstOrDefault(m => m.Name == arg.Substring(dot + 1) && m.GetParameters().Length == values.Length) ?? throw new Exception("no method " + arg);
 				method.Invoke(target, method.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray());
 				break;
 			case "set":
-				var field = Active<InputField>().FirstOrDefault(f => f.gameObject.name == arg);
-				if (field != null) field.text = rest;
+				var control = Active<Selectable>().LastOrDefault(c => c.gameObject.name == arg && (c is InputField || c is Slider || c is Toggle));
+				if (control != null && !control.interactable) throw new Exception(arg + " is not interactable");
+				if (control is InputField field) field.text = rest;
+				else if (control is Slider slider) slider.value = float.Parse(rest, CultureInfo.InvariantCulture);
+				else if (control is Toggle toggle) toggle.isOn = rest switch { "on" => true, "off" => false, _ => throw new Exception("set " + arg + " on or off") };
 				else (Active<Text>().FirstOrDefault(t => t.gameObject.name == arg) ?? throw new Exception("no field " + arg)).text = rest;
 				break;
 			case "press": case "drag": case "release":
 				var xy = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				Player.SetPointer(new Vector3(float.Parse(xy[1], CultureInfo.InvariantCulture), float.Parse(xy[2], CultureInfo.InvariantCulture), 0), parts[0] != "release");
-				break;
+				Player.Run(0.1f);
+				return;
 			case "wait":
 				Player.Run(float.Parse(arg, CultureInfo.InvariantCulture));
 				return;
@@ -101,18 +107,26 @@ public static class Program
 	static IEnumerable<T> Active<T>() where T : Component =>
 		Player.Objects.Where(g => g != null && g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => c != null);
 
+	static IEnumerable<Selectable> Tappable() => Active<Selectable>().Where(s => s is Button || s is Toggle);
+
+	static string Named(Selectable s) => s.gameObject.name + (s.interactable ? "" : "(off)");
+
 	static void Show() => Console.Write(Screen());
 
-	/// <summary>What the screen shows: scene, open modals, active texts, buttons, and errors since the last look.</summary>
+	/// <summary>What the screen shows: scene, open modals and tutorial pages, active texts, fields, sliders, toggles, buttons, and
+	/// errors since the last look.</summary>
 	public static string Screen()
 	{
 		var o = new System.Text.StringBuilder();
 		o.AppendLine("--- scene " + Player.SceneName);
-		foreach (var m in Active<MonoBehaviour>().Where(c => c.GetType().Name.StartsWith("Modal")))
+		foreach (var m in Active<MonoBehaviour>().Where(c => c.GetType().Name.StartsWith("Modal") || c.GetType().Name.EndsWith("Tutorial")))
 			o.AppendLine("modal " + m.GetType().Name);
 		foreach (var t in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
 			o.AppendLine("text " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
-		var buttons = Active<Button>().Select(b => b.gameObject.name).Distinct().ToArray();
+		foreach (var f in Active<InputField>()) o.AppendLine("field " + Named(f) + ": " + f.text);
+		foreach (var s in Active<Slider>()) o.AppendLine("slider " + Named(s) + ": " + s.value.ToString(CultureInfo.InvariantCulture));
+		foreach (var t in Active<Toggle>()) o.AppendLine("toggle " + Named(t) + ": " + (t.isOn ? "on" : "off"));
+		var buttons = Active<Button>().Select(Named).Distinct().ToArray();
 		if (buttons.Length > 0) o.AppendLine("buttons: " + string.Join(", ", buttons));
 		foreach (var e in Player.Errors) o.AppendLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
 		Player.Errors.Clear();

@@ -19,6 +19,9 @@ public class BossEventTests
 		Assert.Contains("rankingValueText: <color=#FF78B4>2位/2人</color>", screen);
 		Assert.Contains("remainDaysText: ランキング集計まであと", screen);
 		Assert.Contains("ButtonBattleGiftKeeper", screen);
+		// the first visit's tutorial, three pages
+		Assert.Contains("modal MultiPageTutorial", screen);
+		Assert.DoesNotContain("modal MultiPageTutorial", run.Do("call MultiPageTutorial.OnClickNext", "call MultiPageTutorial.OnClickNext", "call MultiPageTutorial.OnClickNext"));
 	}
 
 	[Fact]
@@ -44,6 +47,29 @@ public class BossEventTests
 		Assert.Contains("--- scene Battle", run.Do("tap positiveButton", "wait 3"));
 		Assert.Equal(1, (int)Data(run)["bp"]);
 		Assert.True((int)Data(run)["crystal_free"] < 100);
+	}
+
+	[Fact]
+	public void ClosingTheBpRecoveryShowsTheCrystalsItCost()
+	{
+		using var run = new GameRun();
+		Call(run, "multiplay.challenge", "{\"user_id\":1,\"battle_point\":\"1\"}");
+		run.EnterHub();
+		Assert.Contains("BPが回復しました。", run.Do("tap ButtonShop", "tap ButtonBPRecovery", "tap positiveButton"));
+		var screen = run.Do("call ModalCommon.OnClickCloseButton");
+		Assert.DoesNotContain("modal ModalCommon", screen);
+		Assert.Contains("crystalText: 95", screen);
+	}
+
+	[Fact]
+	public void AfterTheFirstTurnTheBattleTutorialShowsTwoPagesEachClosedByItsButton()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do((ToBattle + "|wait 2|tap negativeButton|wait 1|press 375 270|release 375 270|wait 10").Split('|'));
+		Assert.Contains("modal MultiPlayTutorial", screen);
+		Assert.Contains("modal MultiPlayTutorial", run.Do("call MultiPlayTutorial.OnClickClose"));
+		Assert.DoesNotContain("modal MultiPlayTutorial", run.Do("call MultiPlayTutorial.OnClickClose"));
 	}
 
 	static JToken Call(GameRun run, string method, string args) =>
@@ -111,7 +137,7 @@ public class BossEventTests
 	{
 		using var run = new GameRun();
 		run.EnterHub();
-		const string turn = "press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 8|";
+		const string turn = "press 375 270|release 375 270|press 473 300|release 473 300|press 277 300|release 277 300|wait 10|";
 		var screen = run.Do((ToBattle + "|wait 2|tap negativeButton|wait 1|" + turn + "call MultiPlayTutorial.OnClickClose|call MultiPlayTutorial.OnClickClose|wait 1|"
 			+ turn + turn + turn + turn + "call MultiPlayTutorial.OnClickClose|wait 2|press 300 300|release 300 300|wait 5").Split('|'));
 		Assert.Contains("--- scene Result", screen);

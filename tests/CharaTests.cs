@@ -32,8 +32,23 @@ public class CharaTests : IDisposable
 	}
 
 	/// <summary>The active cell of a character table showing the row.</summary>
-	static T Row<T>(int row) where T : TableViewCell<SelectMaterialCharaItemData> =>
-		UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null && c.DataIndex == row);
+	static T Row<T>(int row) where T : UnityEngine.Component =>
+		UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null && ((dynamic)c).DataIndex == row);
+
+	/// <summary>The character list's icon in the row and column tapped (its prefab wires the icon to the cell; `call` reaches the
+	/// last cell): the screen a second later.</summary>
+	static string Pick(GameRun run, int row, int column)
+	{
+		Row<SelectCharaTableViewCell>(row).OnClickedCharaIcon(column);
+		return run.Do("wait 1");
+	}
+
+	/// <summary>The sphere list's sphere in the first row and the column tapped, as Pick.</summary>
+	static string Sphere(GameRun run, int column)
+	{
+		Row<SelectSphereTableViewCell>(0).OnClickedSphere(column);
+		return run.Do("wait 1");
+	}
 
 	static UnityEngine.UI.Button Icon(UnityEngine.Component cell, int column) =>
 		cell.transform.Find("charas" + column + "/CharaIcon/iconImage").GetComponent<UnityEngine.UI.Button>();
@@ -49,7 +64,7 @@ public class CharaTests : IDisposable
 		Assert.Contains("charaCountText: 16 / 50", screen);
 		Assert.Contains("numberText: :@\ntext numberText: :20\ntext numberText: :15", screen.Replace("\r", ""));
 
-		screen = run.Do("call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+		screen = Pick(run, 0, 0);
 		Assert.Contains("TextCharacterName: Flare", screen);
 		Assert.Contains("Text: 解除", screen);
 
@@ -62,7 +77,9 @@ public class CharaTests : IDisposable
 	public void StrengthenRefusesPartyFavouriteAndAnEleventhMaterialThenLevelsUp()
 	{
 		using var run = Alice(out var alice);
-		var screen = run.Do("tap ButtonChara", "tap buttonStrengthen", "call SelectCharaTableViewCell.OnClickedCharaIcon 3", "call CharaStrengthen.OnTappedMaterialButton 0");
+		run.Do("tap ButtonChara", "tap buttonStrengthen");
+		Pick(run, 0, 3);
+		var screen = run.Do("call CharaStrengthen.OnTappedMaterialButton 0");
 		var first = Row<SelectMaterialCharaTableViewCell>(0);
 		Assert.False(Icon(first, 0).interactable);	// Flare, favourite
 		Assert.False(Icon(first, 1).interactable);	// Knight Rosa, in the party
@@ -91,12 +108,15 @@ public class CharaTests : IDisposable
 		using var run = Alice(out var alice);
 		var egg = Pawn(run, 12);
 		egg.Remove();
-		var screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+		run.Do("tap ButtonChara", "tap buttonEvolution");
+		var screen = Pick(run, 0, 0);
 		Assert.Contains("numberText: <color=#FF4B4B>0@</color>", screen);
-		Assert.False(UnityEngine.StandIn.Player.Objects.First(g => g.name == "evolveButton" && g.activeInHierarchy).GetComponent<UnityEngine.UI.Button>().interactable);
+		Assert.Contains("evolveButton(off)", screen);
+		Assert.Equal("evolveButton is not interactable", Assert.Throws<Exception>(() => run.Do("tap evolveButton")).Message);
 
 		run.Server.Store.T("user_pawn").Add(egg);
-		screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+		run.Do("tap ButtonChara", "tap buttonEvolution");
+		screen = Pick(run, 0, 0);
 		Assert.Contains("numberText: <color=#FFFFFF>1@</color>", screen);
 		Assert.Contains("goldText: 3000", screen);
 		screen = run.Do("call CharaEvolution.OnClickEvolution", "tap BtnFinish", "call CharaEvolutionAnim.OnAllFinished");
@@ -114,7 +134,9 @@ public class CharaTests : IDisposable
 		var first = Row<SelectMaterialCharaTableViewCell>(0);
 		Assert.False(Icon(first, 0).interactable);	// Flare, favourite
 		Assert.False(Icon(first, 3).interactable);	// Aqua, in the party
-		var screen = run.Do("call SelectMaterialCharaTableViewCell.OnClickedCharaIcon 2", "call SelectMaterialCharaTableViewCell.OnClickedCharaIcon 4", "call SelectMaterialChara.ClickOkButton");
+		first.OnClickedCharaIcon(2);
+		first.OnClickedCharaIcon(4);
+		var screen = run.Do("call SelectMaterialChara.ClickOkButton");
 		Assert.Contains("modal ModalConfirmCharaSell", screen);
 		Assert.Contains("goldText: <color=#FFE650>100</color>", screen);
 		screen = run.Do("tap positiveButton");
@@ -122,7 +144,8 @@ public class CharaTests : IDisposable
 		Assert.Equal(50100, (int)alice["data"]["gold"]);
 		Assert.Equal(14, run.Server.Store.Rows("user_pawn").Count(p => (int)p["user_id"] == 1));
 
-		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonChara", "tap buttonSphereSell", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonChara", "tap buttonSphereSell");
+		screen = Sphere(run, 0);
 		Assert.Contains("explainBodyText: Attack +10%", screen);
 		Assert.Contains("goldText: <color=#FFE650>300</color>", screen);
 		screen = run.Do("tap positiveButton", "call ModalCommon.OnClickCloseButton");
@@ -134,13 +157,16 @@ public class CharaTests : IDisposable
 	public void SpheresEquippedReplacedInTheirGroupAndRemoved()
 	{
 		using var run = Alice(out _);
-		var screen = run.Do("tap ButtonChara", "tap buttonCharaList", "call SelectCharaTableViewCell.OnClickedCharaIcon 0", "call CharaDetail.onTappedCharaToggle ToggleRight True",
-			"tap ButtonEquip1", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		run.Do("tap ButtonChara", "tap buttonCharaList");
+		Pick(run, 0, 0);
+		run.Do("call CharaDetail.onTappedCharaToggle ToggleRight True", "tap ButtonEquip1");
+		var screen = Sphere(run, 0);
 		Assert.Contains("TextSphere: Attack +10%\ntext TextSphere: 装備なし", screen.Replace("\r", ""));
 		var flare = Pawn(run, 1);
 		int attack = (int)flare["sphere1_id"];
 
-		screen = run.Do("tap ButtonEquip2", "call SelectSphereTableViewCell.OnClickedSphere 1");
+		run.Do("tap ButtonEquip2");
+		screen = Sphere(run, 1);
 		Assert.Contains("同じカテゴリのスフィアを", screen);
 		Assert.Contains("currentSphereBodyText: <color=#FFE650>Attack +10%</color>", screen);
 		screen = run.Do("tap positiveButton");
@@ -148,7 +174,8 @@ public class CharaTests : IDisposable
 		Assert.Equal(0, (int)flare["sphere1_id"]);
 		Assert.NotEqual(attack, (int)flare["sphere2_id"]);
 
-		screen = run.Do("tap ButtonEquip2", "call SelectSphereTableViewCell.OnClickedSphere 0");
+		run.Do("tap ButtonEquip2");
+		screen = Sphere(run, 0);
 		Assert.Contains("TextSphere: 装備なし\ntext TextSphere: 装備なし", screen.Replace("\r", ""));
 		Assert.Equal(0, (int)flare["sphere2_id"]);
 	}
@@ -164,7 +191,7 @@ public class CharaTests : IDisposable
 		var first = UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SelectCharaTableViewCell>()).First(c => c != null && c.DataIndex == 0);
 		Assert.False(Icon(first, 0).interactable);	// Flare costs 6, 5 remain
 		Assert.True(Icon(first, 4).interactable);	// a Slime costs 3
-		screen = run.Do("call SelectCharaTableViewCell.OnClickedCharaIcon 4");
+		screen = Pick(run, 0, 4);
 		Assert.Contains("partyCostText: (コスト18/20)", screen);
 
 		run.Do("tap ButtonBack");

@@ -54,6 +54,10 @@ public sealed class GameRun : IDisposable
 		return Program.Screen();
 	}
 
+	/// <summary>Whether the screen shows the button and it takes taps (is not marked "(off)").</summary>
+	public static bool Enabled(string screen, string button) =>
+		System.Text.RegularExpressions.Regex.IsMatch(screen, "^buttons: (.*, )?" + button + @"(,|\r?$)", System.Text.RegularExpressions.RegexOptions.Multiline);
+
 	/// <summary>A new user agrees to the terms, registers a name and closes the welcome: the Navigation home page.</summary>
 	public string SignUp(string name = "Hanako") =>
 		Do("call Title.OnTappedButtonStart", "tap positiveButton", "set userNameText " + name, "tap positiveButton", "wait 2", "tap positiveButton");

@@ -1,18 +1,15 @@
 using System.Linq;
-using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests
 {
-	static T Find<T>(string name) where T : UnityEngine.Component =>
-		UnityEngine.Object.FindObjectsOfType<T>().First(c => c.gameObject.name == name);
-
 	[Fact]
 	public void ProfileChangesNameAndCommentAndRefusesAnEmptyName()
 	{
 		using var run = new GameRun();
 		run.EnterHub();
-		var screen = run.Do("tap buttonOption", "tap ButtonProfile", "set nameInput ", "tap saveButton");
+		Assert.Contains("field nameInput: Alice\nfield commentInput: Hello from Alice!", run.Do("tap buttonOption", "tap ButtonProfile").Replace("\r", ""));
+		var screen = run.Do("set nameInput ", "tap saveButton");
 		Assert.Contains("ユーザー名が入力されていません。", screen);
 		Assert.Equal("Alice", (string)run.Server.Store.User(1)["name"]);
 
@@ -31,19 +28,13 @@ public class MenuTests
 		{
 			folder = run.DataFolder;
 			run.EnterHub();
-			run.Do("tap buttonOption", "tap ButtonOption");
-			Find<Slider>("bgmSlider").value = 0.3f;
-			Find<Slider>("seSlider").value = 0.6f;
-			Find<Toggle>("muteToggle").isOn = true;
-			Find<Toggle>("notificationToggle").isOn = false;
+			var screen = run.Do("tap buttonOption", "tap ButtonOption", "set bgmSlider 0.3", "set seSlider 0.6", "set muteToggle on", "set notificationToggle off");
+			Assert.Contains("slider bgmSlider: 0.3\nslider seSlider: 0.6\ntoggle muteToggle: on\ntoggle notificationToggle: off", screen.Replace("\r", ""));
 			Assert.False((bool)run.Server.Store.User(1)["allow_notification"]);
 		}
 		using var again = new GameRun(folder);
 		again.EnterHub();
-		again.Do("tap buttonOption", "tap ButtonOption");
-		Assert.Equal(0.3f, Find<Slider>("bgmSlider").value, 3);
-		Assert.Equal(0.6f, Find<Slider>("seSlider").value, 3);
-		Assert.True(Find<Toggle>("muteToggle").isOn);
+		Assert.Contains("slider bgmSlider: 0.3\nslider seSlider: 0.6\ntoggle muteToggle: on", again.Do("tap buttonOption", "tap ButtonOption").Replace("\r", ""));
 	}
 
 	[Fact]
@@ -92,7 +83,7 @@ public class MenuTests
 		run.EnterHub();
 		var screen = run.Do("tap buttonOption", "tap ButtonNews");
 		Assert.Contains("titleText: Queen Noctis joins the gacha", screen);
-		screen = run.Do("call InformationListTableViewCell.OnClickCell");
+		screen = run.Do("call InformationListTableViewController.OnPressCell 0");
 		Assert.Contains("modal ModalInformationDetail", screen);
 		Assert.Contains("infoTitleText: Queen Noctis joins the gacha", screen);
 		Assert.Contains("2026/01/02更新", screen);
@@ -168,7 +159,7 @@ public class BonusQuestTests
 		var screen = run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickNormalQuestButton", "call SelectChapterTableViewController.OnPressCell 0", "call SelectEpisodeTableViewController.OnPressCell 0",
 			"call SelectNormalStageTableViewController.OnPressCell 0", "call ModalSelectQuestLevel.OnClickLevelButton 0", "wait 1", "call SelectHelperTableViewController.OnPressCell 0", "tap ButtonStart", "wait 3");
 		for (int turn = 0; turn < 12 && !screen.Contains("--- scene Result"); turn++)
-			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 8");
+			screen = run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300", "wait 10");
 		screen = run.Do("wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
 		Assert.Contains("modal ModalBonusQuest", screen);
 		Assert.Contains("bodyText: <color=#FFE650>ゴールド大量ゲットのチャンス！</color>", screen);

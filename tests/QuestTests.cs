@@ -261,6 +261,21 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ThreeGroupsAreClearedWithinOneTurn()
+	{
+		using var run = Veteran();
+		run.Do(ToBattle.Split('|'));
+		var pieces = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().pieceObjs;
+		var tapped = new[] { pieces[3, 0], pieces[4, 0], pieces[2, 0] };
+		run.Do("press 375 270", "release 375 270", "press 473 300", "release 473 300", "press 277 300", "release 277 300");
+		// the turn's time gauge, started by the first group, still shows most of its five seconds
+		Assert.True(UnityEngine.GameObject.Find("imageTimeAmount").GetComponent<UnityEngine.UI.Image>().fillAmount > 0.8f);
+		Assert.DoesNotContain(pieces[3, 0], tapped);
+		Assert.DoesNotContain(pieces[4, 0], tapped);
+		Assert.DoesNotContain(pieces[2, 0], tapped);
+	}
+
+	[Fact]
 	public void TappingAnEnemyMarksItAsTheTargetAndASecondTapUnmarksIt()
 	{
 		using var run = Veteran();
@@ -282,7 +297,7 @@ public class QuestTests : System.IDisposable
 		var ally = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.Character>();
 		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
 		for (int turn = 0; turn < 8 && !ally.IsSkillMax(); turn++)
-			run.Do("press 375 270", "release 375 270", "wait 8");
+			run.Do("press 375 270", "release 375 270", "wait 10");
 		for (int w = 0; w < 15 && !ctrl.IsOperatable(); w++) run.Do("wait 1");
 		return ally;
 	}

@@ -42,11 +42,26 @@ public class ShopTests
 		Assert.Matches(@"crystalText: 5\r?\n", screen);
 		Assert.Matches("TextCharaName: [A-Z]", screen);
 
+		// the cards turn over one by one, a new rare one on a page of its own until tapped on; then "draw again" takes taps
+		Assert.Throws<Exception>(() => run.Do("tap groupButton2"));
+		for (int i = 0; i < 40 && !GameRun.Enabled(screen, "groupButton2"); i++)
+			screen = run.Do(GameRun.Enabled(screen, "groupButton1") ? "tap groupButton1" : "wait 1");
 		screen = run.Do("tap groupButton2");
 		Assert.Contains("クリスタルが不足しています。", screen);
 		screen = run.Do("tap positiveButton");
 		Assert.Contains("crystalNumText: 100c", screen);
 		Assert.Contains("purchasePriceText: 120円", screen);
+	}
+
+	[Fact]
+	public void GachaTabsSwitchByTap()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap ButtonGacha", "tap ToggleCenter");
+		Assert.Contains("toggle ToggleLeft: off\ntoggle ToggleCenter: on\ntoggle ToggleRight: off", screen.Replace("\r", ""));
+		Assert.Contains("payGiftText: ゴールド：500", screen);
+		Assert.Contains("payOneText: ゴールド：<color=#FFE650>無料</color>", run.Do("tap ToggleRight"));
 	}
 
 	[Fact]
@@ -60,7 +75,7 @@ public class ShopTests
 
 		screen = run.Do("call ModalOverCapacity.OnClickExtendButton", "tap positiveButton");
 		Assert.Contains("現在のキャラ枠：<color=#ffcc00>4/8</color>", screen);
-		screen = run.Do("call ModalCommon.OnClickCloseButton", "call ModalCommon.OnClickCloseButton", "tap ButtonLeft", "tap positiveButton");
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonLeft", "tap positiveButton");
 		Assert.Contains("TextCharacterName:", screen);
 		Assert.Equal(pawns + 1, run.Server.Store.Rows("user_pawn").Count());
 	}
@@ -79,7 +94,7 @@ public class ShopTests
 		Assert.Equal(45, Crystals(run));
 		Assert.Equal(22, (int)Me(run)["stamina"]);
 
-		screen = run.Do("call ModalCommon.OnClickCloseButton", "call ModalCommon.OnClickCloseButton", "tap ButtonCharaExtension", "tap positiveButton");
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonCharaExtension", "tap positiveButton");
 		Assert.Contains("キャラクター枠を拡張しました。", screen);
 		Assert.Equal(5, (int)Me(run)["adjust_pawn"]);
 		Assert.Equal(44, Crystals(run));

@@ -155,7 +155,9 @@ namespace UnityEngine.UI
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		public ToggleGroup group { get; set; }
+		ToggleGroup inGroup;
+		/// <summary>The group the scene sets: else a ToggleGroup on the parent, where the placeholders table puts one.</summary>
+		public ToggleGroup group { get => inGroup ?? (inGroup = transform.parent?.gameObject.GetComponent("ToggleGroup") as ToggleGroup); set => inGroup = value; }
 		public Graphic graphic;
 		bool on;
 		public bool isOn
