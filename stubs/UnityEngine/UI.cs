@@ -102,7 +102,7 @@ namespace UnityEngine.UI
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		ToggleGroup inGroup;
 		/// <summary>The group the scene sets: else a ToggleGroup on the parent, where the placeholders table puts one.</summary>
-		public ToggleGroup group { get => inGroup ?? (inGroup = transform.parent?.gameObject.GetComponent("ToggleGroup") as ToggleGroup); set => inGroup = value; }
+		public ToggleGroup group { get => inGroup ?? (inGroup = transform.parent?.gameObject.GetComponents<ToggleGroup>() is { Length: > 0 } g ? g[0] : null); set => inGroup = value; }
 		public Graphic graphic;
 		bool on;
 		public bool isOn
