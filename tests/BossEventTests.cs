@@ -79,6 +79,42 @@ public class BossEventTests
 		Assert.Contains("--- scene Battle", screen);
 		Assert.Contains("playerText: 2/11", screen);
 		Assert.True((bool)run.Server.Store.Rows("rescue").Single(r => (int)r["user_id"] == 1)["is_battle"]);
+		// given up, the joined fight is in her battle history under its owner
+		run.Do("wait 2", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1", "call ModalCommon.OnClickPositiveButton", "wait 4", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("requestPlayerText: Daveさんからの依頼", run.Do("tap ButtonHistory", "wait 2"));
+	}
+
+	[Fact]
+	public void ABossWhoseTimeRanOutIsOverAndItsRescueNeitherStartsNorTakesBp()
+	{
+		using var run = new GameRun();
+		Call(run, "multiplay.challenge", "{\"user_id\":1,\"battle_point\":\"1\"}");
+		var dave = Call(run, "multiplay.challenge", "{\"user_id\":4,\"battle_point\":\"1\"}");
+		Call(run, "multiplay.Help", "{\"user_id\":4,\"encounter_id\":" + dave["encounter"]["id"] + "}");
+		run.EnterHub();
+		Assert.Contains("requestPlayerText: Daveさんからの依頼", run.Do("tap buttonMulti", "wait 2", "tap ButtonResuqueRequest", "wait 2"));
+		foreach (var boss in run.Server.Store.Rows("encounter")) boss["end_at"] = PriveFen.Server.Store.Now - 1;	// both bosses' hour runs out meanwhile
+		var screen = run.Do("call ResqueRequestTableViewController.OnPressCell 0", "wait 1", "call ModalBattleBPConfirm.OnClickBP1Button", "wait 1",
+			"call SelectHelperTableViewController.OnPressCell 1", "wait 1", "tap ButtonStart", "wait 3");
+		Assert.Contains("titleText: 再挑戦できません", screen);
+		Assert.Equal(2, (int)Data(run)["bp"]);	// only her own challenge took one
+		// her own boss is over too: the event page offers a new one instead of a retry
+		screen = run.Do("call ModalCommon.OnClickCloseButton", "wait 1", "tap ButtonHome", "tap buttonMulti", "wait 2");
+		Assert.Contains("ButtonBattleGiftKeeper", screen);
+		Assert.DoesNotContain("ButtonRetry", screen);
+		// each escape is logged under the boss's owner
+		Assert.Equal(new[] { 4, 1 }, run.Server.Store.Rows("battlelog").Where(l => (string)l["data"]["log_type"] == "escape").Select(l => (int)l["data"]["user_id"]));
+	}
+
+	[Fact]
+	public void WithNoEventHeldTheHubLoadsAndTheEventBannerSaysSo()
+	{
+		using var run = new GameRun();
+		run.Server.Store.Find("raid_event", 1)["is_active"] = false;
+		var screen = run.EnterHub();
+		Assert.DoesNotContain("再挑戦できません", screen);
+		Assert.Contains("buttonQuest", screen);
+		Assert.Contains("bodyText: 現在開催されておりません。", run.Do("call Navigation.OntappedMultiBanner"));
 	}
 
 	[Fact]

@@ -10,8 +10,8 @@ public class CharaTests : IDisposable
 	public void Dispose() => DataManager.login_bonus_datetime = 0;
 
 	/// <summary>Alice (seeded, tutorial done) takes her account over onto this device, which already showed today's login bonus;
-	/// besides Knight Rosa and Aqua (her party) she owns Flare at its max level (her favourite; it evolves with a Gift Egg),
-	/// a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
+	/// besides Knight Rosa and Aqua (her party) and Flare at its max level (her favourite; it evolves with a Gift Egg) she is
+	/// given a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
 	static GameRun Alice(out JObject alice, Action<JObject> before = null)
 	{
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
@@ -21,7 +21,6 @@ public class CharaTests : IDisposable
 		var s = run.Server.Store;
 		alice = s.User(1);
 		alice["migration_code"] = "12345678";
-		s.AddPawn(alice, 1, 20)["is_favorite"] = true;
 		foreach (var id in new[] { 12, 21 }.Concat(Enumerable.Repeat(20, 11))) s.AddPawn(alice, id);
 		foreach (var id in new[] { 1, 2, 3 }) s.Grant(alice, "sphere", id, 1);
 		before?.Invoke(alice);
@@ -86,17 +85,31 @@ public class CharaTests : IDisposable
 	}
 
 	[Fact]
+	public void AStrengthenReachingTheFullLimitGrantsTheSphereItAnnounces()
+	{
+		using var run = Alice(out _);
+		foreach (var slime in run.Server.Store.Rows("user_pawn").Where(p => (int)p["pawn_id"] == 20)) slime["limit_rate"] = 950;	// eighteen Slimes strengthened into each
+		var screen = run.Do("tap ButtonChara", "tap buttonStrengthen", "call SelectCharaTableViewCell.OnClickedCharaIcon 4", "call CharaStrengthen.OnTappedMaterialButton 0",
+			"call SelectMaterialCharaTableViewCell.OnClickedCharaIcon 4", "call SelectMaterialChara.ClickOkButton");
+		Assert.Contains("TextResultLimit: リミット：95.0% → <color=#FF78B4>100.0</color>%", screen);
+		screen = run.Do("call CharaStrengthen.OnClickStrengthen", "tap BtnFinish", "call CharaStrengthenAnim.OnAllFinished", "wait 1");
+		Assert.Contains("titleText: リミット100%達成!", screen);
+		Assert.Contains("Text: <color=#ffcc00>Attack Orb</color>", screen);
+		Assert.Contains("sphereCountText: 4 / 30", run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonChara", "tap buttonSphereSell"));
+	}
+
+	[Fact]
 	public void EvolveIsRefusedWithoutItsMaterialThenEvolvesOnceOwned()
 	{
-		using var run = Alice(out var alice);
-		var egg = Pawn(run, 12);
-		egg.Remove();
+		using (var seeded = new GameRun())
+		{
+			seeded.EnterHub();	// the seed: Alice's Flare evolves with a Gift Egg, which she does not own
+			var refused = seeded.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
+			Assert.Contains("numberText: <color=#FF4B4B>0@</color>", refused);
+			Assert.False(UnityEngine.StandIn.Player.Objects.First(g => g.name == "evolveButton" && g.activeInHierarchy).GetComponent<UnityEngine.UI.Button>().interactable);
+		}
+		using var run = Alice(out var alice);	// given one
 		var screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
-		Assert.Contains("numberText: <color=#FF4B4B>0@</color>", screen);
-		Assert.False(UnityEngine.StandIn.Player.Objects.First(g => g.name == "evolveButton" && g.activeInHierarchy).GetComponent<UnityEngine.UI.Button>().interactable);
-
-		run.Server.Store.T("user_pawn").Add(egg);
-		screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell.OnClickedCharaIcon 0");
 		Assert.Contains("numberText: <color=#FFFFFF>1@</color>", screen);
 		Assert.Contains("goldText: 3000", screen);
 		screen = run.Do("call CharaEvolution.OnClickEvolution", "tap BtnFinish", "call CharaEvolutionAnim.OnAllFinished");

@@ -124,12 +124,10 @@ public class MenuTests
 	{
 		using var run = new GameRun();
 		run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.friendRequest.submit\",\"params\":{\"user_id_from\":3,\"user_id_to\":1}}");
-		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["type"] = "receive", ["is_used"] = false });
 		var screen = run.EnterHub();
 		var store = run.Server.Store;
 		Assert.Contains("text TextFriendBadge: " + store.Rows("friend_request").Count(r => (int)r["user_id_to"] == 1 && (bool)r["is_active"]), screen);
-		var unread = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userGift.countUnread\",\"params\":{\"user_id\":1}}"));
-		Assert.Contains("text TextGiftBadge: " + unread["result"]["value"], screen);
+		Assert.Contains("text TextGiftBadge: 1", screen);	// the seed's unread coupon from Bob
 		Assert.Contains("text TextShopBadge: ！", screen);
 
 		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
@@ -148,8 +146,7 @@ public class UnknownErrorTests
 	{
 		using var run = new GameRun();
 		run.EnterHub();
-		// a gift without its own point value needs the price settings, which are gone
-		run.Server.Store.Add("user_gift", new Newtonsoft.Json.Linq.JObject { ["user_id"] = 1, ["type"] = "receive", ["is_used"] = false });
+		// the seeded gift from Bob, without its own point value, needs the price settings, which are gone
 		run.Server.Store.Db["settings"]["prices"].Parent.Remove();
 		var screen = run.Do("tap ButtonGift", "tap ButtonGiftList");
 		Assert.Contains("bodyText: proc:dorroto.gift.userGift.coupon.listUpReceive /  / code:-32603 /  / Internal error: NullReferenceException", screen);

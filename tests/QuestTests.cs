@@ -115,10 +115,9 @@ public class QuestTests : System.IDisposable
 	public void GameOverContinuesWithACrystalThenThePauseMenuSetsTheVolumeAndGivesUp()
 	{
 		using var run = Veteran();
-		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) enemy["attack"] = 99999;	// the first floor's enemy fells a character a turn
 		var data = (JObject)Me(run)["data"];
 		int crystals = (int)data["crystal_free"];
-		var screen = run.Do(("call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 3").Split('|'));
+		var screen = run.Do(ToFortress.Split('|'));
 		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
 			screen = run.Do("press 375 270", "release 375 270", "wait 10");
 		Assert.Contains("bodyText: コンティニューしますか？", screen);
@@ -127,10 +126,10 @@ public class QuestTests : System.IDisposable
 		Assert.DoesNotContain("modal ModalConfirmContinue", screen);
 		Assert.Equal(crystals - 1, (int)data["crystal_free"]);
 
-		// the revived party fells the first floor's enemy; on the next floor the pause menu sets the music volume and gives up
-		screen = run.Do("press 375 270", "release 375 270", "wait 20", "tap menuButton");
+		// revived, the party faces the golem again: the pause menu sets the music volume and gives up
+		screen = run.Do("tap menuButton");
 		Assert.Contains("modal ModalQuestGameMenu", screen);
-		Assert.Contains("battleCountText: 2 / 3", screen);
+		Assert.Contains("battleCountText: 1 / 1", screen);
 		run.Do("call ModalQuestGameMenu.OnBGMSlide 0.25");
 		Assert.Equal(0.25f, SoundManager.Instance.Volume.bgmVolume);
 		screen = run.Do("tap positiveButton");
@@ -144,9 +143,11 @@ public class QuestTests : System.IDisposable
 	public void GameOverWithoutCrystalsOffersTheCrystalShopThenGivesUp()
 	{
 		using var run = Veteran();
-		foreach (var enemy in run.Server.Store.Rows("pool", "pool_id", 1)) enemy["attack"] = 99999;
-		Me(run)["data"]["crystal_free"] = 0;	// the quest's start looks the user up again
-		var screen = run.Do(ToBattle.Split('|'));
+		// the gacha's eleven and then one more take all fifty crystals
+		run.Do("tap ButtonGacha", "tap ButtonRight", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap", "call GachaAnim.OnAllFinished", "wait 3",
+			"tap ButtonGacha", "tap ButtonLeft", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap", "call GachaAnim.OnAllFinished", "wait 3");
+		Assert.Equal(0, (int)Me(run)["data"]["crystal_free"]);
+		var screen = run.Do(ToFortress.Split('|'));
 		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
 			screen = run.Do("press 375 270", "release 375 270", "wait 10");
 		Assert.Contains("titleText: クリスタル不足", run.Do("tap positiveButton", "wait 2"));
@@ -238,6 +239,8 @@ public class QuestTests : System.IDisposable
 	}
 
 	const string ToBattle = "call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 0|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 6";
+	// the seed's Golem Fortress (the stage after Forest Path while Golem Cave is closed): its golem fells a character a turn
+	const string ToFortress = "call Navigation.OnTappedButtonQuest|" + ToStage + "|call SelectNormalStageTableViewController.OnPressCell 1|call ModalSelectQuestLevel.OnClickLevelButton 0|wait 1|call SelectHelperTableViewController.OnPressCell 0|tap ButtonStart|wait 6";
 
 	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
 	static string At(UnityEngine.Component c)

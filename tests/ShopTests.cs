@@ -86,6 +86,37 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void APaidPurchaseFinishesAndAddsItsCrystals()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		AndroidBillingHelper.NextPurchasePaidForTest = true;	// the store stand-in answers paid this once
+		var screen = run.Do("tap ButtonShop", "tap ButtonCrystalBuy", "call ShopCrystal.OnClickPurchase crystal_100", "tap positiveButton", "wait 1");
+		Assert.Contains("titleText: 購入完了", screen);
+		Assert.Contains("crystalText: 200", run.Do("call ModalCommon.OnClickCloseButton", "wait 1"));
+		Assert.Equal(100, (int)run.Server.Store.User(1)["data"]["crystal_purchased"]);
+		// a receipt that the billing stand-in did not sign grants nothing
+		var forged = new JObject { ["user_id"] = 1, ["purchase_data"] = "{\"productId\":\"crystal_100\"}", ["purchase_signature"] = "crystal_100" };
+		Assert.Contains("\"code\":-32400", run.Server.Handle(new JObject { ["jsonrpc"] = "2.0", ["id"] = 1, ["method"] = "dorroto.gift.product.purchaseAtGoogleStore", ["params"] = forged }.ToString()));
+	}
+
+	[Fact]
+	public void ALimitedItemBoughtUpToItsLimitLeavesTheList()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		// giving up a quest offers the Orb Pack (one a player) beside the Stamina Pack that the entry offered
+		var screen = run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickNormalQuestButton", "call SelectChapterTableViewController.OnPressCell 0", "call SelectEpisodeTableViewController.OnPressCell 0",
+			"call SelectNormalStageTableViewController.OnPressCell 0", "call ModalSelectQuestLevel.OnClickLevelButton 0", "wait 1", "call SelectHelperTableViewController.OnPressCell 0", "tap ButtonStart", "wait 6",
+			"tap menuButton", "tap positiveButton", "call ModalCommon.OnClickPositiveButton", "wait 3", "tap positiveButton");
+		Assert.Contains("itemPriceText: 価格：5000ゴールド", screen);
+		screen = run.Do("call ShopLimitedTableViewController.OnPressCell 1", "tap positiveButton", "call ModalCommon.OnClickCloseButton");
+		Assert.Contains("goldText: 45,000", screen);
+		Assert.Contains("itemPriceText: 価格：3000ゴールド", screen);
+		Assert.DoesNotContain("5000ゴールド", screen);
+	}
+
+	[Fact]
 	public void AfterDaysAwayTheLimitedShopPopsUpWithItsCountdownAndItsItemIsBoughtWithGold()
 	{
 		using var run = Hub(u => u["signed_at"] = (long)u["signed_at"] - 4 * 86400);

@@ -143,6 +143,37 @@ public class SocialTests
 		Assert.True(Friends(run, "Hanako", "Carol"));
 	}
 
+	/// <summary>Alice (the seed) draws the gift gacha, whose draw comes with a coupon, and gives that coupon to her friend Bob: the gift result page.</summary>
+	static string AliceGivesBobACoupon(GameRun run)
+	{
+		run.EnterHub();
+		return run.Do("tap ButtonGacha", "call Gacha.onTappedGachaToggle ToggleCenter True", "tap ButtonCenter", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap",
+			"call GachaAnim.OnAllFinished", "wait 1", "tap negativeButton", "tap ButtonGift", "tap ButtonGiftList", "call GiftListTableViewController.OnPressCell 0",
+			"call GiftDetail.OnTappedReturnGiftButton", "call FriendListTableViewController.OnPressCell 0", "tap positiveButton");
+	}
+
+	[Fact]
+	public void ACouponGivenToAFriendArrivesUnreadUntilOpened()
+	{
+		using var run = new GameRun();
+		AliceGivesBobACoupon(run);
+		run.Do("call GiftResult.OnTappedOkButton", "tap ButtonHome", "tap buttonOption", "tap ButtonTitle", "wait 1");
+		var screen = run.EnterHub(2);	// Bob takes his account over on this device
+		Assert.Contains("text TextGiftBadge: 1", screen);
+		screen = run.Do("tap ButtonGift", "tap ButtonGiftList", "call GiftList.OnTappedToggle ToggleRight True", "call GiftListTableViewController.OnPressCell 0");
+		Assert.Contains("TextContentBase: <color=#FFE650>Alice</color>", screen);
+		Assert.DoesNotContain("GiftBadge", run.Do("tap ButtonGift"));
+	}
+
+	[Fact]
+	public void ACouponGivenWhileNotBoostedStartsTheGiftBoost()
+	{
+		using var run = new GameRun();
+		var screen = AliceGivesBobACoupon(run);
+		Assert.Contains("TextBonusDetail: クエストの獲得経験値＆ / 獲得ゴールド<color=#FFE650>1.5倍</color>!", screen);
+		Assert.True(DataManager.UserLookupResponse.IsBoostNow);	// the confirm dialog offers the boost no more
+	}
+
 	[Fact]
 	public void AFriendsLeaderOpensOnTheCharacterDetailPage()
 	{

@@ -1,6 +1,6 @@
 // Stand-in for the Google Play billing bridge (AndroidBillingHelper, on Stan's Assets' Android Native): there is no
 // store, so every purchase answers "cancelled by the user" (-1005) on the next frame and nothing is charged or granted.
-// Only a test may make the next purchase answer paid (NextPurchasePaidForTest).
+// Only a test may make the next purchase answer paid (NextPurchasePaidForTest), with a receipt signed as StandInReceipt signs.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,7 +38,8 @@ public static class AndroidBillingHelper
 		if (NextPurchasePaidForTest && products.Contains(sku))
 		{
 			NextPurchasePaidForTest = false;
-			callback.Invoke(RESULT_OK, new GooglePurchaseTemplate { SKU = sku, originalJson = "{\"productId\":\"" + sku + "\"}", signature = "" });
+			string receipt = "{\"productId\":\"" + sku + "\"}";
+			callback.Invoke(RESULT_OK, new GooglePurchaseTemplate { SKU = sku, originalJson = receipt, signature = StandInReceipt.Sign(receipt) });
 		}
 		else
 		{

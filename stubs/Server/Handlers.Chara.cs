@@ -71,6 +71,7 @@ namespace PriveFen.Server
 				// a material of the base's element gives half again (truncated), as the client's preview counts it
 				string El(JObject x) => (string)s.Get("pawn", (int?)x["pawn_id"])["data"]["element"];
 				int exp = mats.Sum(m => I(s.PawnMaster((int?)m["pawn_id"], I(m["level_normal"], 1))["data"]["status"]["experience_add"]) * (El(m) == El(up) ? 3 : 2) / 2);
+				s.Removable(Uid(u), mats.Select(m => (int)m["id"]));	// all checked before the gold is taken
 				s.Pay(u, "gold", I(s.Setting("prices")["strengthen_per_material"]) * I(up["level_normal"], 1) * mats.Count);
 				s.RemovePawns(Uid(u), mats.Select(m => (int)m["id"]));
 				bool levelUp = s.AddPawnExperience(up, exp);
@@ -80,6 +81,7 @@ namespace PriveFen.Server
 				up["limit_rate"] = Math.Min(1000, limitBefore + mats.Where(m => I(Group(m)?["id"]) == I(Group(up)?["id"]))
 					.Sum(m => (bool?)Group(m)?["data"]?["is_limitup_group"] == true || I(m["limit_rate"]) >= 1000 ? 50 : I(m["limit_rate"]) + 50));
 				var bonus = (int)up["limit_rate"] == 1000 && limitBefore < 1000 ? (JObject)s.PawnMaster((int?)up["pawn_id"])["group"]?["limit_bonus"] : null;
+				if (bonus != null) s.Grant(u, "sphere", (int)bonus["id"], 1);	// the limit-100% bonus that the answer announces
 				Count(u, "strengthen");
 				return new JObject { ["id"] = up["id"], ["user_pawn_id"] = up["id"], ["pawn_id"] = up["pawn_id"], ["before"] = before, ["after"] = s.PawnView(up), ["level_up"] = levelUp, ["success"] = "normal",
 					["limit100"] = bonus == null ? null : new JObject { ["name"] = bonus["data"]?["name"] } };
@@ -93,6 +95,7 @@ namespace PriveFen.Server
 				var mats = Ids(p["user_pawn_id_list"]).Select(id => MyPawn(u, id)).ToList();
 				var need = (ev["pawn_list"] ?? new JArray()).Select(x => I(x["id"])).OrderBy(x => x).ToList();
 				if (!need.SequenceEqual(mats.Select(m => I(m["pawn_id"])).OrderBy(x => x))) throw new RpcError(-32400, "materials do not match");
+				s.Removable(Uid(u), mats.Select(m => (int)m["id"]));
 				s.Pay(u, "gold", I(ev["gold"]));
 				s.RemovePawns(Uid(u), mats.Select(m => (int)m["id"]));
 				up["pawn_id"] = ev["pawn"];

@@ -23,9 +23,17 @@ namespace PriveFen.Server
 			});
 		}
 
-		JObject Encounter(JObject p)
+		JObject Encounter(JObject p) => Expire(s.Get("encounter", (int?)p["encounter_id"], "encounter"));
+
+		/// <summary>A boss whose time ran out (end_at past) is over: it escapes, logged under its owner.</summary>
+		JObject Expire(JObject e)
 		{
-			var e = s.Get("encounter", (int?)p["encounter_id"], "encounter");
+			if ((string)e["data"]["status"]["subduing"] == "now" && I(e["end_at"]) < Now)
+			{
+				e["data"]["status"]["subduing"] = "escape";
+				e["is_active"] = false;
+				Log(e, s.Find("user", I(e["user_id"])), "escape", 0);
+			}
 			return e;
 		}
 
@@ -75,7 +83,9 @@ namespace PriveFen.Server
 			On("multiplay.lookup", p =>
 			{
 				var u = Me(p);
-				var ev = RunningRaid() ?? throw new RpcError(-32404, "no raid event");
+				var ev = RunningRaid();
+				if (ev == null) return new JObject();	// no event held
+				foreach (var e in s.Rows("encounter").ToList()) Expire(e);
 				var enc = s.Rows("encounter").LastOrDefault(e => I(e["user_id"]) == Uid(u) && I(e["raid_event_id"]) == I(ev["id"]) && (bool)e["is_active"]);
 				return new JObject
 				{
@@ -111,7 +121,7 @@ namespace PriveFen.Server
 			{
 				var u = Me(p);
 				var e = Encounter(p);
-				if (!(bool)e["is_active"]) throw new RpcError(-32400, "encounter is over");
+				if (!(bool)e["is_active"]) throw new RpcError(-32404, "encounter is over");
 				PayBp(u, Math.Clamp(int.TryParse((string)p["battle_point"], out var bp) ? bp : 1, 1, 3));
 				if (p["set_user_team_no"] != null) s.Data(u)["set_user_team_no"] = p["set_user_team_no"];
 				foreach (var r in s.Rows("rescue").Where(r => I(r["encounter_id"]) == I(e["id"]) && I(r["user_id"]) == Uid(u) && !(bool)r["is_battle"]).ToList())
@@ -147,12 +157,6 @@ namespace PriveFen.Server
 			On("multiplay.receiveLog", p =>
 			{
 				var e = Encounter(p);
-				if ((string)e["data"]["status"]["subduing"] == "now" && I(e["end_at"]) < Now)
-				{
-					e["data"]["status"]["subduing"] = "escape";
-					e["is_active"] = false;
-					Log(e, null, "escape", 0);
-				}
 				return new JObject { ["battlelog"] = new JArray(Logs(e).Where(l => I(l["id"]) > I(p["offset"]))), ["encounter"] = e };
 			});
 			On("multiplay.Help", p =>
@@ -242,13 +246,15 @@ namespace PriveFen.Server
 			On("multiplay.recording", p =>
 			{
 				var u = Me(p);
-				return new JObject { ["recording_list"] = new JArray(s.Rows("encounter").Where(e => I(e["user_id"]) == Uid(u) && (p["raid_event_id"] == null || I(e["raid_event_id"]) == I(p["raid_event_id"]))).Select(e =>
+				// the user's own fights and those joined on a rescue request
+				bool Joined(JObject e) => s.Rows("rescue").Any(r => I(r["encounter_id"]) == I(e["id"]) && I(r["user_id"]) == Uid(u) && (bool)r["is_battle"]);
+				return new JObject { ["recording_list"] = new JArray(s.Rows("encounter").Where(e => (I(e["user_id"]) == Uid(u) || Joined(e)) && (p["raid_event_id"] == null || I(e["raid_event_id"]) == I(p["raid_event_id"]))).Select(e =>
 				{
 					var boss = s.PawnMaster((int?)s.Get("raid_event", (int?)e["raid_event_id"])["data"]["enemy"]["pawn_id"]);
 					var mine = s.Rows("encounter_summary").FirstOrDefault(x => I(x["encounter_id"]) == I(e["id"]) && I(x["user_id"]) == Uid(u));
 					return new JObject
 					{
-						["encounter_id"] = e["id"], ["end_at"] = DateTimeOffset.FromUnixTimeSeconds(I(e["end_at"])).ToString("yyyy/MM/dd HH:mm"), ["is_encounter"] = true, ["user_name"] = u["name"],
+						["encounter_id"] = e["id"], ["end_at"] = DateTimeOffset.FromUnixTimeSeconds(I(e["end_at"])).ToString("yyyy/MM/dd HH:mm"), ["is_encounter"] = I(e["user_id"]) == Uid(u), ["user_name"] = s.Find("user", I(e["user_id"]))?["name"],
 						["subduing"] = e["data"]["status"]["subduing"], ["rescue_count"] = e["rescue_all"], ["contributions"] = mine?["data"]?["contribution"] ?? 0, ["damage"] = mine?["data"]?["attack_damage"] ?? 0,
 						["pawn"] = new JObject { ["pawn_id"] = boss["id"], ["name"] = boss["data"]?["name"], ["image"] = boss["image"]?["icon"]?["url"], ["level"] = e["data"]["enemy"]["level"] },
 					};

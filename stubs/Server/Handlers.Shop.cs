@@ -71,11 +71,18 @@ namespace PriveFen.Server
 
 		int Bought(JObject u, JObject product) => s.Rows("shop_activity").Where(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(product["id"])).Sum(a => I(a["amount"]));
 
-		/// <summary>Gives a bought product's goods to the user (no more than its purchase limit, 0 = none).</summary>
-		JObject Deliver(JObject u, JObject product, bool paidWithMoney)
+		// bought up to its purchase limit (0 = none)
+		bool SoldOut(JObject u, JObject product)
 		{
 			int limit = I(product["data"]?["conditions"]?["amount"]);
-			if (limit > 0 && Bought(u, product) >= limit) throw new RpcError(-32400, "purchase limit reached");
+			return limit > 0 && Bought(u, product) >= limit;
+		}
+
+		/// <summary>Gives a bought product's goods to the user (no more than its purchase limit); a gold product takes its price first.</summary>
+		JObject Deliver(JObject u, JObject product, bool paidWithMoney)
+		{
+			if (SoldOut(u, product)) throw new RpcError(-32400, "purchase limit reached");
+			if (!paidWithMoney) s.Pay(u, "gold", I(product["price"]));
 			foreach (var goods in product["data"]?["goods"] ?? new JArray())
 			{
 				string type = (string)goods["item_type"] ?? (string)goods["gift_type"];
@@ -108,7 +115,7 @@ namespace PriveFen.Server
 				{
 					// store products of the caller's platform and gold-priced ones; limited products while their offer runs
 					["list"] = new JArray(s.Rows("product", "shop_type", type).Where(r => (bool?)r["is_active"] != false && ((string)r["account_type"] == "Gold" || p["os_type"] == null || (string)r["account_type"] == (string)p["os_type"]))
-						.Where(r => type != "limited" || I(u["limited_offers"]?[r["id"].ToString()]) > Now).Select(r =>
+						.Where(r => type != "limited" || (I(u["limited_offers"]?[r["id"].ToString()]) > Now && !SoldOut(u, r))).Select(r =>
 					{
 						var v = type == "limited" ? LimitedView(u, r) : (JObject)r.DeepClone();
 						v["shop_activity"] = s.Rows("shop_activity").LastOrDefault(a => I(a["user_id"]) == Uid(u) && I(a["product_id"]) == I(r["id"]));
@@ -124,16 +131,15 @@ namespace PriveFen.Server
 				var u = Me(p);
 				var pr = Product((string)p["iap_code"]);
 				if ((string)pr["shop_type"] == "limited" && I(u["limited_offers"]?[pr["id"].ToString()]) <= Now) throw new RpcError(-32400, "offer is over");
-				s.Pay(u, "gold", I(pr["price"]));
 				return Deliver(u, pr, false);
 			});
-			// store purchases: the receipt must name a product and carry the store's signature; the stand-in billing never makes one
+			// store purchases: the receipt must carry the store's signature (the billing stand-in's, for a test's paid purchase) and name a product
 			On("product.purchaseAtGoogleStore", p =>
 			{
 				var u = Me(p);
-				if (string.IsNullOrEmpty((string)p["purchase_signature"]) || string.IsNullOrEmpty((string)p["purchase_data"])) throw new RpcError(-32400, "purchase not verified");
-				string data = (string)p["purchase_data"];
-				return Deliver(u, Product(data.TrimStart().StartsWith("{") ? (string)Parse(data)["productId"] : data), true);
+				string data = (string)p["purchase_data"] ?? "";
+				if ((string)p["purchase_signature"] != StandInReceipt.Sign(data)) throw new RpcError(-32400, "purchase not verified");
+				return Deliver(u, Product((string)Parse(data)["productId"]), true);
 			});
 			On("product.purchaseAtAppStore", p =>
 			{

@@ -8,6 +8,7 @@ namespace PriveFen.Server
 {
 	public partial class Handlers
 	{
+		const int BoostTime = 3600;	// the gift boost lasts an hour
 		int FriendMax(JObject u) => I(s.Data(u)["capacity_friend"]) + I(s.Data(u)["adjust_friend"]);
 		// unread: received gifts not opened yet (the client reads only those)
 		int UnreadGifts(int uid) => s.Rows("user_gift").Count(g => I(g["user_id"]) == uid && (string)g["type"] == "receive" && g["read_at"] == null && !(bool)g["is_used"]);
@@ -172,10 +173,13 @@ namespace PriveFen.Server
 				g["type"] = "receive";
 				g["sent_at"] = Now;
 				g["received_at"] = Now;
-				g["read_at"] = null;
+				g.Remove("read_at");	// unread for the friend
 				int point = I(s.Setting("prices")["gift_point_per_coupon"], 1);
 				s.AddTo(u, "gift_point", point);
-				return new JObject { ["gift_point"] = point, ["user_data"] = s.UserData(u), ["is_boosted"] = false };
+				// a coupon sent while not boosted starts the gift boost for its fixed time
+				bool boost = I(s.Data(u)["boosted_until"]) <= Now;
+				if (boost) s.Data(u)["boosted_until"] = Now + BoostTime;
+				return new JObject { ["gift_point"] = point, ["user_data"] = s.UserData(u), ["is_boosted"] = boost };
 			});
 			On("userGift.coupon.listUpAdd", p => Gifts(p, (g, uid) => I(g["user_id"]) == uid && (string)g["type"] == "add" && !(bool)g["is_used"]));
 			On("userGift.coupon.listUpReceive", p => Gifts(p, (g, uid) => I(g["user_id"]) == uid && (string)g["type"] == "receive" && !(bool)g["is_used"]));

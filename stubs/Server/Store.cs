@@ -115,7 +115,7 @@ namespace PriveFen.Server
 			d["remain_exp_to_next_rank"] = next == null ? 0 : I(next["experience"]) - I(d["experience"]);
 			d["time_to_recover"] = Math.Max(0, (int)(I(d["recovered_at"]) - Now));
 			d["time_to_bp_recover"] = Math.Max(0, (int)(I(d["bp_recovered_at"]) - Now));
-			d["remain_time_to_boost"] = 0;
+			d["remain_time_to_boost"] = Math.Max(0, (int)(I(d["boosted_until"]) - Now));
 			d["user_id"] = u["id"];
 			return d;
 		}
@@ -301,14 +301,20 @@ namespace PriveFen.Server
 			return PawnView(Find("user_pawn", I(t?["user_pawn_id"])));
 		}
 
-		/// <summary>Removes user pawns from the box, from teams, and takes off their spheres.</summary>
+		/// <summary>The user pawns that may leave the box (the user's own, in no team); throws before anything changes.</summary>
+		public List<JObject> Removable(int uid, IEnumerable<int> ids) => ids.Select(id =>
+		{
+			var up = Find("user_pawn", id);
+			if (up == null || I(up["user_id"]) != uid) throw new RpcError(-32404, "user pawn not found: " + id);
+			if (Rows("user_team").Any(t => I(t["user_pawn_id"]) == id)) throw new RpcError(-32400, "user pawn is in a team: " + id);
+			return up;
+		}).ToList();
+
+		/// <summary>Removes user pawns from the box, from teams, and takes off their spheres: all of them or, if one may not go, none.</summary>
 		public void RemovePawns(int uid, IEnumerable<int> ids)
 		{
-			foreach (var id in ids.ToList())
+			foreach (var up in Removable(uid, ids))
 			{
-				var up = Find("user_pawn", id);
-				if (up == null || I(up["user_id"]) != uid) throw new RpcError(-32404, "user pawn not found: " + id);
-				if (Rows("user_team").Any(t => I(t["user_pawn_id"]) == id)) throw new RpcError(-32400, "user pawn is in a team: " + id);
 				foreach (var k in new[] { "sphere1_id", "sphere2_id" }) { var s = Find("user_sphere", I(up[k])); if (s != null) s["is_equipped"] = false; }
 				up.Remove();
 			}
