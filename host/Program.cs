@@ -3,6 +3,7 @@
 //   tap NAME              tap the active Button or Toggle whose object (or label) is NAME, as a player would: one that is
 //                         not interactable refuses the tap
 //   call CLASS.METHOD [ARG...]   call a method (e.g. an inspector-wired handler) on the last opened active component CLASS
+//                         (CLASS#N: the N-th active one, e.g. the cell of a table's row N)
 //                         (an argument of a component type is N: the N-th active one, e.g. a table cell)
 //   set NAME VALUE        type VALUE into the active InputField (or Text) named NAME, or move its Slider or Toggle (on, off)
 //   press X Y | drag X Y | release X Y    the pointer at a screen point
@@ -64,8 +65,10 @@ public static class Program
 				break;
 			case "call":
 				var dot = arg.LastIndexOf('.');
-				var type = Player.FindType(arg.Substring(0, dot)) ?? throw new Exception("no class " + arg.Substring(0, dot));
-				var target = Active<MonoBehaviour>().LastOrDefault(type.IsInstanceOfType) ?? throw new Exception("no active " + type.Name);
+				var at = arg.Substring(0, dot).Split('#');	// CLASS#N: the N-th active one, e.g. a table's cell of row N
+				var type = Player.FindType(at[0]) ?? throw new Exception("no class " + at[0]);
+				var all = Active<MonoBehaviour>().Where(type.IsInstanceOfType);
+				var target = (at.Length > 1 ? all.ElementAtOrDefault(int.Parse(at[1])) : all.LastOrDefault()) ?? throw new Exception("no active " + arg.Substring(0, dot));
 				var values = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				var method = type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
 					.FirstOrDefault(m => m.Name == arg.Substring(dot + 1) && m.GetParameters().Length == values.Length) ?? throw new Exception("no method " + arg);

@@ -10,8 +10,8 @@ public class CharaTests : IDisposable
 	public void Dispose() => DataManager.login_bonus_datetime = 0;
 
 	/// <summary>Alice (seeded, tutorial done) takes her account over onto this device, which already showed today's login bonus;
-	/// besides Knight Rosa and Aqua (her party) she owns Flare at its max level (her favourite; it evolves with a Gift Egg),
-	/// a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
+	/// besides Knight Rosa and Aqua (her party) and Flare at its max level (her favourite; it evolves with a Gift Egg) she is
+	/// given a Gift Egg, a Fire Imp, eleven Slimes and three spheres.</summary>
 	static GameRun Alice(out JObject alice, Action<JObject> before = null)
 	{
 		var folder = Path.Combine(Path.GetTempPath(), "privefen-test-" + Guid.NewGuid().ToString("N"));
@@ -21,7 +21,6 @@ public class CharaTests : IDisposable
 		var s = run.Server.Store;
 		alice = s.User(1);
 		alice["migration_code"] = "12345678";
-		s.AddPawn(alice, 1, 20)["is_favorite"] = true;
 		foreach (var id in new[] { 12, 21 }.Concat(Enumerable.Repeat(20, 11))) s.AddPawn(alice, id);
 		foreach (var id in new[] { 1, 2, 3 }) s.Grant(alice, "sphere", id, 1);
 		before?.Invoke(alice);
@@ -35,20 +34,11 @@ public class CharaTests : IDisposable
 	static T Row<T>(int row) where T : UnityEngine.Component =>
 		UnityEngine.StandIn.Player.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null && ((dynamic)c).DataIndex == row);
 
-	/// <summary>The character list's icon in the row and column tapped (its prefab wires the icon to the cell; `call` reaches the
-	/// last cell): the screen a second later.</summary>
-	static string Pick(GameRun run, int row, int column)
-	{
-		Row<SelectCharaTableViewCell>(row).OnClickedCharaIcon(column);
-		return run.Do("wait 1");
-	}
+	/// <summary>The character list's icon in the row and column tapped (its prefab wires the icon to the cell).</summary>
+	static string Pick(GameRun run, int row, int column) => run.Do($"call SelectCharaTableViewCell#{row}.OnClickedCharaIcon {column}");
 
 	/// <summary>The sphere list's sphere in the first row and the column tapped, as Pick.</summary>
-	static string Sphere(GameRun run, int column)
-	{
-		Row<SelectSphereTableViewCell>(0).OnClickedSphere(column);
-		return run.Do("wait 1");
-	}
+	static string Sphere(GameRun run, int column) => run.Do($"call SelectSphereTableViewCell#0.OnClickedSphere {column}");
 
 	static UnityEngine.UI.Button Icon(UnityEngine.Component cell, int column) =>
 		cell.transform.Find("charas" + column + "/CharaIcon/iconImage").GetComponent<UnityEngine.UI.Button>();
@@ -85,8 +75,7 @@ public class CharaTests : IDisposable
 		Assert.False(Icon(first, 1).interactable);	// Knight Rosa, in the party
 		Assert.True(Icon(first, 2).interactable);	// Fire Imp
 		foreach (var (row, column) in new[] { (0, 2), (0, 3), (0, 4), (1, 0), (1, 1), (1, 2), (1, 3), (1, 4), (2, 0), (2, 1), (2, 2) })
-			Row<SelectMaterialCharaTableViewCell>(row).OnClickedCharaIcon(column);
-		screen = run.Do("wait 0.5");
+			screen = run.Do($"call SelectMaterialCharaTableViewCell#{row}.OnClickedCharaIcon {column}");
 		Assert.Equal(10, DataManager.SelectMaterialCharaList.Count);
 		Assert.Contains("expValueText: 1000", screen);
 		Assert.Contains("needGoldText: 15000", screen);
@@ -103,20 +92,32 @@ public class CharaTests : IDisposable
 	}
 
 	[Fact]
+	public void AStrengthenReachingTheFullLimitGrantsTheSphereItAnnounces()
+	{
+		using var run = Alice(out _);
+		foreach (var slime in run.Server.Store.Rows("user_pawn").Where(p => (int)p["pawn_id"] == 20)) slime["limit_rate"] = 950;	// eighteen Slimes strengthened into each
+		var screen = run.Do("tap ButtonChara", "tap buttonStrengthen", "call SelectCharaTableViewCell#0.OnClickedCharaIcon 4", "call CharaStrengthen.OnTappedMaterialButton 0",
+			"call SelectMaterialCharaTableViewCell#0.OnClickedCharaIcon 4", "call SelectMaterialChara.ClickOkButton");
+		Assert.Contains("TextResultLimit: リミット：95.0% → <color=#FF78B4>100.0</color>%", screen);
+		screen = run.Do("call CharaStrengthen.OnClickStrengthen", "tap BtnFinish", "call CharaStrengthenAnim.OnAllFinished", "wait 1");
+		Assert.Contains("titleText: リミット100%達成!", screen);
+		Assert.Contains("Text: <color=#ffcc00>Attack Orb</color>", screen);
+		Assert.Contains("sphereCountText: 4 / 30", run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonChara", "tap buttonSphereSell"));
+	}
+
+	[Fact]
 	public void EvolveIsRefusedWithoutItsMaterialThenEvolvesOnceOwned()
 	{
-		using var run = Alice(out var alice);
-		var egg = Pawn(run, 12);
-		egg.Remove();
-		run.Do("tap ButtonChara", "tap buttonEvolution");
-		var screen = Pick(run, 0, 0);
-		Assert.Contains("numberText: <color=#FF4B4B>0@</color>", screen);
-		Assert.Contains("evolveButton(off)", screen);
-		Assert.Equal("evolveButton is not interactable", Assert.Throws<Exception>(() => run.Do("tap evolveButton")).Message);
-
-		run.Server.Store.T("user_pawn").Add(egg);
-		run.Do("tap ButtonChara", "tap buttonEvolution");
-		screen = Pick(run, 0, 0);
+		using (var seeded = new GameRun())
+		{
+			seeded.EnterHub();	// the seed: Alice's Flare evolves with a Gift Egg, which she does not own
+			var refused = seeded.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell#0.OnClickedCharaIcon 0");
+			Assert.Contains("numberText: <color=#FF4B4B>0@</color>", refused);
+			Assert.Contains("evolveButton(off)", refused);
+			Assert.Equal("evolveButton is not interactable", Assert.Throws<Exception>(() => seeded.Do("tap evolveButton")).Message);
+		}
+		using var run = Alice(out var alice);	// given one
+		var screen = run.Do("tap ButtonChara", "tap buttonEvolution", "call SelectCharaTableViewCell#0.OnClickedCharaIcon 0");
 		Assert.Contains("numberText: <color=#FFFFFF>1@</color>", screen);
 		Assert.Contains("goldText: 3000", screen);
 		screen = run.Do("call CharaEvolution.OnClickEvolution", "tap BtnFinish", "call CharaEvolutionAnim.OnAllFinished");
@@ -134,9 +135,7 @@ public class CharaTests : IDisposable
 		var first = Row<SelectMaterialCharaTableViewCell>(0);
 		Assert.False(Icon(first, 0).interactable);	// Flare, favourite
 		Assert.False(Icon(first, 3).interactable);	// Aqua, in the party
-		first.OnClickedCharaIcon(2);
-		first.OnClickedCharaIcon(4);
-		var screen = run.Do("call SelectMaterialChara.ClickOkButton");
+		var screen = run.Do("call SelectMaterialCharaTableViewCell#0.OnClickedCharaIcon 2", "call SelectMaterialCharaTableViewCell#0.OnClickedCharaIcon 4", "call SelectMaterialChara.ClickOkButton");
 		Assert.Contains("modal ModalConfirmCharaSell", screen);
 		Assert.Contains("goldText: <color=#FFE650>100</color>", screen);
 		screen = run.Do("tap positiveButton");
