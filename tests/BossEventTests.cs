@@ -19,6 +19,7 @@ public class BossEventTests
 		Assert.Contains("rankingValueText: <color=#FF78B4>2位/2人</color>", screen);
 		Assert.Contains("remainDaysText: ランキング集計まであと", screen);
 		Assert.Contains("ButtonBattleGiftKeeper", screen);
+		Assert.DoesNotContain("ButtonLog", screen);	// no boss running: the log button stands in the running battle's group
 	}
 
 	[Fact]
@@ -65,7 +66,7 @@ public class BossEventTests
 	}
 
 	[Fact]
-	public void JoinAFriendsRescueRequest()
+	public void JoinAFriendsRescueRequestGiveUpAndGetBackToTheEventPage()
 	{
 		using var run = new GameRun();
 		var dave = Call(run, "multiplay.challenge", "{\"user_id\":4,\"battle_point\":\"1\"}");
@@ -79,6 +80,14 @@ public class BossEventTests
 		Assert.Contains("--- scene Battle", screen);
 		Assert.Contains("playerText: 2/11", screen);
 		Assert.True((bool)run.Server.Store.Rows("rescue").Single(r => (int)r["user_id"] == 1)["is_battle"]);
+		// the rescuer gives up: the boss survives, its window counts down the battle time, and Next leads back to the event page
+		screen = run.Do("wait 1", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1", "call ModalCommon.OnClickPositiveButton", "wait 4", "wait 3");
+		Assert.Contains("--- scene Result", screen);
+		Assert.Contains("TextBattleTime: <color=#C882FF>", screen);
+		Assert.DoesNotContain("error:", screen);
+		screen = run.Do("tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("--- scene Navigation", screen);
+		Assert.Contains("ButtonResuqueRequest", screen);
 	}
 
 	[Fact]

@@ -131,6 +131,9 @@ public class MenuTests
 		var unread = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userGift.countUnread\",\"params\":{\"user_id\":1}}"));
 		Assert.Contains("text TextGiftBadge: " + unread["result"]["value"], screen);
 		Assert.Contains("text TextShopBadge: ！", screen);
+		var badge = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userData.badge\",\"params\":{\"user_id\":1}}"))["result"];
+		Assert.Contains("text TextPresentBadge: " + badge["userPresent"], screen);
+		Assert.Contains("text TextMissionBadge: " + ((int)badge["mission_day"] + (int)badge["mission_all"]), screen);
 
 		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
 		Assert.Contains("ButtonCrystalBuy", run.Do("tap ButtonShop"));

@@ -99,9 +99,9 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("itemText: 1", header);	// the dropped character, counted in the battle's header
 		Assert.Contains("experience: <color=#ffcc00>100</color>", run.Do("wait 3"));
 		Assert.Contains("levelText:", run.Do("tap ButtonNext", "wait 3"));
-		// the bonus page opens the page of the new character dropped, and back
-		Assert.Contains("TextCharacterName: Gift Egg", run.Do("tap ButtonNext", "wait 3"));
-		screen = run.Do("tap ButtonBackLarge", "wait 3", "tap ButtonNext", "wait 3");
+		// the dropped Gift Egg is one the starter party holds: the bonus page opens no new-character page
+		Assert.DoesNotContain("TextCharacterName", run.Do("tap ButtonNext", "wait 3"));
+		screen = run.Do("tap ButtonNext", "wait 3");
 		Assert.Contains("TextHelperName: Dave", screen);
 		Assert.Contains("bodyText: フレンド申請しました。", run.Do("tap ButtonRequestFriend"));
 		int dave = (int)run.Server.Store.Rows("user").First(u => (string)u["name"] == "Dave")["id"];
@@ -295,6 +295,30 @@ public class QuestTests : System.IDisposable
 		Assert.True(ally.IsSkillMax());
 		run.Do("tap characters0/SkillTrigger", "wait 5");
 		Assert.False(ally.IsSkillMax());
+	}
+
+	[Fact]
+	public void AnAllysHealSkillHealsThePartyAndAnEnemySealsASkill()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		run.Do(ToBattle.Split('|'));
+		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+		var party = ctrl.GetCharaList();
+		// the floor's enemies hit the helper, then a blue group fills Aqua's gauge (Healing Rain, 3 pieces)
+		run.Do("press 375 270", "release 375 270", "wait 8");
+		var blue = ctrl.pieceObjs.Cast<UnityEngine.GameObject>().First(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 1);
+		run.Do("press " + At(blue.transform), "release " + At(blue.transform), "wait 8");
+		Assert.True(party[5].AllyStatusData.hp < party[5].AllyStatusData.maxHp);
+		for (int w = 0; w < 15 && !ctrl.IsOperatable(); w++) run.Do("wait 1");
+		run.Do("tap characters1/SkillTrigger");
+		Assert.Contains("damageText: 672", run.Do("wait 0.5"));
+		Assert.Equal(party[5].AllyStatusData.maxHp, party[5].AllyStatusData.hp);
+		// a later floor's Slime seals an ally's skill with Chain Bind
+		var screen = "";
+		for (int turn = 0; turn < 4 && !screen.Contains("skillText: Chain Bind"); turn++) screen = run.Do("press 375 270", "release 375 270", "wait 8");
+		Assert.Contains("skillText: Chain Bind！", screen);
+		Assert.DoesNotContain("error:", screen + run.Do("wait 2"));
 	}
 
 	[Fact]

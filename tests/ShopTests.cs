@@ -50,6 +50,19 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void EachGachaTabShowsItsOwnPrices()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap ButtonGacha", "call Gacha.onTappedGachaToggle ToggleCenter True");
+		Assert.Contains("payGiftText: ゴールド：500", screen);
+		Assert.DoesNotContain("payOneText", screen);
+		screen = run.Do("call Gacha.onTappedGachaToggle ToggleRight True");
+		Assert.Contains("payTenText: ゴールド：10000", screen);
+		Assert.DoesNotContain("payGiftText", screen);
+	}
+
+	[Fact]
 	public void FullCharacterBoxStopsTheDrawUntilTheBoxIsExpanded()
 	{
 		using var run = Hub(u => u["data"]["capacity_pawn"] = 3);
@@ -68,12 +81,11 @@ public class ShopTests
 	[Fact]
 	public void ShopPurchaseIsCancelledByBillingThenStaminaRecoveredAndBoxExpandedWithCrystals()
 	{
-		using var run = Hub();
+		using var run = Hub(u => { u["data"]["stamina"] = 2; u["data"]["recovered_at"] = PriveFen.Server.Store.Now + 20 * 300; });
 		var screen = run.Do("tap ButtonShop", "tap ButtonCrystalBuy", "call ShopCrystal.OnClickPurchase crystal_100", "tap positiveButton");
 		Assert.Contains("購入がキャンセルされました。", screen);
 		Assert.Equal(50, Crystals(run));
 
-		Me(run)["stamina"] = 2;
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonShop", "tap ButtonVitalRecovery", "tap positiveButton");
 		Assert.Contains("体力が回復しました。", screen);
 		Assert.Equal(45, Crystals(run));

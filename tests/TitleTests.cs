@@ -11,8 +11,10 @@ public class TitleTests
 			folder = run.DataFolder;
 			var screen = run.Do("call Title.OnTappedButtonStart", "tap positiveButton", "tap positiveButton");
 			Assert.Contains("ユーザー名が入力されていません。", screen);
+			Assert.Matches(@"buttons: ButtonClose\r?\n", screen);	// a close-only dialog: its two buttons stand in the hidden group
+			Assert.Contains("modal ModalInputUserName", run.Do("tap ButtonClose"));
 
-			screen = run.Do("call ModalCommon.OnClickCloseButton", "set userNameText Hanako", "tap positiveButton", "wait 2", "tap positiveButton");
+			screen = run.Do("set userNameText Hanako", "tap positiveButton", "wait 2", "tap positiveButton");
 			Assert.Contains("--- scene Navigation", screen);
 			Assert.Contains("TextPlayerName: <color=#FFE650>Hanako</color>", screen);
 			Assert.Matches(@"vitalInfoText: \d+/\d+", screen);

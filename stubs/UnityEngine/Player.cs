@@ -287,12 +287,18 @@ namespace UnityEngine.StandIn
 		}
 		/// <summary>Sets a table entry (as a line of Placeholders.tsv would): a scene "scene:Name" or a Resources path.</summary>
 		public static void SetPlaceholder(string key, params string[] classes) => Table[key] = classes;
-		/// <summary>The entries of a table line, "[path=]Class[@Tag]": the path names the object (or the path of objects) made
-		/// for the entry, an empty Class makes a blank object, a Tag tags it.</summary>
-		static IEnumerable<(string path, Type type, string tag)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
-			.Select(n => (a: n.Split('@', 2), p: n.Split('@', 2)[0].Split('=', 2)))
-			.Select(e => (path: e.p.Length > 1 ? e.p[0] : null, cls: e.p[e.p.Length - 1], tag: e.a.Length > 1 ? e.a[1] : null))
-			.Select(e => (e.path, e.cls.Length == 0 ? null : FindType(e.cls), e.tag)).Where(e => e.Item2 != null || e.path != null);
+		/// <summary>The entries of a table line, "[path=]Class[@Tag][>Method]": the path names the object (or the path of objects) made
+		/// for the entry, an empty Class makes a blank object, a Tag tags it, a Method (in a prefab) is what its button's click calls.</summary>
+		static IEnumerable<(string path, Type type, string tag, string click)> Entries(string key) => (Table.TryGetValue(key, out var names) ? names : new string[0])
+			.Select(n => (c: n.Split('>', 2), a: n.Split('>', 2)[0].Split('@', 2), p: n.Split('>', 2)[0].Split('@', 2)[0].Split('=', 2)))
+			.Select(e => (path: e.p.Length > 1 ? e.p[0] : null, cls: e.p[e.p.Length - 1], tag: e.a.Length > 1 ? e.a[1] : null, click: e.c.Length > 1 ? e.c[1] : null))
+			.Select(e => (e.path, e.cls.Length == 0 ? null : FindType(e.cls), e.tag, e.click)).Where(e => e.Item2 != null || e.path != null);
+		/// <summary>Wires a button's click to a method of the placeholder's component that has it, as the inspector would.</summary>
+		static void Wire(GameObject root, GameObject button, string method)
+		{
+			var target = root.GetComponentsInChildren<MonoBehaviour>(true).FirstOrDefault(c => FindMethod(c.GetType(), method, null) != null);
+			if (target != null) button.GetComponent<UI.Button>()?.onClick.persistent.Add((target, method));
+		}
 		static IEnumerable<Type> Classes(string key) => Entries(key).Select(e => e.type).Where(t => t != null);
 		/// <summary>The object at a path below a root (or, for a scene, starting with a root's name), made where missing.</summary>
 		static GameObject At(List<GameObject> roots, GameObject root, string path, bool asset)
@@ -322,7 +328,7 @@ namespace UnityEngine.StandIn
 			doomed.RemoveAll(d => d.obj.destroyed);
 			sceneName = name;
 			var roots = new List<GameObject>();
-			foreach (var (p, t, tag) in Entries("scene:" + name))
+			foreach (var (p, t, tag, _) in Entries("scene:" + name))
 			{
 				var g = At(roots, null, p ?? t.Name, false);
 				if (t != null) g.AddComponent(t);
@@ -336,11 +342,12 @@ namespace UnityEngine.StandIn
 		static GameObject Prefab(string name, string key, int depth)
 		{
 			var g = new GameObject(name, true) { placeholder = true };
-			foreach (var (p, t, tag) in Entries(key))
+			foreach (var (p, t, tag, click) in Entries(key))
 			{
 				var o = p == null ? g : At(null, g, p, true);
 				if (t != null && typeof(Component).IsAssignableFrom(t)) o.AddComponent(t);
 				if (tag != null) o.tag = tag;
+				if (click != null) Wire(g, o, click);
 			}
 			Fill(g, t => g.GetComponentsInChildren<Component>(true).FirstOrDefault(c => t.IsInstanceOfType(c)), depth);
 			return g;
@@ -350,6 +357,7 @@ namespace UnityEngine.StandIn
 			if (assets.TryGetValue((path, null), out var a) && (type == null || type.IsInstanceOfType(a))) return a;
 			if (type == typeof(Object)) type = null;
 			if (assets.TryGetValue((path, type), out a)) return a;
+			if (!Table.ContainsKey(path)) Debug.LogError("Resources.Load: no placeholder for " + path + " in Placeholders.tsv");
 			var listed = Classes(path).ToList();
 			var kind = type ?? listed.FirstOrDefault(t => !typeof(Component).IsAssignableFrom(t)) ?? typeof(GameObject);
 			if (kind == typeof(GameObject) || typeof(Component).IsAssignableFrom(kind))
@@ -400,17 +408,19 @@ namespace UnityEngine.StandIn
 				// an array listed in the table is the scene's, not the field's initial value
 				if (f.GetValue(c) is not null && !(ft.IsArray && Table.ContainsKey("field:" + key))) continue;
 				var own = c.GetType().Name + "." + f.Name;	// a field declared on a base class: the row of the component's own class first
-				var listed = Classes("field:" + (Table.ContainsKey("field:" + own) ? own : key)).ToList();
+				var row = "field:" + (Table.ContainsKey("field:" + own) ? own : key);
+				var listed = Classes(row).ToList();
+				var name = ft.IsArray ? f.Name : Entries(row).Select(e => e.path).FirstOrDefault() ?? f.Name;	// the row's path names the field's object
 				object v = null;
 				if (ft == typeof(GameObject) && Table.ContainsKey("prefab:" + key)) v = Prefab(f.Name, "prefab:" + key, depth - 1);
-				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, f.Name, null, listed, existing, depth)).gameObject;
-				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Made(c, f.Name, null, listed, existing, depth);
+				else if (ft == typeof(GameObject)) v = ((Transform)Made(c, name, null, listed, existing, depth)).gameObject;
+				else if (ft == typeof(Transform) || ft == typeof(RectTransform)) v = Made(c, name, null, listed, existing, depth);
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
 					if (ft.Assembly != typeof(Object).Assembly && listed.Count == 0) v = existing(ft);
 					// a scene's root controller exists once: a field of its type gets it, or stays empty
 					var once = ft.Assembly != typeof(Object).Assembly && Table.Keys.Where(k => k.StartsWith("scene:")).SelectMany(Classes).Any(ft.IsAssignableFrom);
-					if (v == null && !once && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, f.Name, ft, listed, existing, depth);
+					if (v == null && !once && !ft.IsAbstract && !ft.ContainsGenericParameters) v = Made(c, name, ft, listed, existing, depth);
 				}
 				else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) v = ScriptableObject.CreateInstance(ft);
 				else if (ft.IsArray && ft.GetArrayRank() == 1)
@@ -447,11 +457,11 @@ namespace UnityEngine.StandIn
 			Fill(t.gameObject, existing, depth - 1);
 			return main ?? (object)t;
 		}
-		/// <summary>The child named after a field: the one the table already made, or a new blank one.</summary>
+		/// <summary>The object named after a field: the one the table already made at any depth (the nearest first), or a new blank child.</summary>
 		static Transform Child(Component c, string name)
 		{
-			var named = c.transform.Find(name);
-			if (named is not null) return named;
+			for (var level = c.transform.children; level.Count > 0; level = level.SelectMany(t => t.children).ToList())
+				if (level.FirstOrDefault(t => t.name == name) is Transform named) return named;
 			var g = new GameObject(name, c.gameObject.asset) { placeholder = true };
 			g.transform.SetParent(c.transform, false);
 			return g.transform;
@@ -498,7 +508,10 @@ namespace UnityEngine.StandIn
 			{
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out var m) ? m : o;
-				case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType());
+				case Events.UnityEventBase e:
+					var ne = (Events.UnityEventBase)Activator.CreateInstance(e.GetType());
+					foreach (var (t, call) in e.persistent) ne.persistent.Add(((Object)Remap(t, map), call));
+					return ne;
 				case Array a:
 					var r = (Array)a.Clone();
 					for (int i = 0; i < r.Length; i++) r.SetValue(Remap(a.GetValue(i), map), i);

@@ -16,6 +16,7 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal readonly List<Delegate> calls = new List<Delegate>();
+		internal readonly List<(Object target, string method)> persistent = new List<(Object, string)>();	// wired in the inspector (the table)
 		public void RemoveAllListeners() => calls.Clear();
 		public int GetPersistentEventCount() => 0;
 	}
@@ -24,7 +25,11 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction call) => calls.Add(call);
 		public void RemoveListener(UnityAction call) => calls.Remove(call);
-		public void Invoke() { foreach (UnityAction d in calls.ToArray()) d(); }
+		public void Invoke()
+		{
+			foreach (var (t, m) in persistent) if (t != null) StandIn.Player.Call(t, StandIn.Player.FindMethod(t.GetType(), m, null), null);
+			foreach (UnityAction d in calls.ToArray()) d();
+		}
 	}
 	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase

@@ -281,6 +281,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 				int healValue = AtkCalc.CalcHealSkill (target.AllyStatusData, leaderStatus, helperStatus, skill.recMagni);
 				// スキル回復
 				target.CureHP(healValue);
+				target.AllyStatusData.CureHP(healValue);
 				BeforeStartSkill ();
 				target.StartRecoveryEffect(DoneSkill);
 			}
