@@ -22,6 +22,7 @@ public class BossEventTests
 		// the first visit's tutorial, three pages
 		Assert.Contains("modal MultiPageTutorial", screen);
 		Assert.DoesNotContain("modal MultiPageTutorial", run.Do("call MultiPageTutorial.OnClickNext", "call MultiPageTutorial.OnClickNext", "call MultiPageTutorial.OnClickNext"));
+		Assert.DoesNotContain("ButtonLog", screen);	// no boss running: the log button stands in the running battle's group
 	}
 
 	[Fact]
@@ -91,7 +92,7 @@ public class BossEventTests
 	}
 
 	[Fact]
-	public void JoinAFriendsRescueRequest()
+	public void JoinAFriendsRescueRequestGiveUpAndGetBackToTheEventPage()
 	{
 		using var run = new GameRun();
 		var dave = Call(run, "multiplay.challenge", "{\"user_id\":4,\"battle_point\":\"1\"}");
@@ -105,8 +106,15 @@ public class BossEventTests
 		Assert.Contains("--- scene Battle", screen);
 		Assert.Contains("playerText: 2/11", screen);
 		Assert.True((bool)run.Server.Store.Rows("rescue").Single(r => (int)r["user_id"] == 1)["is_battle"]);
-		// given up, the joined fight is in her battle history under its owner
-		run.Do("wait 2", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1", "call ModalCommon.OnClickPositiveButton", "wait 4", "wait 3", "tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		// the rescuer gives up: the boss survives, its window counts down the battle time, and Next leads back to the event page
+		screen = run.Do("wait 1", "call MultiHeader.OnClickMenu", "wait 1", "tap negativeButton", "wait 1", "call ModalCommon.OnClickPositiveButton", "wait 4", "wait 3");
+		Assert.Contains("--- scene Result", screen);
+		Assert.Contains("TextBattleTime: <color=#C882FF>", screen);
+		Assert.DoesNotContain("error:", screen);
+		screen = run.Do("tap ButtonNext", "wait 3", "tap ButtonNext", "wait 3");
+		Assert.Contains("--- scene Navigation", screen);
+		Assert.Contains("ButtonResuqueRequest", screen);
+		// the joined fight is in her battle history under its owner
 		Assert.Contains("requestPlayerText: Daveさんからの依頼", run.Do("tap ButtonHistory", "wait 2"));
 	}
 

@@ -120,6 +120,9 @@ public class MenuTests
 		Assert.Contains("text TextFriendBadge: " + store.Rows("friend_request").Count(r => (int)r["user_id_to"] == 1 && (bool)r["is_active"]), screen);
 		Assert.Contains("text TextGiftBadge: 1", screen);	// the seed's unread coupon from Bob
 		Assert.Contains("text TextShopBadge: ！", screen);
+		var badge = Newtonsoft.Json.Linq.JObject.Parse(run.Server.Handle("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"dorroto.gift.userData.badge\",\"params\":{\"user_id\":1}}"))["result"];
+		Assert.Contains("text TextPresentBadge: " + badge["userPresent"], screen);
+		Assert.Contains("text TextMissionBadge: " + ((int)badge["mission_day"] + (int)badge["mission_all"]), screen);
 
 		Assert.Contains("buttonCharaList", run.Do("tap ButtonChara"));
 		Assert.Contains("ButtonCrystalBuy", run.Do("tap ButtonShop"));

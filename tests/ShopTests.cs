@@ -50,14 +50,18 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void GachaTabsSwitchByTap()
+	public void EachGachaTabSwitchedByTapShowsItsOwnPrices()
 	{
 		using var run = new GameRun();
 		run.EnterHub();
 		var screen = run.Do("tap ButtonGacha", "tap ToggleCenter");
 		Assert.Contains("toggle ToggleLeft: off\ntoggle ToggleCenter: on\ntoggle ToggleRight: off", screen.Replace("\r", ""));
 		Assert.Contains("payGiftText: ゴールド：500", screen);
-		Assert.Contains("payOneText: ゴールド：<color=#FFE650>無料</color>", run.Do("tap ToggleRight"));
+		Assert.DoesNotContain("payOneText", screen);
+		screen = run.Do("tap ToggleRight");
+		Assert.Contains("payOneText: ゴールド：<color=#FFE650>無料</color>", screen);
+		Assert.Contains("payTenText: ゴールド：10000", screen);
+		Assert.DoesNotContain("payGiftText", screen);
 	}
 
 	[Fact]
@@ -79,12 +83,11 @@ public class ShopTests
 	[Fact]
 	public void ShopPurchaseIsCancelledByBillingThenStaminaRecoveredAndBoxExpandedWithCrystals()
 	{
-		using var run = Hub();
+		using var run = Hub(u => { u["data"]["stamina"] = 2; u["data"]["recovered_at"] = PriveFen.Server.Store.Now + 20 * 300; });
 		var screen = run.Do("tap ButtonShop", "tap ButtonCrystalBuy", "call ShopCrystal.OnClickPurchase crystal_100", "tap positiveButton");
 		Assert.Contains("購入がキャンセルされました。", screen);
 		Assert.Equal(60, Crystals(run));
 
-		Me(run)["stamina"] = 2;
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonShop", "tap ButtonVitalRecovery", "tap positiveButton");
 		Assert.Contains("体力が回復しました。", screen);
 		Assert.Equal(55, Crystals(run));

@@ -146,7 +146,7 @@ public class SocialTests
 	{
 		run.EnterHub();
 		return run.Do("tap ButtonGacha", "call Gacha.onTappedGachaToggle ToggleCenter True", "tap ButtonCenter", "tap positiveButton", "wait 1", "tap BtnTap", "tap BtnTap",
-			"call GachaAnim.OnAllFinished", "wait 1", "tap negativeButton", "tap ButtonGift", "tap ButtonGiftList", "call GiftListTableViewController.OnPressCell 0",
+			"call GachaAnim.OnAllFinished", "wait 1", "tap ButtonClose", "tap ButtonGift", "tap ButtonGiftList", "call GiftListTableViewController.OnPressCell 0",
 			"call GiftDetail.OnTappedReturnGiftButton", "call FriendListTableViewController.OnPressCell 0", "tap positiveButton");
 	}
 
