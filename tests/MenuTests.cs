@@ -21,6 +21,18 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ProfileRefusesACommentWithAnNgWordAndStaysOpen()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		var screen = run.Do("tap buttonOption", "tap ButtonProfile", "set commentInput buy ngword here", "tap saveButton");
+		Assert.Contains("titleText: 登録エラー", screen);
+		Assert.Contains("field commentInput: buy ngword here", screen);
+		Assert.Equal("Hello from Alice!", (string)run.Server.Store.User(1)["data"]["comment"]);
+		Assert.Equal("Hello from Alice!", DataManager.comment);
+	}
+
+	[Fact]
 	public void OptionsVolumesAndMuteAreKeptAfterARestart()
 	{
 		string folder;

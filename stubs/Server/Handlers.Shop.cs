@@ -24,7 +24,7 @@ namespace PriveFen.Server
 				["pawns"] = new JArray(x.Select(d => new JObject { ["id"] = d["pawn_id"], ["name"] = s.Find("pawn", I(d["pawn_id"]))?["data"]?["name"], ["percentage"] = I(d["rate"]) * 100000 / deck.Sum(e => I(e["rate"])) })),
 			})) };
 			v["can_normal"] = FreeDraw(u, g);
-			v["normal_remain_time"] = (int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+			v["normal_remain_time"] = (int)(DayStart.AddDays(1) - DateTime.Now).TotalSeconds;
 			v["bonus"] ??= new JObject { ["term"] = false, ["count"] = 0, ["count10"] = 0 };
 			return v;
 		}

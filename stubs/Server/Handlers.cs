@@ -27,7 +27,10 @@ namespace PriveFen.Server
 		JObject Me(JObject p) => s.User((int?)(p["user_id"] ?? p["id"] ?? p["user_id_from"]));
 		static int Uid(JObject u) => (int)u["id"];
 		static List<int> Ids(JToken t) => t == null || t.Type == JTokenType.Null ? new List<int>() : t.Type == JTokenType.Array ? t.Select(i => (int)i).ToList() : new List<int> { (int)t };
-		static string Today => DateTime.UtcNow.ToString("yyyy-MM-dd");
+		// the game's day runs from 04:00 to 04:00 in local time, as the client's Constants.DATE_LOGIN_BONUS_HOUR and UnixTime count it
+		const int DayStartHour = 4;
+		static DateTime DayStart => DateTime.Now.AddHours(-DayStartHour).Date.AddHours(DayStartHour);
+		static string Today => DayStart.ToString("yyyy-MM-dd");
 
 		void CheckWord(string word)
 		{
@@ -94,7 +97,7 @@ namespace PriveFen.Server
 			On("noah.makeMapID", p => Ok);
 
 			On("userHistorySignIn.fireLoginBonus", p => { FireLoginBonus(Me(p)); return Ok; });
-			// the first sign-in call of a day grants the day's bonus; the answer shows the last one granted (source_id = its day)
+			// the first sign-in call of a day grants the day's bonus; the answer shows the last one granted (source_id = its day) and the start of its login day
 			On("userHistorySignIn.findLoginBonus", p =>
 			{
 				var u = Me(p);
@@ -103,7 +106,7 @@ namespace PriveFen.Server
 				{
 					var v = (JObject)lb.DeepClone();
 					v["last_bonus"] = s.Rows("user_present").LastOrDefault(r => I(r["user_id"]) == Uid(u) && (string)r["source_type"] == "login_bonus" && I(r["data"]?["login_bonus_id"]) == I(lb["id"]));
-					v["access_time"] = u["last_login_at"];
+					v["access_time"] = new DateTimeOffset(DateTime.Parse((string)u["last_login_day"]).AddHours(DayStartHour)).ToUnixTimeSeconds();
 					return v;
 				})) };
 			});

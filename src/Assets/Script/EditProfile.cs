@@ -28,10 +28,19 @@ public class EditProfile : CanvasBase {
 			return;
 		}
 		SoundManager.PlaySE(SeNum.UI_TAP);
+		string savedName = DataManager.user_name;
+		string savedComment = DataManager.comment;
 		DataManager.user_name = nameInput.text;
 		DataManager.comment = commentInput.text;
 		new EditProfileProcedures(this).Start(delegate(List<Message> messageList, bool IsError) {
 			if (IsError) {
+				return;
+			}
+			// user.set がエラー (NGワード)：保存せず画面に残る
+			if (messageList[0].ErrorResponse != null) {
+				DataManager.user_name = savedName;
+				DataManager.comment = savedComment;
+				ModalCommon.ShowRegistError();
 				return;
 			}
 			DataManager.SavePlayerPrefs();
