@@ -10,11 +10,13 @@
 //   wait SECONDS          let the frame loop run
 //   show                  print the screen again;  quit
 // After each command the loop runs one second (a pointer command a tenth) and the screen is printed: scene, open modals and
-// tutorial pages, active texts, fields, sliders, toggles, buttons ("(off)": not interactable).
+// tutorial pages, active texts, fields, sliders, toggles, in battle the board's pieces by colour at their screen points, buttons
+// ("(off)": not interactable).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Dorroto.PriveFenClient.PuzzleGame;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -116,6 +118,14 @@ public static class Program
 
 	static void Show() => Console.Write(Screen());
 
+	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
+	public static string At(Component c)
+	{
+		var camera = UnityEngine.Object.FindObjectOfType<BasePuzzleController>().gameUICamera;
+		Vector3 origin = camera.ScreenToWorldPoint(Vector3.zero), unit = camera.ScreenToWorldPoint(Vector3.one) - origin, p = c.transform.position - origin;
+		return FormattableString.Invariant($"{p.x / unit.x:0} {p.y / unit.y:0}");
+	}
+
 	/// <summary>What the screen shows: scene, open modals and tutorial pages, active texts, fields, sliders, toggles, buttons, and
 	/// errors since the last look.</summary>
 	public static string Screen()
@@ -129,6 +139,11 @@ public static class Program
 		foreach (var f in Active<InputField>()) o.AppendLine("field " + Named(f) + ": " + f.text);
 		foreach (var s in Active<Slider>()) o.AppendLine("slider " + Named(s) + ": " + s.value.ToString(CultureInfo.InvariantCulture));
 		foreach (var t in Active<Toggle>()) o.AppendLine("toggle " + Named(t) + ": " + (t.isOn ? "on" : "off"));
+		// in battle, the board's pieces by colour at the screen points that press and release take (Unity draws their sprites)
+		var board = UnityEngine.Object.FindObjectOfType<BasePuzzleController>();
+		if (board?.pieceObjs != null)
+			foreach (var color in board.pieceObjs.Cast<GameObject>().Where(g => g != null).GroupBy(g => (PieceColor)g.GetComponent<Piece>().colorIndex).OrderBy(c => c.Key))
+				o.AppendLine("pieces " + color.Key + ": " + string.Join(", ", color.Select(g => At(g.transform))));
 		var buttons = Active<Button>().Select(Named).Distinct().ToArray();
 		if (buttons.Length > 0) o.AppendLine("buttons: " + string.Join(", ", buttons));
 		foreach (var e in Player.Errors) o.AppendLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());

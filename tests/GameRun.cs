@@ -106,19 +106,11 @@ public sealed class GameRun : IDisposable
 			taps.AddRange(UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>().Where(e => e.EnemyStatusData.attr == Dorroto.PriveFenClient.PuzzleGame.Attribute.FIRE && !e.IsShowTargetMaker()));
 			taps.AddRange(new[] { ctrl.pieceObjs[3, 2], ctrl.pieceObjs[2, 1], ctrl.pieceObjs[1, 3] }.Select(g => g.transform));
 			taps.AddRange(ctrl.pieceObjs.Cast<UnityEngine.GameObject>().Where(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 0).Take(3).Select(g => g.transform));
-			foreach (var c in taps) if (ctrl != null && c != null) Do("press " + At(c), "release " + At(c));
+			foreach (var c in taps) if (ctrl != null && c != null) Do("press " + Program.At(c), "release " + Program.At(c));
 			if (ctrl != null) Player.Tap(ctrl.GetCharaList()[1].transform.Find("SkillTrigger").gameObject);
 			screen = Do("wait 10");
 		}
 		return screen;
-	}
-
-	/// <summary>The screen point of an object on the battle canvas, as the battle's camera sees it.</summary>
-	public static string At(UnityEngine.Component c)
-	{
-		var camera = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>().gameUICamera;
-		UnityEngine.Vector3 origin = camera.ScreenToWorldPoint(UnityEngine.Vector3.zero), unit = camera.ScreenToWorldPoint(UnityEngine.Vector3.one) - origin, p = c.transform.position - origin;
-		return System.FormattableString.Invariant($"{p.x / unit.x} {p.y / unit.y}");
 	}
 
 	public void Dispose()

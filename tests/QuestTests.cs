@@ -46,7 +46,8 @@ public class QuestTests : System.IDisposable
 		Assert.Contains("TextLevel: 中級", screen);
 		Assert.DoesNotContain("上級", screen);
 
-		screen = run.Do("tap closeButton", "call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0");
+		Assert.DoesNotContain("modal ModalSelectQuestLevel", run.Do("tap closeButton"));
+		screen = run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0");
 		Assert.Contains("TextTitleBody: <color=#FFE650>Golem Festival</color>", screen);
 		screen = run.Do("call SelectEventStageTableViewController.OnPressCell 0");
 		Assert.Contains("helperNameText: Alice", screen);
@@ -253,11 +254,11 @@ public class QuestTests : System.IDisposable
 		using var run = Veteran();
 		run.Do(ToBattle.Split('|'));
 		var enemies = UnityEngine.Object.FindObjectsOfType<Dorroto.PriveFenClient.PuzzleGame.Enemy>();
-		run.Do("press " + GameRun.At(enemies[1]), "release " + GameRun.At(enemies[1]));
+		run.Do("press " + Program.At(enemies[1]), "release " + Program.At(enemies[1]));
 		Assert.True(enemies[1].IsShowTargetMaker());
 		Assert.False(enemies[0].IsShowTargetMaker());
 		// a second tap on it takes the marker off again (the target goes back to the first enemy)
-		run.Do("press " + GameRun.At(enemies[1]), "release " + GameRun.At(enemies[1]));
+		run.Do("press " + Program.At(enemies[1]), "release " + Program.At(enemies[1]));
 		Assert.False(enemies[1].IsShowTargetMaker());
 	}
 
@@ -295,7 +296,7 @@ public class QuestTests : System.IDisposable
 		// the floor's enemies hit the helper, then a blue group fills Aqua's gauge (Healing Rain, 3 pieces)
 		run.Do("press 375 270", "release 375 270", "wait 10");
 		var blue = ctrl.pieceObjs.Cast<UnityEngine.GameObject>().First(g => g != null && g.GetComponent<Dorroto.PriveFenClient.PuzzleGame.Piece>().colorIndex == 1);
-		run.Do("press " + GameRun.At(blue.transform), "release " + GameRun.At(blue.transform), "wait 10");
+		run.Do("press " + Program.At(blue.transform), "release " + Program.At(blue.transform), "wait 10");
 		Assert.True(party[5].AllyStatusData.hp < party[5].AllyStatusData.maxHp);
 		for (int w = 0; w < 15 && !ctrl.IsOperatable(); w++) run.Do("wait 1");
 		run.Do("tap characters1/SkillTrigger");
