@@ -9,6 +9,10 @@ namespace Dorroto.PriveFenClient.Sdk.Model
 		public UserBox_UserPawn_TableJson UserPawnData(int? userPawnId)
 		{
 			int index = result.list.FindIndex(c => c.id.Value == userPawnId && userPawnId.HasValue);
+			if(index < 0)
+			{
+				return null;
+			}
 			
 			if(result.list[index].pawn == null)
 			{
@@ -81,6 +85,10 @@ namespace Dorroto.PriveFenClient.Sdk.Model
         {
 			get {
 				// データ更新はがここで行われます
+				if(result.list == null)
+				{
+					return null;
+				}
 				result.list.ForEach(c =>
 				{
 					if(c.pawn == null)
