@@ -183,8 +183,10 @@ public class Multi : CanvasBase
 		rankingValueText.text = TextUtil.TextPink(ComUtil.MakeRankingText(DataManager.MultiplayLookupResponse.RankSummary, DataManager.MultiplayLookupResponse.RankingMax));
 
 		// ランキング集計まであと
-        System.TimeSpan st = UnixTime.FromUnixTime (DataManager.RaidEvent.end_at.Value) - System.DateTime.Now;
-        remainDaysText.text = "ランキング集計まであと" + TextUtil.TextRed((st.Days) + "日");
+        if (DataManager.RaidEvent != null) {
+            System.TimeSpan st = UnixTime.FromUnixTime (DataManager.RaidEvent.end_at.Value) - System.DateTime.Now;
+            remainDaysText.text = "ランキング集計まであと" + TextUtil.TextRed((st.Days) + "日");
+        }
 
         // バナー
         if (DataManager.RaidEvent != null && DataManager.RaidEvent.image_top_url != null) {
