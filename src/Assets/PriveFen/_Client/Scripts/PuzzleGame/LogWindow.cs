@@ -63,6 +63,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			if (string.IsNullOrEmpty(this.log1.text) && !string.IsNullOrEmpty(this.log2.text))
 			{
 				this.log1.text = this.log2.text;
+				this.time1 = this.time2;
 				this.log2.text = string.Empty;
 			}
 
