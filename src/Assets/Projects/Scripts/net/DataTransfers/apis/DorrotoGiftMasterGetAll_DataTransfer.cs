@@ -26,7 +26,7 @@ public class DorrotoGiftMasterGetAll_DataTransfer : ProceduresDataTransfer
                 new JSONPersister().Deserialize(receive_data, typeof(DorrotoGiftMasterGetAllResponse)) as
                     DorrotoGiftMasterGetAllResponse;
 
-            _on_chache = true;
+            _on_chache = DataManager.MasterGetAllResponse != null;
         }
 
         sw.Stop();
