@@ -415,11 +415,11 @@ public class Navigation : PriveFenClientBaseBehaviour {
 		if (storyList == null) {
 			return false;
 		}
-		List<Game_Episode_TableJson> episodeList = storyList.First (c => c.no == data.selectedChapterNo && c.no != null).episode;
+		List<Game_Episode_TableJson> episodeList = storyList.Where (c => c.no == data.selectedChapterNo && c.no != null).Select (c => c.episode).FirstOrDefault ();
 		if (episodeList == null) {
 			return false;
 		}
-		List<Game_Quest_TableJson> stageList = episodeList.First (c => c.no == data.selectedEpisodeNo && c.no != null).stage;
+		List<Game_Quest_TableJson> stageList = episodeList.Where (c => c.no == data.selectedEpisodeNo && c.no != null).Select (c => c.stage).FirstOrDefault ();
 		if (stageList == null) {
 			return false;
 		}
