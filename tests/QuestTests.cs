@@ -114,6 +114,8 @@ public class QuestTests : System.IDisposable
 		var data = (JObject)Me(run)["data"];
 		int crystals = (int)data["crystal_free"];
 		var screen = run.Do(ToFortress.Split('|'));
+		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+		var helper = ctrl.GetCharaList()[5].AllyStatusData;
 		for (int turn = 0; turn < 6 && !screen.Contains("modal ModalConfirmContinue"); turn++)
 			screen = run.Do("press 375 270", "release 375 270", "wait 10");
 		Assert.Contains("bodyText: コンティニューしますか？", screen);
@@ -121,6 +123,8 @@ public class QuestTests : System.IDisposable
 		screen = run.Do("tap positiveButton", "wait 2");
 		Assert.DoesNotContain("modal ModalConfirmContinue", screen);
 		Assert.Equal(crystals - 1, (int)data["crystal_free"]);
+		// the helper comes back as it started, its leader skill's HP boost not taken twice
+		Assert.Equal(helper.maxHp, ctrl.GetCharaList()[5].AllyStatusData.maxHp);
 
 		// revived, the party faces the golem again: the pause menu sets the music volume and gives up
 		screen = run.Do("tap menuButton");

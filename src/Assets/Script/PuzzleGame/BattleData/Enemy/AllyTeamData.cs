@@ -128,7 +128,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 						friendStatusData.leaderSkill = new LeaderSkillData( m_pMainAll.helper.pawn.skill.leader );
 					}
 					mainStatusDataList.Add( friendStatusData );
-					allStatusDataList.Insert( 5, friendStatusData );
+					allStatusDataList.Insert( 5, (PawnStatusData)friendStatusData.Clone() );
 					friendSlot = (AllySlot)(mainStatusDataList.Count - 1);
 					aliveCount++;
 				}
@@ -169,7 +169,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 						aliveCount++;
 					}
 				}
-				else if( i == 5 )
+				else if( i == 5 && friendSlot != AllySlot.NONE )
 				{
 					mainStatusDataList.Add( data );
 					aliveCount++;
