@@ -47,6 +47,7 @@ public class ShopLimitedTableViewCell : TableViewCell<ShopLimitedItemData>
 		if (itemData != null)
 		{
 			//バナー
+			bannerUrl = itemData.bannerUrl;
 			if (ComUtil.IsExistFileWithUrl(itemData.bannerUrl))
 			{
 				bannerImage.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(itemData.bannerUrl), 668, 180);
@@ -54,9 +55,19 @@ public class ShopLimitedTableViewCell : TableViewCell<ShopLimitedItemData>
 			else if (itemData.bannerUrl != null)
 			{
 				//ダウンロードしていない場合、ダウンロードしてから表示
-				bannerUrl = itemData.bannerUrl;
+				string url = itemData.bannerUrl;
 				SA_WWWTextureLoader loader = SA_WWWTextureLoader.Create();
-				loader.OnLoad += OnBannerImageLoaded;
+				loader.OnLoad += tex =>
+				{
+					if (bannerUrl == url)
+					{
+						OnBannerImageLoaded(tex);
+					}
+					else
+					{
+						DLImage.CacheImage(tex, url);
+					}
+				};
 				loader.LoadTexture(itemData.bannerUrl);
 			}
 			else
@@ -81,11 +92,12 @@ public class ShopLimitedTableViewCell : TableViewCell<ShopLimitedItemData>
 	//バナー画像ダウンロード処理完了時コールバック
 	private void OnBannerImageLoaded(Texture2D Image)
 	{
-		DLImage.CacheImage(Image, bannerUrl);
+		string url = bannerUrl;
+		DLImage.CacheImage(Image, url);
 		CoroutineCommon.CallWaitForSeconds(Constants.DLIMAGE_DISPLAY_WAIT_SECONDS, () =>
 		{
-			Sprite sp = DLImage.GetSprite(ComUtil.FilenameWithUrl(bannerUrl), 512, 512);
-			if (sp != null)
+			Sprite sp = DLImage.GetSprite(ComUtil.FilenameWithUrl(url), 512, 512);
+			if (sp != null && bannerUrl == url)
 			{
 				bannerImage.sprite = sp;
 			}
