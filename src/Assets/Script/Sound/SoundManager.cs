@@ -125,7 +125,7 @@ public sealed class SoundManager : MonoBehaviour
 		{
 			return;
 		}
-		if (source.clip == bgm[index])
+		if (source.clip == bgm[index] && source.enabled)
 		{
 			return;
 		}
@@ -150,7 +150,7 @@ public sealed class SoundManager : MonoBehaviour
 		{
 			return;
 		}
-		if (source.clip == bgm[index])
+		if (source.clip == bgm[index] && source.enabled)
 		{
 			return;
 		}
