@@ -28,6 +28,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 		}	
 
 		public void DoSkill (List<Enemy> enemyList, List<Character> charaList) {
+			BeforeStartSkill ();
 			if (skill.ExistSkill(AllySkillType.ATTACK)) {
 				List<Enemy> targetEnemyList = new List<Enemy>(enemyList);
 				if (skill.RangeOfSkillType(AllySkillType.ATTACK) == Range.SINGLE) {
@@ -138,6 +139,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 				List<Character> targetCharaList = new List<Character>(charaList);
 				ComboDamageUpSkill (targetCharaList);
 			}
+			DoneSkill ();
 		}
 
 		// 倍率ダメージスキル
@@ -152,10 +154,11 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 				damage = AtkCalc.CalcAfterReductionDamage (damage, enemyStatus);
 				enemy.HitDamage(damage);
 				enemy.EnemyStatusData.HitDamage (damage);
+				int hitDamage = damage;
 				BeforeStartSkill ();
 				enemy.StartSkillDamageEffect (character, () => {
-					ctrl.EnemyDamageCounter (character, enemy, damage, 0, i);
-					ctrl.AddSkillDamage (damage);
+					ctrl.EnemyDamageCounter (character, enemy, hitDamage, 0, i);
+					ctrl.AddSkillDamage (hitDamage);
 					DoneSkill ();
 				});
 			}
@@ -168,13 +171,14 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 			for (var i = 0; i < enemyList.Count; i++) {
 				Enemy enemy = enemyList [i];
 				PawnStatusData enemyStatus = ctrl.GetPawnData(enemy);
-				damage = AtkCalc.CalcAfterReductionDamage(damage, enemyStatus);
+				damage = AtkCalc.CalcAfterReductionDamage(skill.fixedDamage, enemyStatus);
 				enemy.HitDamage (damage);
 				enemy.EnemyStatusData.HitDamage (damage);
+				int hitDamage = damage;
 				BeforeStartSkill ();
 				enemy.StartSkillDamageEffect (character, () => {
-					ctrl.EnemyDamageCounter (character, enemy, damage, 0, i);
-					ctrl.AddSkillDamage (damage);
+					ctrl.EnemyDamageCounter (character, enemy, hitDamage, 0, i);
+					ctrl.AddSkillDamage (hitDamage);
 					DoneSkill ();
 				});
 			}
@@ -194,10 +198,11 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 				}
 				enemy.HitDamage (damage);
 				enemy.EnemyStatusData.HitDamage (damage);
+				int hitDamage = damage;
 				BeforeStartSkill ();
 				enemy.StartSkillDamageEffect (character, () => {
-					ctrl.EnemyDamageCounter (character, enemy, damage, 0, i);
-					ctrl.AddSkillDamage (damage);
+					ctrl.EnemyDamageCounter (character, enemy, hitDamage, 0, i);
+					ctrl.AddSkillDamage (hitDamage);
 					DoneSkill ();
 				});
 			}
