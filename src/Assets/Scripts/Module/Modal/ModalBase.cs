@@ -33,6 +33,7 @@ public class ModalBase : PriveFenClientBaseBehaviour {
 
 	private Action positiveButtonDelegate;
 	private Action negativeButtonDelegate;
+	private bool   isClosing;
 
 	//---------------------------------------------------------------
 	// Show
@@ -96,6 +97,11 @@ public class ModalBase : PriveFenClientBaseBehaviour {
 	{
 		if(this.useAutoClose)
 		{
+			if(this.isClosing)
+			{
+				return;
+			}
+			this.isClosing = true;
 			CloseTransition(buttonDelegate);
 		}
 		else if(buttonDelegate != null)
