@@ -141,6 +141,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 
         public void OnCompleteFadeOut()
         {
+            if (this.callback != null)
+            {
+                this.callback();
+            }
             Destroy(this.gameObject);
         }
     }
