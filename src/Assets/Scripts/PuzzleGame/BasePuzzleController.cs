@@ -839,6 +839,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                 case AnimationState.SKILL:
                     if (gameData.GetPawnData(GetEnemySlotFromEnemy(attackEnemy)).IsExistDebuffState(DeBuffState.SEALED)) {
                         animationState = AnimationState.ATTACK;
+                        break;
                     }
                     animationState = AnimationState.IDLE;
                     StartEnemySkill();
