@@ -278,6 +278,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             for (int i = 0; i < LineCount; i++)
             {
                 var obj = Instantiate(objLine) as GameObject;
+                obj.SetActive(true);
                 obj.name = "objLine";
                 obj.GetComponent<Image>().color = transparencyColor;
 
