@@ -11,14 +11,14 @@ public class QuestBannerScrollViewCell : BannerScrollViewCell {
     public override void UpdateContent(BannerItemData itemData)
     {
         if (itemData != null && itemData.bannerImageName != null) {
+            bannerImageData = itemData;
             // cacheされていたらDLImageを参照する
             // キャッシュ取得・画像取得は失敗しないと思うので特にエラーハンドリングはしない
             if (ComUtil.IsExistFileWithUrl(itemData.bannerImageName)) {
                 banner.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(itemData.bannerImageName), 576, 136);
             } else if (itemData.bannerImageName != null) {
-                bannerImageData = itemData;
                 SA_WWWTextureLoader loader = SA_WWWTextureLoader.Create();
-                loader.OnLoad += OnBannerImageLoaded;
+                loader.OnLoad += tex => OnBannerImageLoaded(tex, itemData);
                 loader.LoadTexture(itemData.bannerImageName);
             } else {
                 banner.gameObject.SetActive(false);
@@ -31,14 +31,14 @@ public class QuestBannerScrollViewCell : BannerScrollViewCell {
     /// イベントバナー画像読込時の処理
     /// </summary>
     /// <param name="tex"></param>
-    void OnBannerImageLoaded(Texture2D tex)
+    void OnBannerImageLoaded(Texture2D tex, BannerItemData data)
     {
-        DLImage.CacheImage(tex, bannerImageData.bannerImageName);
+        DLImage.CacheImage(tex, data.bannerImageName);
         // システムエラーが入ってしまうことがある問題の対処のため、一旦敢えて待たせる。処理が適切だったら不要になるはず。
         CoroutineCommon.CallWaitForSeconds(Constants.DLIMAGE_DISPLAY_WAIT_SECONDS, () => {
 
-            var tempSprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(bannerImageData.bannerImageName), 512, 512);
-            if (tempSprite != null) {
+            var tempSprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(data.bannerImageName), 512, 512);
+            if (tempSprite != null && bannerImageData == data) {
                 banner.sprite = tempSprite;
             }
         });
