@@ -14,14 +14,21 @@ public class SelectEventTableViewCell : TableViewCell<SelectEventItemData> {
     public override void UpdateContent (SelectEventItemData itemData)
     {
         if (itemData != null && itemData.bannerUrl != null) {
+            eventItemData = itemData;
             // cacheされていたらDLImageを参照する
             // キャッシュ取得・画像取得は失敗しないと思うので特にエラーハンドリングはしない
             if (ComUtil.IsExistFileWithUrl(itemData.bannerUrl)) {
                 bannerImage.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(itemData.bannerUrl), 288, 68);
             } else if (itemData.bannerUrl != null) {
-                eventItemData = itemData;
+                string url = itemData.bannerUrl;
                 SA_WWWTextureLoader loader = SA_WWWTextureLoader.Create();
-                loader.OnLoad += OnBannerImageLoaded;
+                loader.OnLoad += (tex) => {
+                    if (eventItemData != null && eventItemData.bannerUrl == url) {
+                        OnBannerImageLoaded(tex);
+                    } else {
+                        DLImage.CacheImage(tex, url);
+                    }
+                };
                 loader.LoadTexture(itemData.bannerUrl);
             } else {
                 bannerImage.gameObject.SetActive(false);
