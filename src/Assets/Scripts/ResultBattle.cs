@@ -173,6 +173,10 @@ public class ResultBattle : CanvasResultBase {
         // 一秒後にデジャベする
         CoroutineCommon.CallWaitForSeconds(1.0f, () =>
         {
+            if (!IsAnimating) {
+                return;
+            }
+
             //////////////////////////////
             // アーカイブ貢献度ボーナスがある場合
             //////////////////////////////
