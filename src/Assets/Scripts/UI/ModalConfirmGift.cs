@@ -26,6 +26,7 @@ public class ModalConfirmGift : ModalBase
 
 	public static ModalConfirmGift Show(GiftList.ListTabNum type, ModalConfirmGiftOptions options = null)
 	{
+		options = options ?? new ModalConfirmGiftOptions();
 		options.positiveButtonTitle = "贈る";
 		string titleText = "ギフトを贈る";
 		if (type == GiftList.ListTabNum.RECEIPT) {
