@@ -581,7 +581,7 @@ public class ResultNavigation : PriveFenClientBaseBehaviour {
 	}
 
 	bool IsMovingForCanvas() {
-		if(isMoving) {
+		if(isMoving || currentCanvas == null) {
 			return true;
 		}
 
