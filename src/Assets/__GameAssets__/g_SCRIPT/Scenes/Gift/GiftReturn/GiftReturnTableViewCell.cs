@@ -25,7 +25,14 @@ public class GiftReturnTableViewCell: TableViewCell<GiftReturnItemData> {
                 iconImage.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(itemData.imageUrl), 300, 300);
             } else if (itemData.imageUrl != null) {
                 SA_WWWTextureLoader loader = SA_WWWTextureLoader.Create();
-                loader.OnLoad += OnImageLoaded;
+                string requestedUrl = itemData.imageUrl;
+                loader.OnLoad += (Texture2D image) => {
+                    if (giftReturnItemData != null && giftReturnItemData.imageUrl == requestedUrl) {
+                        OnImageLoaded(image);
+                    } else {
+                        DLImage.CacheImage(image, requestedUrl);
+                    }
+                };
                 loader.LoadTexture(itemData.imageUrl);
             }
             else {
