@@ -951,11 +951,11 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 				skillTurn = this.skillTurn,
 				sealedSkillTurn = this.sealedSkillTurn,
 				isUsedSkill = this.isUsedSkill,
-				defenceAbnormalTurns = this.defenceAbnormalTurns,
-				defenceAbnormalRates = this.defenceAbnormalRates,
-				sphere = this.sphere,
-				buff = this.buff,
-				debuff = this.debuff,
+				defenceAbnormalTurns = this.defenceAbnormalTurns == null ? null : (int[])this.defenceAbnormalTurns.Clone(),
+				defenceAbnormalRates = this.defenceAbnormalRates == null ? null : (float[])this.defenceAbnormalRates.Clone(),
+				sphere = this.sphere == null ? null : (SphereData[])this.sphere.Clone(),
+				buff = this.buff == null ? null : new List<BuffStatusData>(this.buff),
+				debuff = this.debuff == null ? null : new List<DeBuffStatusData>(this.debuff),
 			};
 		}
 	}
