@@ -88,6 +88,9 @@ public class CharaInfo {
 	{
 		allPawnNo = -1;
 		userPawn = null;
+		currentEquipSphere1 = null;
+		currentEquipSphere2 = null;
+		is_favorite = false;
 		if (json != null)
 		{
 			userPawn = json;
@@ -367,7 +370,7 @@ public class CharaInfo {
 	{
 		get {
 			if (IsEvolve) {
-				return DataManager.PawnGetAllResponse.PawnList[PrivatePawn.evolve.pawn.Value];
+				return DataManager.PawnGetAllResponse.PawnList.Find(c => c.id == PrivatePawn.evolve.pawn);
 			} else {
 				return null;
 			}
@@ -486,7 +489,8 @@ public class CharaInfo {
 	// 機体が進化できるか判定
 	public static bool IsEvolvePawn(int pawn_id)
 	{
-		return PawnInfo((int?)pawn_id).Pawn.evolve.is_possible.Value;
+		Game_Pawn_TableJson pawn = PawnInfo((int?)pawn_id).Pawn;
+		return pawn.evolve != null && pawn.evolve.is_possible.Value;
 	}
 
 	// user_pawnからお気に入りを判定
@@ -758,8 +762,8 @@ public class CharaInfo {
 				if (Pawn.skill.normal == null || Pawn.skill.normal.skill == null || Pawn.skill.normal.skill.description == null) return string.Empty;
 				return Pawn.skill.normal.skill.description;
 			} else {
-				// リーダースキルを持っていない場合
-				if ( Pawn.data.skill.leader == null || Pawn.data.skill.leader == 0 ) return string.Empty;
+				// スキルを持っていない場合
+				if ( Pawn.data.skill.normal == null || Pawn.data.skill.normal == 0 ) return string.Empty;
 				if ( SkillJsonForBook == null ) return string.Empty;
 				return SkillJsonForBook.description;
 			}
