@@ -53,12 +53,19 @@ public class GiftHistoryTableViewCell : TableViewCell<GiftHistoryItemData>
     private void UpdateAcquisitionContent(UserBox_UserGift_TableJson userGift)
     {
         Image icon = GameObjectHelper.FindDeep(acquisitionObject, "ImageIcon", true).GetComponent<Image>();
+        icon.gameObject.SetActive(true);
         if (ComUtil.IsExistFileWithUrl(userGift.campaign_item.image_url)) {
             icon.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(userGift.campaign_item.image_url), 300, 300);
         } else if (userGift.campaign_item.image_url != null) {
             // 画像を取りに行く処理
             var loader = SA_WWWTextureLoader.Create();
-            loader.OnLoad += OnAcquisitionImageLoaded;
+            loader.OnLoad += (Texture2D tex) => {
+                if (itemData != null && itemData.userGift.campaign_item.image_url == userGift.campaign_item.image_url) {
+                    OnAcquisitionImageLoaded(tex);
+                } else {
+                    DLImage.CacheImage(tex, userGift.campaign_item.image_url);
+                }
+            };
             loader.LoadTexture(userGift.campaign_item.image_url);
         } else {
             icon.gameObject.SetActive(false);
@@ -75,12 +82,19 @@ public class GiftHistoryTableViewCell : TableViewCell<GiftHistoryItemData>
     private void UpdateSentContent(UserBox_UserGift_TableJson userGift)
     {
         Image icon = GameObjectHelper.FindDeep(sentObject, "ImageIcon", true).GetComponent<Image>();
+        icon.gameObject.SetActive(true);
         if (ComUtil.IsExistFileWithUrl(userGift.campaign_item.image_url)) {
             icon.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(userGift.campaign_item.image_url), 300, 300);
         } else if (userGift.campaign_item.image_url != null) {
             // 画像を取りに行く処理
             var loader = SA_WWWTextureLoader.Create();
-            loader.OnLoad += OnSentImageLoaded;
+            loader.OnLoad += (Texture2D tex) => {
+                if (itemData != null && itemData.userGift.campaign_item.image_url == userGift.campaign_item.image_url) {
+                    OnSentImageLoaded(tex);
+                } else {
+                    DLImage.CacheImage(tex, userGift.campaign_item.image_url);
+                }
+            };
             loader.LoadTexture(userGift.campaign_item.image_url);
         } else {
             icon.gameObject.SetActive(false);
@@ -98,12 +112,19 @@ public class GiftHistoryTableViewCell : TableViewCell<GiftHistoryItemData>
     private void UpdateUsedContent(UserBox_UserGift_TableJson userGift)
     {
         Image icon = GameObjectHelper.FindDeep(usedObject, "ImageIcon", true).GetComponent<Image>();
+        icon.gameObject.SetActive(true);
         if (ComUtil.IsExistFileWithUrl(userGift.campaign_item.image_url)) {
             icon.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(userGift.campaign_item.image_url), 300, 300);
         } else if (userGift.campaign_item.image_url != null) {
             // 画像を取りに行く処理
             var loader = SA_WWWTextureLoader.Create();
-            loader.OnLoad += OnUsedImageLoaded;
+            loader.OnLoad += (Texture2D tex) => {
+                if (itemData != null && itemData.userGift.campaign_item.image_url == userGift.campaign_item.image_url) {
+                    OnUsedImageLoaded(tex);
+                } else {
+                    DLImage.CacheImage(tex, userGift.campaign_item.image_url);
+                }
+            };
             loader.LoadTexture(userGift.campaign_item.image_url);
         } else {
             icon.gameObject.SetActive(false);
