@@ -35,18 +35,25 @@ public class GiftListTableViewCell : TableViewCell<GiftListItemData>
 
             // 画像が取得できてない時の事を考えて画像はあるURLから作る
             string filename = ComUtil.FilenameWithUrl(itemData.imageUrl);
+            this.giftListItemData = itemData;
+            iconImage.gameObject.SetActive(true);
             if (ComUtil.IsExistFileWithUrl(filename)) {
                 iconImage.sprite = DLImage.GetSprite(ComUtil.FilenameWithUrl(itemData.imageUrl), 300, 300);
             } else if (itemData.imageUrl != null) {
                 // 画像を取りに行く処理
                 var loader = SA_WWWTextureLoader.Create();
-                loader.OnLoad += OnImageLoaded;
+                string url = itemData.imageUrl;
+                loader.OnLoad += (Texture2D tex) => {
+                    if (giftListItemData != null && giftListItemData.imageUrl == url) {
+                        OnImageLoaded(tex);
+                    } else {
+                        DLImage.CacheImage(tex, url);
+                    }
+                };
                 loader.LoadTexture(itemData.imageUrl);
             } else {
                 iconImage.gameObject.SetActive(false);
             }
-
-            this.giftListItemData = itemData;
         }
     }
 
