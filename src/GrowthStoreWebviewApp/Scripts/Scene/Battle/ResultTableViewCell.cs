@@ -54,6 +54,8 @@ public class ResultTableViewCell : TableViewCell<ResultItemData> {
             }
 
             //次の経験値
+            nextExperiences.Clear();
+            rank = 0;
             if(itemData.matrixExperience.Count > 1) {
                 for(var i=0;i<itemData.matrixExperience.Count-1;i++) {
                     nextExperiences.Add(itemData.matrixExperience[i+1] - itemData.matrixExperience[i]);
@@ -138,7 +140,8 @@ public class ResultTableViewCell : TableViewCell<ResultItemData> {
                 //数値反映
                 var value = itemData.matrixExperience[itemData.matrixExperience.Count -1] - totalExperienceAfterBattle; // next幅(余り？)
                 gaugeText.text = "@" + value;
-                float rate = (float)NextExperience(value) / (float)NextExperience(0);
+                var lastWidth = nextExperiences[nextExperiences.Count - 1];
+                float rate = (float)(lastWidth - value) / (float)lastWidth;
                 maskTransform.sizeDelta = new Vector2(EXPERIENCE_GAUGE_WIDTH * rate, maskTransform.sizeDelta.y);
             }
         } else {
