@@ -403,7 +403,7 @@ public class ResultBonus : CanvasResultBase
 		if (list.Count > (int)(maxDrop / 2))
 		{
 			//上限の半分を超えたので、２段
-			GameObject bottomSpace = GameObjectHelper.FindDeep(dropBonus, "BottomSpace", true).GetComponent<GameObject>();
+			GameObject bottomSpace = GameObjectHelper.FindDeep(dropBonus, "BottomSpace", true);
 		}
 		else
 		{
