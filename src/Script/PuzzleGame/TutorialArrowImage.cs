@@ -87,6 +87,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		public void SetArrowPos(Vector3 pos, bool isShow = true)
 		{
 			rectImageArrow.anchoredPosition3D = new Vector3(pos.x, pos.y, 0f);
+			arrowAnchoredPos = rectImageArrow.anchoredPosition3D;
 			rectImageArrow.eulerAngles = Vector3.zero;
 			imageArrow.transform.eulerAngles = new Vector3(0f, 0f, pos.z);
 
