@@ -581,10 +581,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		/// <returns>The joining person count.</returns>
 		public int GetJoiningPersonCount ()
 		{
-			var battleLog = new List<Battlelog_TableJson>(DataManager.BattleLog);
-			if (battleLog == null) {
+			if (DataManager.BattleLog == null) {
 				return 1;
 			}
+			var battleLog = new List<Battlelog_TableJson>(DataManager.BattleLog);
 
 			var memberSet = new HashSet<int> ();
 			foreach (var log in battleLog) {
@@ -718,6 +718,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			//ALLY全滅時、敵がドロップ類を発動した時に強制敗北する
 			if (charaList.Count == 0) {
 				ctrl.NotActEnemySkill ();
+				return;
 			}
 
 			Character target = null;
@@ -728,6 +729,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 				target = TargetChara;
 			}
 			EnemySkillAct act = new EnemySkillAct (ctrl, enemy, target, CurrentTurn);
+			act.DoSkill (charaList, enemyList);
 		}
 
 		//エネミーのスキル処理を行う
@@ -1228,10 +1230,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 
 		public void DecreaceEnemyHPFromLog ()
 		{
-			var battleLog = new List<Battlelog_TableJson>(DataManager.BattleLog);
-			if (battleLog == null) {
+			if (DataManager.BattleLog == null) {
 				return;
 			}
+			var battleLog = new List<Battlelog_TableJson>(DataManager.BattleLog);
 
 			List<Battlelog_TableJson> attakcKeyLogList = new List<Battlelog_TableJson> ();
 			foreach (var log in battleLog) {
