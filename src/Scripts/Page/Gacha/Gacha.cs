@@ -219,6 +219,9 @@ public class Gacha : CanvasBase {
 	//-------------------
 
 	private void InitGachaData() {
+		this.crystalGachaData = null;
+		this.giftGachaData = null;
+		this.goldGachaData = null;
 		// バナー画像
 		foreach(Gacha_Gacha_TableJson gachaInfo in DataManager.GachaFindActiveResponse.GachaList) {
 			GachaToggleNum t = this.gachaTypeDictionary[gachaInfo.type];
