@@ -82,6 +82,10 @@ public class RankingTableViewController : TableViewController<RankingItemData>
         var FriendRankingList = DataManager.MultiplayRankingResponse.FriendRankingList;
         foreach (var rank in FriendRankingList)
         {
+            //ランクのデータがない場合リストを更新しない
+            if(rank.leader == null){
+                continue;
+            }
             tableData.Add(new RankingItemData{
                 pawn = new CharaInfo(rank.leader.pawn_id),
                 playerName = rank.name,
