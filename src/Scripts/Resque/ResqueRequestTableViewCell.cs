@@ -58,6 +58,11 @@ public class ResqueRequestTableViewCell : TableViewCell<ResqueRequestItemData>
 	[SerializeField]
 	private GameObject gaugeMaskObject;
 
+	/// <summary>
+	/// 体力マスクの最大幅
+	/// </summary>
+	private float gaugeMaskFullWidth = -1f;
+
 	public override void UpdateContent(ResqueRequestItemData itemData)
 	{
 		if (itemData != null)
@@ -71,7 +76,11 @@ public class ResqueRequestTableViewCell : TableViewCell<ResqueRequestItemData>
 			battleBossLevelText.text = TextUtil.TextPink(itemData.bossLevel);
 			battleBossVitalText.text = itemData.bossRemainVital.ToString();
 			var maskSize = gaugeMaskObject.GetComponent<RectTransform> ().sizeDelta;
-            maskSize.x *= (float)(itemData.bossRemainVital / (float)itemData.bossMaxVital);
+			if (gaugeMaskFullWidth < 0f)
+			{
+				gaugeMaskFullWidth = maskSize.x;
+			}
+            maskSize.x = gaugeMaskFullWidth * (float)(itemData.bossRemainVital / (float)itemData.bossMaxVital);
             gaugeMaskObject.GetComponent<RectTransform>().sizeDelta = maskSize;
 			battleParticipantText.text = TextUtil.TextYellow(itemData.participant + "人");
 			battleRemainTimeText.text = TextUtil.TextRed(TimeUtil.SecondsValueAfterDHMStringFromNow(itemData.battleRemainTime));
