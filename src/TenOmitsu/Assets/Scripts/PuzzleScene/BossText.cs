@@ -10,7 +10,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         private Text selfText;
         private Vector3 defaultPos;
         private Vector3 centerPos;
-        float differencePosX = Screen.width / 2f + 200f;
+        float differencePosX;
         float blinkTime = 0.5f;
         private bool isStopBlinking;
         #endregion
@@ -19,6 +19,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
     	// Use this for initialization
     	void Start () {
             selfText = this.gameObject.GetComponent<Text>();
+            differencePosX = Screen.width / 2f + 200f;
 
             centerPos = this.gameObject.transform.position;
             defaultPos = new Vector3(centerPos.x + differencePosX, centerPos.y, centerPos.z);
