@@ -502,7 +502,12 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         {
             if (IsDead())
             {
-                this.isDead = true;
+                if (!this.isDead)
+                {
+                    SoundManager.PlaySE(SeNum.BATTLE_ENEMY_DOWN);
+                    EnemyFadeOut();
+                    this.isDead = true;
+                }
                 return;
             }
             
@@ -582,6 +587,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                         //表示するバフがあった場合はバフがなるまで表示
                         if (buff != null && buff.Count > 0)
                         {
+                            if (buffIndex >= buff.Count)
+                            {
+                                buffIndex = 0;
+                            }
                             if (buff[buffIndex].buffState.Equals(BuffState.STATUS_UP))
                             {
                                 statusImage.sprite = buffStateImages[(int) buff[buffIndex].targetStatus];
@@ -618,6 +627,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                         //表示するデバフがあったらデバフが無くなるまで表示
                         if (debuff != null && debuff.Count > 0)
                         {
+                            if (buffIndex >= debuff.Count)
+                            {
+                                buffIndex = 0;
+                            }
                             if (debuff[buffIndex].debuffState.Equals(DeBuffState.STATUS_DOWN))
                             {
                                 statusImage.sprite = debuffStateImages[(int) debuff[buffIndex].targetStatus];
