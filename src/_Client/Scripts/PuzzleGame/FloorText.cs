@@ -15,7 +15,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		/// <summary>画面中央ポジション</summary>
 		private Vector3 centerPos;
 		/// <summary>差分x</summary>
-		private float differencePosX = Screen.width / 2f - 100f;
+		private float differencePosX;
 
 		/// <summary>
 		/// Use this for initialization
@@ -23,6 +23,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 		private void Start()
 		{
 			this.selfText = this.gameObject.GetComponent<Text>();
+			this.differencePosX = Screen.width / 2f - 100f;
 			this.centerPos = this.gameObject.transform.position;
 			this.defaultPos = new Vector3(this.centerPos.x + this.differencePosX, this.centerPos.y, this.centerPos.z);
 			this.gameObject.transform.position = this.defaultPos;
