@@ -36,6 +36,7 @@ public class PartyInfo
 	{
 		this.partyNo = index;
 		if (json != null) {
+			this.charaList.Clear ();
 			List<Dorroto.PriveFenClient.Sdk.Model.UserBox_UserPawn_TableJson> pawnJson;
 			json = json.OrderBy(c => c.position).ToList();
 			pawnJson = json.Select (c => c.user_pawn).ToList();
@@ -161,7 +162,7 @@ public class PartyInfo
 			if (count > 0) {
 				return this.charaList.GetRange (MAIN_MEMBER_MAX_COUNT, count);
 			} else {
-				return this.charaList;
+				return new List<CharaInfo>();
 			}
 		}
 	}
