@@ -139,6 +139,9 @@ public class SelectCharaTableViewController : TableViewController<SelectCharaIte
 	/// [Event]キャラを押して、長押ししたとき。
 	/// </summary>	
 	public void OnLongPressCell(CharaInfo pawn){
+		if (pawn.IsDummyPawn) {
+			return;
+		}
 		DataManager.PushSelectPawn(pawn);
 		
 		if(selectChara != null) {
