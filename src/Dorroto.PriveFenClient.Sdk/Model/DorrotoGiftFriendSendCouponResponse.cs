@@ -6,9 +6,9 @@ namespace Dorroto.PriveFenClient.Sdk.Model
 	public class DorrotoGiftFriendSendCouponResponse : ResponseBody
 	{
 		[JsonName("result")]
-		public DorrotoGiftFriendSendCouponundefined result;
+		public DorrotoGiftFriendSendCouponResultData result;
 	}
-	public class DorrotoGiftFriendSendCouponundefined
+	public class DorrotoGiftFriendSendCouponResultData
 	{
 		public int? gift_point { get; set; }
 		public User_UserData_TableJson user_data { get; set; }
