@@ -33,7 +33,7 @@ namespace PriveFen.Server
 			return new JObject { ["list"] = new JArray(s.Rows("user_gift").Where(g => which(g, uid)).Select(GiftView)) };
 		}
 
-		JObject FriendRequest(JObject p, bool mustBeTo)
+		JObject FriendRequest(JObject p)
 		{
 			var r = s.Rows("friend_request").FirstOrDefault(x => I(x["user_id_from"]) == I(p["user_id_from"]) && I(x["user_id_to"]) == I(p["user_id_to"]) && (bool)x["is_active"]);
 			return r ?? throw new RpcError(-32404, "friend request not found");
@@ -118,7 +118,7 @@ namespace PriveFen.Server
 			});
 			On("friendRequest.accept", p =>
 			{
-				var r = FriendRequest(p, true);
+				var r = FriendRequest(p);
 				var from = s.User(I(r["user_id_from"]));
 				var to = s.User(I(r["user_id_to"]));
 				if (s.Friends(Uid(to)).Count() >= FriendMax(to)) throw new RpcError(-32406, "own friend list full");
@@ -127,8 +127,8 @@ namespace PriveFen.Server
 				s.MakeFriends(Uid(from), Uid(to));
 				return Ok;
 			});
-			On("friendRequest.reject", p => { var r = FriendRequest(p, true); r["is_active"] = false; r["is_denied"] = true; return Ok; });
-			On("friendRequest.cancel", p => { var r = FriendRequest(p, false); r["is_active"] = false; r["is_canceled"] = true; return Ok; });
+			On("friendRequest.reject", p => { var r = FriendRequest(p); r["is_active"] = false; r["is_denied"] = true; return Ok; });
+			On("friendRequest.cancel", p => { var r = FriendRequest(p); r["is_active"] = false; r["is_canceled"] = true; return Ok; });
 			On("friendRequest.findCodeSearch", p =>
 			{
 				var u = Me(p);
