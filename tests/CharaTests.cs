@@ -76,7 +76,7 @@ public class CharaTests : IDisposable
 		Assert.True(Icon(first, 2).interactable);	// Fire Imp
 		foreach (var (row, column) in new[] { (0, 2), (0, 3), (0, 4), (1, 0), (1, 1), (1, 2), (1, 3), (1, 4), (2, 0), (2, 1), (2, 2) })
 			screen = run.Do($"call SelectMaterialCharaTableViewCell#{row}.OnClickedCharaIcon {column}");
-		Assert.Equal(10, DataManager.SelectMaterialCharaList.Count);
+		Assert.Equal(Constants.MAX_MATERIALS_FOR_STRENGTHEN, DataManager.SelectMaterialCharaList.Count);
 		Assert.Contains("expValueText: 1000", screen);
 		Assert.Contains("needGoldText: 15000", screen);
 

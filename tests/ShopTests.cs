@@ -15,13 +15,13 @@ public class ShopTests
 			first.PlayTutorial();
 		}
 		var run = new GameRun(folder);
-		user?.Invoke((JObject)run.Server.Store.Rows("user").Last());
+		user?.Invoke(run.Server.Store.Rows("user").Last());
 		Assert.Contains("--- scene Navigation", run.Do("call Title.OnTappedButtonStart", "wait 2"));
 		return run;
 	}
 
-	static JObject Me(GameRun run) => (JObject)run.Server.Store.Rows("user").Last()["data"];
-	static int Crystals(GameRun run) => (int)Me(run)["crystal_free"] + (int)Me(run)["crystal_purchased"];
+	static JObject Data(GameRun run) => (JObject)run.Server.Store.Rows("user").Last()["data"];
+	static int Crystals(GameRun run) => (int)Data(run)["crystal_free"] + (int)Data(run)["crystal_purchased"];
 
 	[Fact]
 	public void GachaRateTableThenElevenDrawnThenTooFewCrystalsForAgainGoesToTheCrystalShop()
@@ -91,11 +91,11 @@ public class ShopTests
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonShop", "tap ButtonVitalRecovery", "tap positiveButton");
 		Assert.Contains("体力が回復しました。", screen);
 		Assert.Equal(55, Crystals(run));
-		Assert.Equal((int)Me(run)["stamina_max"], (int)Me(run)["stamina"]);
+		Assert.Equal((int)Data(run)["stamina_max"], (int)Data(run)["stamina"]);
 
 		screen = run.Do("call ModalCommon.OnClickCloseButton", "tap ButtonCharaExtension", "tap positiveButton");
 		Assert.Contains("キャラクター枠を拡張しました。", screen);
-		Assert.Equal(5, (int)Me(run)["adjust_pawn"]);
+		Assert.Equal(5, (int)Data(run)["adjust_pawn"]);
 		Assert.Equal(54, Crystals(run));
 	}
 
@@ -139,12 +139,12 @@ public class ShopTests
 		Assert.Matches("timeLimitText: 終了まで<color=#FF4B4B>(59分|1時間)", screen);
 		Assert.Contains("itemPriceText: 価格：3000ゴールド", screen);
 
-		int stamina = (int)Me(run)["stamina"];
+		int stamina = (int)Data(run)["stamina"];
 		screen = run.Do("tap positiveButton", "tap purchaseButton");
 		Assert.Contains("ゴールドを<color=#FFE650>3000</color>消費して", screen);
 		screen = run.Do("tap positiveButton", "call ModalCommon.OnClickCloseButton");
 		Assert.Contains("goldText: 7,800", screen);
-		Assert.Equal(stamina + 30, (int)Me(run)["stamina"]);
+		Assert.Equal(stamina + 30, (int)Data(run)["stamina"]);
 	}
 
 	[Fact]
