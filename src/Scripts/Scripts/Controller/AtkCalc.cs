@@ -292,9 +292,9 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         /// <returns></returns>
         public static int CalcDamage(PawnStatusData allyData, PawnStatusData leaderData, PawnStatusData friendData, PawnStatusData enemyData)
         {
-            float previousHp = (float)allyData.hp / (float)allyData.maxHp;
+            float hpRate = (float)allyData.hp / (float)allyData.maxHp;
             // this is near 1f if current hp is full.
-            float atkSphereEffect = allyData.GetSphereEffect(Status.ATTACK, previousHp);
+            float atkSphereEffect = allyData.GetSphereEffect(Status.ATTACK, hpRate);
 
             float atkUpDownRate = GetAtkUpDownRate(allyData, leaderData, friendData);
 
@@ -318,7 +318,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             float raceFactor = SeekRaceFactor(allyData.race, enemyData.race);
 
             // Damage
-            int dledamage = CalcDamage(baseDamage, attrFactor, raceFactor);
+            int attrRaceDamage = CalcDamage(baseDamage, attrFactor, raceFactor);
 
             // Health Sphere
             float spAttrFactor = allyData.GetSphereAttrEffect(enemyData.attr);
@@ -326,7 +326,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             // Race Sphere
             float spRaceFactor = allyData.GetSphereRaceEffect(enemyData.race);
 
-            int damage = Mathf.CeilToInt(dledamage * spAttrFactor * spRaceFactor);
+            int damage = Mathf.CeilToInt(attrRaceDamage * spAttrFactor * spRaceFactor);
 
             return damage;
         }
@@ -784,8 +784,8 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         /// <returns></returns>
         public static int CalcHeal(PawnStatusData allyData, PawnStatusData leaderData, PawnStatusData friendData, float pieceFactor, float comboFactor)
         {
-            float previousHp = (float)allyData.hp / (float)allyData.maxHp;
-            float healSphereEffect = allyData.GetSphereEffect(Status.HEAL, previousHp);
+            float hpRate = (float)allyData.hp / (float)allyData.maxHp;
+            float healSphereEffect = allyData.GetSphereEffect(Status.HEAL, hpRate);
 
             float healUpDownRate = GetHealUpDownRate(allyData, leaderData, friendData);
 
