@@ -242,18 +242,18 @@ public class CharaDetail : CanvasBase
     {
         foreach (CharaBookToggleNum num in System.Enum.GetValues(typeof(CharaBookToggleNum)))
         {
-            GameObject furnitureWindow = GameObjectHelper.FindDeep(this.gameObject, "ImageDetailWindow2", true);
-            var furnitureTabName = charaBookToggleDictonary.First(c => (c.Value == num)).Key;
-            var tab = GameObjectHelper.FindDeep(furnitureWindow, furnitureTabName, true);
+            GameObject tabWindow = GameObjectHelper.FindDeep(this.gameObject, "ImageDetailWindow2", true);
+            var tabName = charaBookToggleDictonary.First(c => (c.Value == num)).Key;
+            var tab = GameObjectHelper.FindDeep(tabWindow, tabName, true);
             Toggle toggle = tab.GetComponent<Toggle>();
             toggle.onValueChanged.AddListener((c) => onTappedCharaBookToggle(toggle.name, c));
         }
 
         foreach (CharaToggleNum num in System.Enum.GetValues(typeof(CharaToggleNum)))
         {
-            GameObject furnitureWindow = GameObjectHelper.FindDeep(this.gameObject, "ImageDetailWindow", true);
-            var furnitureTabName = charaToggleDictonary.First(c => (c.Value == num)).Key;
-            var tab = GameObjectHelper.FindDeep(furnitureWindow, furnitureTabName, true);
+            GameObject tabWindow = GameObjectHelper.FindDeep(this.gameObject, "ImageDetailWindow", true);
+            var tabName = charaToggleDictonary.First(c => (c.Value == num)).Key;
+            var tab = GameObjectHelper.FindDeep(tabWindow, tabName, true);
             Toggle toggle = tab.GetComponent<Toggle>();
             toggle.onValueChanged.AddListener((c) => onTappedCharaToggle(toggle.name, c));
         }
@@ -332,9 +332,9 @@ public class CharaDetail : CanvasBase
         {
             foreach (CharaBookToggleNum num in System.Enum.GetValues(typeof(CharaBookToggleNum)))
             {
-                GameObject furnitureWindow = detailWindow;
-                var furnitureTabName = charaBookToggleDictonary.First(c => (c.Value == num)).Key;
-                var tab = GameObjectHelper.FindDeep(furnitureWindow, furnitureTabName, false);
+                GameObject tabWindow = detailWindow;
+                var tabName = charaBookToggleDictonary.First(c => (c.Value == num)).Key;
+                var tab = GameObjectHelper.FindDeep(tabWindow, tabName, false);
                 charaToggleArray.Add(tab);
 
                 Toggle toggle = tab.GetComponent<Toggle>();
@@ -345,9 +345,9 @@ public class CharaDetail : CanvasBase
         {
             foreach (CharaToggleNum num in System.Enum.GetValues(typeof(CharaToggleNum)))
             {
-                GameObject furnitureWindow = detailWindow;
-                var furnitureTabName = charaToggleDictonary.First(c => (c.Value == num)).Key;
-                var tab = GameObjectHelper.FindDeep(furnitureWindow, furnitureTabName, false);
+                GameObject tabWindow = detailWindow;
+                var tabName = charaToggleDictonary.First(c => (c.Value == num)).Key;
+                var tab = GameObjectHelper.FindDeep(tabWindow, tabName, false);
                 charaToggleArray.Add(tab);
 
                 Toggle toggle = tab.GetComponent<Toggle>();
