@@ -28,12 +28,12 @@ public class Mission : CanvasBase
         { MissionTabNum.DAILY, "daily" },
         { MissionTabNum.NORMAL, "normal" },
     };
-    private Dictionary<string, MissionTabNum> giftListToggleDictonary = new Dictionary<string, MissionTabNum>()
+    private Dictionary<string, MissionTabNum> missionToggleDictonary = new Dictionary<string, MissionTabNum>()
     {
         { "ToggleLeft", MissionTabNum.DAILY },
         { "ToggleRight", MissionTabNum.NORMAL },
     };
-    private List<GameObject> giftListToggleArray = new List<GameObject>();
+    private List<GameObject> missionToggleArray = new List<GameObject>();
     private MissionTabNum currentNum = MissionTabNum.DAILY;
     private List<Mission_Activity_TableJson> missionList = new List<Mission_Activity_TableJson>();
     private MissionTableViewController tableView;
@@ -59,7 +59,7 @@ public class Mission : CanvasBase
 
     public override void Init()
     {
-        var item = giftListToggleArray [(int)InitToggleNum ()].GetComponent<Toggle> ();
+        var item = missionToggleArray [(int)InitToggleNum ()].GetComponent<Toggle> ();
         item.isOn = InitToggle (InitToggleNum ());
 
         if (currentNum == InitToggleNum ()) {
@@ -71,9 +71,9 @@ public class Mission : CanvasBase
     {
         foreach (MissionTabNum num in Enum.GetValues(typeof(MissionTabNum)))
         {
-            var key = giftListToggleDictonary.First(c => c.Value == num).Key;
+            var key = missionToggleDictonary.First(c => c.Value == num).Key;
             var obj = GameObjectHelper.FindDeep(transform, key);
-            giftListToggleArray.Add(obj);
+            missionToggleArray.Add(obj);
             var toggle = obj.GetComponent<Toggle>();
             toggle.isOn = InitToggle(num);
 
@@ -96,12 +96,12 @@ public class Mission : CanvasBase
 
     public void OnTappedToggle(string name, bool isOn)
     {
-        if (isOn && !giftListToggleDictonary[name].Equals(currentNum))
+        if (isOn && !missionToggleDictonary[name].Equals(currentNum))
         {
             SoundManager.PlaySE(SeNum.UI_TAP);
 
-            SetUpTab(giftListToggleDictonary[name]);
-            currentNum = giftListToggleDictonary[name];
+            SetUpTab(missionToggleDictonary[name]);
+            currentNum = missionToggleDictonary[name];
         }
     }
 
