@@ -154,21 +154,21 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         {
             int dmg = turnDamageList[GetNowBattleTurn()];
 
-            DoneRequest spawn = m =>
+            DoneRequest onDone = m =>
             {
                 pushCanvas(m);
             };
-            new Procedures(baseBehaviour).DorrotoGiftMultiplayAttackRequest(spawn, dmg);
+            new Procedures(baseBehaviour).DorrotoGiftMultiplayAttackRequest(onDone, dmg);
         }
 
         public override void DoGameReceiveProcedures(PriveFenClientBaseBehaviour baseBehaviour,
             DoneRequest pushCanvas)
         {
-            DoneRequest spawn = m =>
+            DoneRequest onDone = m =>
             {
                 pushCanvas(m);
             };
-            new Procedures(baseBehaviour).DorrotoGiftMultiplayReceiveLogRequest(spawn);
+            new Procedures(baseBehaviour).DorrotoGiftMultiplayReceiveLogRequest(onDone);
         }
 
         public override void DoGameEndProcedures(PriveFenClientBaseBehaviour baseBehaviour,
