@@ -155,7 +155,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 			foreach (SkillResult skillResult in skillResultList) {
 
 				// 攻撃スキルでなければ実行しない
-				if ((int)skillResult.skillType != 0) {
+				if (skillResult.skillType != EnemySkillType.ATTACK) {
 					continue;
 				}
 

@@ -228,7 +228,7 @@ public class ResultPlayerExperience : CanvasResultBase
         isAnimating = false;
 
         //tutorialの場合
-        if(DataManager.IsTutorial && (int)DataManager.TutorialNum == 0) {
+        if(DataManager.IsTutorial && DataManager.TutorialNum == Constants.TutorialNum.STAGE_1) {
             CoroutineCommon.CallWaitForSeconds(Constants.ANIMATION_TIME, () => {
                 ModalTutorial.ShowBattle1_13();
             });
