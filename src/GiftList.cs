@@ -51,7 +51,7 @@ public class GiftList : CanvasBase
         // TabNumから該当するトグルを取得し、選択状態にする。
         Toggle toggle = giftListToggleArray[(int)DataManager.GiftType].GetComponent<Toggle>();
         toggle.isOn = InitToggle(DataManager.GiftType);
-        SetUpTab((ListTabNum)DataManager.GiftType);
+        SetUpTab(DataManager.GiftType);
     }
 
     /// <summary>

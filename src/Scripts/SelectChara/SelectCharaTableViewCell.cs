@@ -109,7 +109,7 @@ public class SelectCharaTableViewCell : TableViewCell<SelectCharaItemData>
 		int result = DataManager.UserLookupResponse.CostCapacityMax - DataManager.DefaultPartyInfo.TotalCosts;
 		if( DataManager.Select_Pawn.ExistCharaData )
 		{
-		    result += (int)DataManager.Select_Pawn.Cost ;
+		    result += DataManager.Select_Pawn.Cost ;
 		}
 		
 		return result;

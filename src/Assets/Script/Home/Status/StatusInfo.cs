@@ -48,7 +48,7 @@ public class StatusInfo : MonoBehaviour
 
 		playerRankText.text = data.data.rank.ToString();
 		giftRankText.text = data.data.gift_point.ToString();
-		this.giftRankIconImage.sprite = (Sprite)Resources.Load<Sprite>(Constants.RESOURCE_COMMON_TEXTURE_PATH + "giftrank_" + data.data.gift_rank);
+		this.giftRankIconImage.sprite = Resources.Load<Sprite>(Constants.RESOURCE_COMMON_TEXTURE_PATH + "giftrank_" + data.data.gift_rank);
 		
 		if (DataManager.UserLookupResponse != null) {
 			User_UserData_TableJson userData = DataManager.UserLookupResponse.result.data;
