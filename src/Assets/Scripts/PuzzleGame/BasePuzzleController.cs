@@ -321,51 +321,51 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 
         private string ToStringAttr(Attribute attr)
         {
-            string alphabet = string.Empty;
+            string label = string.Empty;
             switch (attr) {
                 case Attribute.FIRE:
-                    alphabet = "火";
+                    label = "火";
                     break;
                 case Attribute.WATER:
-                    alphabet = "水";
+                    label = "水";
                     break;
                 case Attribute.WIND:
-                    alphabet = "風";
+                    label = "風";
                     break;
                 case Attribute.LIGHT:
-                    alphabet = "光";
+                    label = "光";
                     break;
                 case Attribute.DARK:
-                    alphabet = "闇";
+                    label = "闇";
                     break;
                 default:
-                    alphabet = "無";
+                    label = "無";
                     break;
             }
-            return alphabet;
+            return label;
         }
 
         private string ToStringRace(Races race)
         {
-            string alphabet = string.Empty;
+            string label = string.Empty;
             switch (race) {
                 case Races.SPIRIT:
-                    alphabet = "精霊";
+                    label = "精霊";
                     break;
                 case Races.GOD:
-                    alphabet = "神";
+                    label = "神";
                     break;
                 case Races.DRAGON:
-                    alphabet = "竜";
+                    label = "竜";
                     break;
                 case Races.DEVIL:
-                    alphabet = "魔";
+                    label = "魔";
                     break;
                 default:
-                    alphabet = "無";
+                    label = "無";
                     break;
             }
-            return alphabet;
+            return label;
         }
 
         void Update()
@@ -1007,7 +1007,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                             holdObj = null;
                         } else {
                             isMiracle = compareChecker.CheckCompare(GameUtil.GetPiece(holdObj)) >= miracleCount;
-                            isMiracle = isMiracle && !GameUtil.GetColorIndex(holdObj).Equals(6);
+                            isMiracle = isMiracle && !GameUtil.GetColorIndex(holdObj).Equals(Define.PIECE_MIRACLE);
                         }
                     }
                 }
@@ -1031,7 +1031,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                         holdObj = null;
                     } else {
                         isMiracle = compareChecker.CheckCompare(GameUtil.GetPiece(holdObj)) >= miracleCount;
-                        isMiracle = isMiracle && !GameUtil.GetColorIndex(holdObj).Equals(6);
+                        isMiracle = isMiracle && !GameUtil.GetColorIndex(holdObj).Equals(Define.PIECE_MIRACLE);
                     }
                 }
             } else {
@@ -2004,7 +2004,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 
         private void DeletePiece()
         {
-            bool isMiraclePiece = GameUtil.GetColorIndex(holdObj).Equals(6);
+            bool isMiraclePiece = GameUtil.GetColorIndex(holdObj).Equals(Define.PIECE_MIRACLE);
             Piece piece;
             //調べる.
             for (int i = 0; i < 7; i++) {
@@ -2020,7 +2020,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                         vanishObjs[i, j].GetComponent<BreakPiece>().PlayAnime(GameUtil.GetColorIndex(pieceObjs[i, j]));
                         if (isMiracle && pieceObjs[i, j].Equals(holdObj) &&
                         !IsDebufPiece(piece)) {
-                                piece.ChangeColor(6, false);
+                                piece.ChangeColor(Define.PIECE_MIRACLE, false);
                         } else {
                             Destroy(pieceObjs[i, j]);
                         }
@@ -2137,10 +2137,10 @@ namespace Dorroto.PriveFenClient.PuzzleGame
 
         private bool IsDebufPiece(Piece piece)
         {
-            if (piece.colorIndex.Equals(8)) {
+            if (piece.colorIndex.Equals(Define.PIECE_BOMB)) {
                 return true;
             }
-            if (piece.colorIndex.Equals(7)) {
+            if (piece.colorIndex.Equals(Define.PIECE_JAMMING)) {
                 return true;
             }
             return false;
@@ -3353,7 +3353,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         private void SwapPiece()
         {
             GFTLog.D("SwapPiece");
-            int centerColorIndex = 6;
+            int centerColorIndex = Define.PIECE_MIRACLE;
             int[] miraclePos = tapMiraclePos;
             foreach (int[] posIndexes in tapMiraclePosList) {
                 GFTLog.D("pos X" + posIndexes[0] + " Y:" + posIndexes[1]);
@@ -3361,7 +3361,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
                 if (posIndexes[0] == tapMiraclePos[0] && posIndexes[1] == tapMiraclePos[1]) {
                     centerColorIndex = GameUtil.GetPiece(obj).colorIndex;
                     GFTLog.D("centerColorIndex:" + centerColorIndex);
-                } else if (GameUtil.GetPiece(obj).colorIndex == 6) {
+                } else if (GameUtil.GetPiece(obj).colorIndex == Define.PIECE_MIRACLE) {
                     miraclePos = posIndexes;
                     GFTLog.D("miraclePos X" + miraclePos[0] + " Y:" + miraclePos[1]);
                 }
@@ -3369,7 +3369,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame
             if (centerColorIndex == 6) {
                 return;
             }
-            GameUtil.GetPiece(pieceObjs[tapMiraclePos[0], tapMiraclePos[1]]).ChangeColor(6, false);
+            GameUtil.GetPiece(pieceObjs[tapMiraclePos[0], tapMiraclePos[1]]).ChangeColor(Define.PIECE_MIRACLE, false);
             GameUtil.GetPiece(pieceObjs[tapMiraclePos[0], tapMiraclePos[1]]).SetSortingOrder(1);
             GameUtil.GetPiece(pieceObjs[miraclePos[0], miraclePos[1]]).ChangeColor(centerColorIndex, false);
             GameUtil.GetPiece(pieceObjs[miraclePos[0], miraclePos[1]]).SetSortingOrder(-1);
