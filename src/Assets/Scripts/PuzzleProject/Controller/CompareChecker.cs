@@ -13,23 +13,21 @@ namespace Dorroto.PriveFenClient.PuzzleGame
         {
             this.ctrl = ctrl;
             pieceObjs = ctrl.pieceObjs;
-            pieceLineNum = 7;
-            pieceColNum = 6;
+            pieceLineNum = Define.PIECE_LINE_NUM;
+            pieceColNum = Define.PIECE_COL_NUM;
         }
 
         public int CheckCompare(Piece piece)
         {
             pieceObjs = ctrl.pieceObjs;
-            int coutObj = CheckCompare(piece.place.x, piece.place.y);
-            return coutObj;
+            return CheckCompare(piece.place.x, piece.place.y);
         }
 
 
         public int CheckCompare(int i, int j)
         {
             pieceObjs = ctrl.pieceObjs;
-            int coutObj = CheckCompare(i, j, 0);
-            return coutObj;
+            return CheckCompare(i, j, 0);
         }
 
         public int CheckCompare(int i, int j, int count)
