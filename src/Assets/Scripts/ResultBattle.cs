@@ -311,14 +311,14 @@ public class ResultBattle : CanvasResultBase {
     private void initBattleWindowButton()
     {
         UnityEngine.Transform buttonObject = base.transform.FindChild("Mask/RootObject/BattleGroup/ImageWindow/NowBattleGroup/ButtonRetry");
-        UnityEngine.UI.Button returnButton = buttonObject.gameObject.GetComponent<UnityEngine.UI.Button>();
-        returnButton.OnClickAsObservable()
+        UnityEngine.UI.Button retryButton = buttonObject.gameObject.GetComponent<UnityEngine.UI.Button>();
+        retryButton.OnClickAsObservable()
         .ThrottleFirst(System.TimeSpan.FromMilliseconds (Constants.BUTTON_DISABLE_TIME))
         .Subscribe (_ => OnClickRetryButton());
         
         UnityEngine.Transform buttonObject2 = base.transform.FindChild("Mask/RootObject/BattleGroup/ImageWindow/NowBattleGroup/ButtonLog");
-        UnityEngine.UI.Button returnButton2 = buttonObject2.gameObject.GetComponent<UnityEngine.UI.Button>();
-        returnButton2.OnClickAsObservable()
+        UnityEngine.UI.Button logButton = buttonObject2.gameObject.GetComponent<UnityEngine.UI.Button>();
+        logButton.OnClickAsObservable()
         .ThrottleFirst(System.TimeSpan.FromMilliseconds (Constants.BUTTON_DISABLE_TIME))
         .Subscribe (_ => OnClickLogButton());
     }

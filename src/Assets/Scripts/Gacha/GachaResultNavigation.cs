@@ -368,7 +368,7 @@ public class GachaResultNavigation : CanvasBase {
 		SoundManager.PlaySE(SeNum.UI_TAP);
 		ModalCommon modal = null;
 
-		string address = navigationScript.currentGachaBonus();
+		string currentBonus = navigationScript.currentGachaBonus();
 		int paymentValue = navigationScript.PaymentValue();
 		int cntSinglePayment = 1;
 		string resourceKey = string.Empty;
@@ -379,7 +379,7 @@ public class GachaResultNavigation : CanvasBase {
 			cntSinglePayment = DataManager.GachaType == Constants.GachaTypeNum.CRYSTAL_BUNDLE ? 10 : cntSinglePayment;
 			resourceKey = "crystal";
 
-			modal = ModalCommon.ShowConfirmCrystalGacha(address, paymentValue,
+			modal = ModalCommon.ShowConfirmCrystalGacha(currentBonus, paymentValue,
 				cntSinglePayment, navigationScript.PossessionValue(resourceKey),
 				new ModalCommonOptions() {
 					negativeButtonDelegate = () => {
@@ -399,7 +399,7 @@ public class GachaResultNavigation : CanvasBase {
 
 			resourceKey = "gold";
 
-			modal = ModalCommon.ShowConfirmGiftGachaWithGold(address, paymentValue,
+			modal = ModalCommon.ShowConfirmGiftGachaWithGold(currentBonus, paymentValue,
 				cntSinglePayment, navigationScript.PossessionValue(resourceKey),
 				new ModalCommonOptions() {
 					negativeButtonDelegate = () => {
@@ -417,7 +417,7 @@ public class GachaResultNavigation : CanvasBase {
 			cntSinglePayment = DataManager.GachaType == Constants.GachaTypeNum.GOLD_BUNDLE ? 10 : cntSinglePayment;
 			resourceKey = "gold";
 
-			modal = ModalCommon.ShowConfirmGoldGacha(address, paymentValue,
+			modal = ModalCommon.ShowConfirmGoldGacha(currentBonus, paymentValue,
 				cntSinglePayment, navigationScript.PossessionValue(resourceKey),
 				new ModalCommonOptions() {
 					negativeButtonDelegate = () => {

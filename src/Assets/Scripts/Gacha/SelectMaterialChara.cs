@@ -100,8 +100,8 @@ public class SelectMaterialChara : CanvasBase
 			selesGoldText.text = DataManager.SelectMaterialCharaList.Sum(c => c.Price).ToString();
 		}
 
-		bool isAlpha1 = DataManager.SelectMaterialCharaList.Count > 0;
-		ComUtil.ButtonInteractableWithText(okButton, isAlpha1 , "Text");
+		bool isMaterialSelected = DataManager.SelectMaterialCharaList.Count > 0;
+		ComUtil.ButtonInteractableWithText(okButton, isMaterialSelected , "Text");
 
 		int getCharaNum = DataManager.UserPawnFindByUserResponse.UserPawnList.Count;
 		int charaMaxNum = DataManager.UserLookupResponse.PawnCapacityMax;
