@@ -40,7 +40,7 @@ public class BattleConfirm: CanvasBase{
     public override void Init(){
         tutorialArrowImage.SetActive(DataManager.IsTutorial);
         if(DataManager.IsTutorial){
-            ((TutorialArrowImage)tutorialArrowImage.GetComponent<TutorialArrowImage>()).SetArrowPos(new Vector3(0, -300, -90), true);
+            tutorialArrowImage.GetComponent<TutorialArrowImage>().SetArrowPos(new Vector3(0, -300, -90), true);
             InitTutorialDisplay();
             return;
         }

@@ -62,8 +62,7 @@ namespace Dorroto.PriveFenClient.Sdk.Model
         {
             get
             {
-                bool isIsSaleCheck = true;
-                return this.result.list.Any(c => c.data.display.is_sale.Value == isIsSaleCheck);
+                return this.result.list.Any(c => c.data.display.is_sale.Value == true);
             }
         }
 

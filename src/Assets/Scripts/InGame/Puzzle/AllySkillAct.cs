@@ -435,7 +435,7 @@ namespace Dorroto.PriveFenClient.PuzzleGame {
 		// パズル交換スキル
 		public void ChangePiece (List<Piece> changeList) {
 			GFTLog.D ("ActSkill ChangePiece");
-			int changePieceCnt = (int)Mathf.RoundToInt ((float)changeList.Count * (float)skill.pieceCountRate / 100.0f); // 交換するパズルの個数
+			int changePieceCnt = Mathf.RoundToInt ((float)changeList.Count * (float)skill.pieceCountRate / 100.0f); // 交換するパズルの個数
 			if (changePieceCnt == 0) {
 				// 交換するパズルが1つもなかったら終わり
 				BeforeStartSkill ();
