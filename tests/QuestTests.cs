@@ -196,6 +196,24 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AnInterruptedEventQuestWhoseEventIsOverIsNotResumed()
+	{
+		string folder;
+		using (var run = Veteran())
+		{
+			folder = run.DataFolder;
+			run.Do("call Navigation.OnTappedButtonQuest", "call Quest.OnClickEventQuestButton", "call SelectEventTableViewController.OnPressCell 0", "call SelectEventStageTableViewController.OnPressCell 0", "call SelectHelperTableViewController.OnPressCell 0", "tap ButtonStart", "wait 3");
+			Assert.Contains("--- scene Battle", run.Do("press 375 270", "release 375 270", "wait 10"));
+		}
+		FreshApp();
+		using var again = new GameRun(folder);
+		again.Server.Store.Remove("episode", e => (int)e["id"] == 2);	// Golem Festival is over: the quest list no longer holds it
+		var screen = again.Do("call Title.OnTappedButtonStart", "wait 2");
+		Assert.Contains("bodyText: 対象クエストの開催期間が終了したため / 再開することができません。", screen);
+		Assert.Contains("--- scene Navigation", again.Do("call ModalCommon.OnClickCloseButton", "wait 2"));
+	}
+
+	[Fact]
 	public void ANewUserPlaysBothTutorialBattlesFromTheWelcomeAndEndsInTheHub()
 	{
 		FreshApp();
