@@ -332,6 +332,25 @@ public class QuestTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AHelpersSkillOnAllEnemiesShowsAndCountsEachOnesOwnDamage()
+	{
+		using var run = new GameRun();
+		run.EnterHub();
+		foreach (var skill in run.Server.Store.Rows("skill")) skill["data"]["piece_count"] = 1;
+		run.Do(ToBattle.Split('|'));
+		var ctrl = UnityEngine.Object.FindObjectOfType<Dorroto.PriveFenClient.PuzzleGame.BasePuzzleController>();
+		var helper = ctrl.GetCharaList()[5];
+		for (int turn = 0; turn < 8 && !helper.IsSkillMax(); turn++) run.Do("press 375 270", "release 375 270", "wait 10");
+		for (int w = 0; w < 15 && !ctrl.IsOperatable(); w++) run.Do("wait 1");
+		// Mage Iris's Tidal Wave hits the blue Ice Wolf and the green Slime, each for its own damage
+		var screen = run.Do("tap characters5/SkillTrigger", "wait 2.5");
+		var shown = screen.Split('\n').Where(l => l.StartsWith("text damageText")).Select(l => int.Parse(l.Split(": ")[1])).ToList();
+		Assert.Equal(2, shown.Count);
+		Assert.NotEqual(shown[0], shown[1]);
+		Assert.Equal(shown.Sum(), ctrl.GameData.GetSkillDamage());
+	}
+
+	[Fact]
 	public void ALongPressOnAnAllyShowsItsSkillDetailUntilReleased()
 	{
 		using var run = Veteran();
