@@ -20,7 +20,9 @@ public class SharedTests
 		Player.Run(1f);
 		var texts = modal.GetComponentsInChildren<Text>(true);
 		Assert.Contains(texts, t => t.name == "titleText" && t.text == "ギブアップ");
-		modal.GetComponentsInChildren<Button>(true).First(b => b.name == "positiveButton").onClick.Invoke();
+		var positive = modal.GetComponentsInChildren<Button>(true).First(b => b.name == "positiveButton");
+		positive.onClick.Invoke();
+		positive.onClick.Invoke();	// a second tap while the dialog closes does nothing more
 		Assert.True(Player.RunUntil(() => modal == null, 1f));
 		Assert.Equal(1, called);
 	}
