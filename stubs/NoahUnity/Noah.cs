@@ -24,6 +24,12 @@ namespace NoahUnity
 			UnityEngine.StandIn.Player.Post(() =>
 			{
 				connectCallback?.Invoke(new Hashtable { { "result", true } });
+			});
+		}
+		public void Offer()
+		{
+			UnityEngine.StandIn.Player.Post(() =>
+			{
 				offerCallback?.Invoke(new Hashtable { { "result", false }, { "retry", 0 } });
 				offerCallback = null;
 			});

@@ -43,6 +43,6 @@ public static class NoahUtil {
 			bool isSuccess = json != null && Convert.ToBoolean(json["result"]);
 			callback(Convert.ToInt32(json != null ? json["retry"] : 0), isSuccess ? Noah.ResultState.Success : Noah.ResultState.Failure, isSuccess);
 		};
-		Noah.Instance.Connect(CONSUMER_KEY, SECRET_KEY, ACTION_ID);
+		Noah.Instance.Offer();
 	}
 }
